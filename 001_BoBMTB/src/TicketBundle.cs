@@ -1,0 +1,9 @@
+namespace BoB.MTB
+{
+    public class TicketBundle
+    {
+        public TicketBundle()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace PELVARA.Api.DTO;
+
+/// <summary>
+/// Request whose only content is the inherited checksum.
+/// </summary>
+[DataContract]
+public class ChecksumRequest : AbstractChecksumRequest
+{
+}

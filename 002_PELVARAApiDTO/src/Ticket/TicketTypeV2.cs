@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Text.Json.Serialization;
+
+using PELVARA.Api.DTO.Journey;
+
+namespace PELVARA.Api.DTO.Ticket
+{
+    /// <summary>
+    /// Supports <see cref="ZoneV2"/>.
+    /// </summary>
+    [DataContract]
+    [Obsolete ("This has been deprecated. Use TicketTypeV3 instead")]
+    public class TicketTypeV2
+    {
+        public TicketTypeV2()
+        {
+            // Starts as fixed-size arrays, so calling Add on these IList properties throws until a
+            // real list is assigned.
+            PriceClasses = Array.Empty<PriceClassV2>();
+            Zones = Array.Empty<ZoneV2>();
+        }
+
+        [DataMember(Name = "code")]
+        [JsonPropertyName("code")]
+        public string Code { get; set; }
+
+        [DataMember(Name = "name")]
+        [JsonPropertyName("name")]
+        public string Name { get; set; }
+
+        [DataMember(Name = "zones")]
+        [JsonPropertyName("zones")]
+        public IList<ZoneV2> Zones { get; set; }
+
+        /// <summary>
+        /// Whole seconds of validity; zero is what a missing value deserialises to.
+        /// </summary>
+        [DataMember(Name = "validSeconds")]
+        [JsonPropertyName("validSeconds")]
+        public int ValidSeconds { get; set; }
+
+        [DataMember(Name = "priceClasses")]
+        [JsonPropertyName("priceClasses")]
+        public IList<PriceClassV2> PriceClasses { get; set; }
+    }
+}

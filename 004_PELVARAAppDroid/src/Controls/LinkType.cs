@@ -1,0 +1,11 @@
+namespace PELVARA.App.Droid.Controls;
+
+/// <summary>
+/// Kinds of link the app can open.
+/// </summary>
+public enum LinkType
+{
+    Terms,
+    Gdpr,
+    CustomerService
+}

@@ -1,0 +1,10 @@
+namespace PELVARA.App.Droid.Utilities
+{
+    class ConfigurationSpecificConstants
+    {
+        /// <summary>
+        /// The app name used in deep links.
+        /// </summary>
+        public const string AppNameDeeplink = "valrilioapp";
+    }
+}

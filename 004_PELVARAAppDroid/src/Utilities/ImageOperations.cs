@@ -1,0 +1,19 @@
+using Android.Content.Res;
+
+namespace PELVARA.App.Droid.Utilities
+{
+    public class ImageOperations
+    {
+        public ImageOperations()
+        {
+
+        }
+
+        public static int ConvertPixelsToDp(float pixelValue, Resources res)
+        {
+            // At density 2 a value of 30 pixels gives 15 dp, with the fraction cut off.
+            var dp = (int)((pixelValue) / res.DisplayMetrics.Density);
+            return dp;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace PELVARA.App.Portable.Errors
+{
+    using System;
+
+    /// <summary>
+    /// Thrown without a message; the type name alone identifies the failure.
+    /// </summary>
+    public class MissmatchingDeviceIdDetectedException : Exception
+    {
+        public MissmatchingDeviceIdDetectedException() : base()
+        {
+        }
+    }
+}

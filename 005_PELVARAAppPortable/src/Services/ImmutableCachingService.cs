@@ -1,0 +1,70 @@
+using LazyCache;
+using Microsoft.Extensions.Caching.Memory;
+using PELVARA.App.Portable.Helpers;
+
+namespace PELVARA.App.Portable.Services;
+
+/// <summary>
+/// Returns deep copies through a JSON round-trip, so callers editing a result never change the
+/// cached instance.
+/// </summary>
+public class ImmutableCachingService : CachingService
+{
+	public override T Get<T>(string key)
+	{
+		return Clone(base.Get<T>(key));
+	}
+
+	public override Task<T> GetAsync<T>(string key)
+	{
+		// The Task itself goes through Clone, not its result. Whether the value inside is copied
+		// depends on how JsonHelper handles a Task.
+		return Clone(base.GetAsync<T>(key));
+	}
+
+	public override T GetOrAdd<T>(string key, Func<ICacheEntry, T> addItemFactory)
+	{
+		return Clone(base.GetOrAdd<T>(key, addItemFactory));
+	}
+
+	public override T GetOrAdd<T>(string key, Func<ICacheEntry, T> addItemFactory, MemoryCacheEntryOptions policy)
+	{
+		return Clone(base.GetOrAdd(key, addItemFactory, policy));
+	}
+
+	public override Task<T> GetOrAddAsync<T>(string key, Func<ICacheEntry, Task<T>> addItemFactory)
+	{
+		return Clone(base.GetOrAddAsync(key, addItemFactory));
+	}
+
+	public override Task<T> GetOrAddAsync<T>(string key, Func<ICacheEntry, Task<T>> addItemFactory,
+		MemoryCacheEntryOptions policy)
+	{
+		return Clone(base.GetOrAddAsync<T>(key, addItemFactory, policy));
+	}
+
+	public override bool TryGetValue<T>(string key, out T value)
+	{
+		// Only the bool result goes through Clone. The out value is the cached instance itself.
+		return Clone(base.TryGetValue(key, out value));
+	}
+
+	protected override Task<T> GetValueFromAsyncLazy<T>(object item, out bool valueHasChangedType)
+	{
+		return Clone(base.GetValueFromAsyncLazy<T>(item, out valueHasChangedType));
+	}
+
+	protected override T GetValueFromLazy<T>(object item, out bool valueHasChangedType)
+	{
+		return Clone(base.GetValueFromLazy<T>(item, out valueHasChangedType));
+	}
+
+	private static T Clone<T>(T source)
+	{
+		// Null passes through as is, so a missing entry stays null instead of becoming a
+		// serialized null.
+		if (source == null) return source;
+		var serialized = JsonHelper.Serialize(source);
+		return JsonHelper.Deserialize<T>(serialized);
+	}
+}

@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+using System.Text.Json.Serialization;
+
+namespace PELVARA.Bob.DTO.AdminUsers
+{
+    /// <summary>
+    /// One external login of a staff account as a type and value string pair.
+    /// </summary>
+    [DataContract]
+    public class AdminUserLoginInfo
+    {
+        [DataMember(Name = "type")]
+        [JsonPropertyName("type")]
+        public string Type { get; set; }
+
+        [DataMember(Name = "value")]
+        [JsonPropertyName("value")]
+        public string Value { get; set; }
+    }
+}

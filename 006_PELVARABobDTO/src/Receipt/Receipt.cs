@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+#if NETSTANDARD
+using System.Text.Json.Serialization;
+#else
+using Newtonsoft.Json;
+#endif
+
+namespace PELVARA.Bob.DTO.Receipt
+{
+    [System.Obsolete("This has been deprecated. Use ReceiptV2 instead.")]
+    [DataContract]
+    public class Receipt
+    {
+        #region properties
+        [Identifier]
+        [DataMember(Name = "orderId")]
+        [JsonPropertyName("orderId")]
+        public int OrderId { get; set; }
+        [DataMember(Name = "payMethod")]
+        [JsonPropertyName("payMethod")]
+        public string PayMethod { get; set; }
+        [DataMember(Name = "logoUrl")]
+        [JsonPropertyName("logoUrl")]
+        public string LogoUrl { get; set; }
+        [DataMember(Name = "timeOfIssue")]
+        [JsonPropertyName("timeOfIssue")]
+        public string TimeOfIssue { get; set; }
+        [DataMember(Name = "vatPercent")]
+        [JsonPropertyName("vatPercent")]
+        public string VatPercent { get; set; }
+        [DataMember(Name = "products")]
+        [JsonPropertyName("products")]
+        public List<ReceiptProduct> Products { get; set; }
+        [DataMember(Name = "totalFare")]
+        [JsonPropertyName("totalFare")]
+        public string TotalFare { get; set; }
+        [DataMember(Name = "totalTax")]
+        [JsonPropertyName("totalTax")]
+        public string TotalTax { get; set; }
+        [DataMember(Name = "validTo")]
+        [JsonPropertyName("validTo")]
+        public string ValidTo { get; set; }
+        [DataMember(Name = "validFrom")]
+        [JsonPropertyName("validFrom")]
+        public string ValidFrom { get; set; }
+        [DataMember(Name = "detailLinesHeader")]
+        [JsonPropertyName("detailLinesHeader")]
+        public string DetailLinesHeader { get; set; }
+        [DataMember(Name = "hasValidity")]
+        [JsonPropertyName("hasValidity")]
+        public bool HasValidity  { get; set; }
+        [DataMember(Name = "creditDetails")]
+        [JsonPropertyName("creditDetails")]
+        public ReceiptCreditDetails CreditDetails { get; set; }
+        [DataMember(Name = "operatorInfo")]
+#if NETSTANDARD
+        [JsonPropertyName("operatorInfo")]
+#else
+        [JsonProperty("operatorInfo")]
+#endif
+        public Operator.OperatorInfo OperatorInfo { get; set; }
+        [DataMember(Name = "operatorIconPath")]
+        [JsonPropertyName("operatorIconPath")]
+        public string OperatorIconPath { get; set; }
+        #endregion
+    }
+}
