@@ -10,6 +10,8 @@ namespace PELVARA.Api.DTO.Journey
         BusStop = 0,
         Address,
         POI,
-        MapCoordinates
+        MapCoordinates,
+        MyPosition,
+        CensoredPoint
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
-using PELVARA.Bob.DTO.ValueObjects;
 
 #nullable enable
 

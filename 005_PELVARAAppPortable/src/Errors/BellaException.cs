@@ -25,7 +25,7 @@ namespace PELVARA.App.Portable.Errors
     /// </summary>
     public class BackendChecksumErrorException : BackendErrorException
     {
-        public BackendChecksumErrorException(Bob.DTO.BackendError error) : base(error) { }
+        public BackendChecksumErrorException(Api.DTO.Error.BackendError error) : base(error) { }
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ namespace PELVARA.App.Portable.Errors
     /// Maps backend JSON fields errorCode and message through DataContract names.
     /// </summary>
     [DataContract]
-    internal class RawBackendError
+    internal class RawBackendError : PELVARA.Api.DTO.Error.IBackendErrorBody
     {
         internal RawBackendError()
         {

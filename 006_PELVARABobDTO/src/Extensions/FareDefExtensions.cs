@@ -23,7 +23,7 @@ namespace PELVARA.Bob.DTO.Extensions
             var sb = new StringBuilder();
             string prodCat = withProdCat ? fareDef.ProductCategory.ToPrettyString("sv-SE") : string.Empty;
 
-            if (fareDef.Zones.Any(x=>x.Operator()==ProductDefinitions.Operator.UL))
+            if (fareDef.Zones.Any(x=>x.Operator()==ProductDefinitions.Operator.PELVARA))
             {
                 // UL
                 var zones = fareDef.Zones;
@@ -38,7 +38,7 @@ namespace PELVARA.Bob.DTO.Extensions
                 }
                 else
                 {
-                    string zonesStr = string.Join("+", fareDef.Zones.Where(x=>x.Operator()==ProductDefinitions.Operator.UL).Select(x => x.ToLocalNumeric().ToString()));
+                    string zonesStr = string.Join("+", fareDef.Zones.Where(x=>x.Operator()==ProductDefinitions.Operator.PELVARA).Select(x => x.ToLocalNumeric().ToString()));
                     // The format always inserts a space after prodCat, so without a product
                     // category the result starts with a space.
                     sb.AppendFormat("{0} Zon {1}", prodCat, zonesStr);

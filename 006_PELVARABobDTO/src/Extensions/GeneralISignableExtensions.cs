@@ -20,7 +20,6 @@ using PELVARA.Bob.DTO.HospitalTrips;
 using PELVARA.Bob.DTO.Localization;
 using PELVARA.Bob.DTO.Migration;
 using PELVARA.Bob.DTO.Nets;
-using PELVARA.Bob.DTO.Notification;
 using PELVARA.Bob.DTO.PredefinedProduct;
 using PELVARA.Bob.DTO.TicketEvent;
 using PELVARA.Bob.DTO.Receipt;

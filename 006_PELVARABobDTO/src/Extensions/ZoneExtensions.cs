@@ -93,7 +93,7 @@ namespace PELVARA.Bob.DTO.Extensions
         /// </summary>
         public static DTO.ProductDefinitions.Operator Operator(this Zone zone)
         {
-            if ((int)zone < 200) return DTO.ProductDefinitions.Operator.UL;
+            if ((int)zone < 200) return DTO.ProductDefinitions.Operator.PELVARA;
             if ((int)zone < 400) return DTO.ProductDefinitions.Operator.SL;
             if ((int)zone < 500) return DTO.ProductDefinitions.Operator.XT;
             return DTO.ProductDefinitions.Operator.Arlanda;

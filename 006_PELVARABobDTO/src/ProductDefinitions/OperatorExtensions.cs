@@ -11,7 +11,7 @@ namespace PELVARA.Bob.DTO.ProductDefinitions
         {
             switch(op)
             {
-                case Operator.UL: return "UL";
+                case Operator.PELVARA: return "UL";
                 case Operator.SL: return "SL";
                 case Operator.Arlanda: return "ARN";
                 case Operator.XT: return "XT";

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using PELVARA.Bob.DTO.Common;
 
 namespace PELVARA.Bob.DTO.Receipt
 {

@@ -131,7 +131,7 @@ namespace PELVARA.Bob.DTO.Ticket
         /// </summary>
         [DataMember(Name = "travellersPerOperator")]
         [JsonPropertyName("travellersPerOperator")]
-        public Dictionary<Operator, Dictionary<TravellerCategory, int>> TravellersPerOperator { get; set; } = null!;
+        public Dictionary<ProductDefinitions.Operator, Dictionary<TravellerCategory, int>> TravellersPerOperator { get; set; } = null!;
 
         [DataMember(Name = "ticketInfoList")]
         [JsonPropertyName("ticketInfoList")]

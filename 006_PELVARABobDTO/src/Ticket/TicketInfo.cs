@@ -38,6 +38,6 @@ namespace PELVARA.Bob.DTO.Ticket
         /// </summary>
         [DataMember(Name = "operator")]
         [JsonPropertyName("operator")]
-        public Operator Operator { get; set; } 
+        public ProductDefinitions.Operator Operator { get; set; } 
     }
 }

@@ -128,7 +128,7 @@ namespace PELVARA.Bob.DTO.TransactionsAggregate
         /// </summary>
         [DataMember(Name = "reference")]
         [System.Text.Json.Serialization.JsonPropertyName("reference")]
-        public Reference Reference
+        public Reference.Reference Reference
         {
             get; set;
         }

@@ -40,7 +40,7 @@ namespace PELVARA.Bob.DTO.TransactionsAggregate
         /// </summary>
         [DataMember(Name = "pperatorValue")]
         [System.Text.Json.Serialization.JsonPropertyName("pperatorValue")]
-        public Operator OperatorValue
+        public ProductDefinitions.Operator OperatorValue
         {
             // The wire name is spelled "pperatorValue" in both attributes, and clients match it
             // exactly, so changing the spelling breaks existing payloads.

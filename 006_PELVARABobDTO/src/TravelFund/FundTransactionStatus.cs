@@ -5,6 +5,7 @@ namespace PELVARA.Bob.DTO.TravelFund
     /// </summary>
     public enum FundTransactionStatus   // In the valid direction
     {
+        Unknown = -1,
         NotStarted = 0,         // From nothing
         Issued = 1,             // From NotStarted 
         Approved = 2,           // From Issued 

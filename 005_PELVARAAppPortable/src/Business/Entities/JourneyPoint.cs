@@ -84,7 +84,7 @@ namespace PELVARA.App.Portable.Business.Entities
 		{
 			// Map points keep their coordinates but lose the stop's Id and Name. Other types are
 			// cast straight to JourneyPointType, so the two enums must stay aligned by value.
-			return stopPoint.Type == PELVARA.Api.DTO.Journey.StopPointType.MapPoint 
+			return stopPoint.Type == PELVARA.Api.DTO.Journey.StopPointType.MapCoordinates 
 				? MapCoordinate(stopPoint.Coordinate.Latitude, stopPoint.Coordinate.Longitude)
 				: StopPoint(stopPoint.Id, stopPoint.Name, (JourneyPointType) stopPoint.Type, stopPoint.Coordinate.Latitude, stopPoint.Coordinate.Longitude);
 		}
