@@ -10,6 +10,11 @@ namespace PELVARA.Api.DTO.Deviation
         Info = 5,
         Disturbance = 7,
         Critical = 8,
-        Disaster = 9
+        Disaster = 9,
+        // The app's names: information, and the disturbance levels by the system that reports them.
+        Information = Info,
+        SAPtraffic = Disturbance,
+        SlcmDynamic = Critical,
+        IntegralMessage = Disaster
     }
 }

@@ -34,5 +34,7 @@ namespace PELVARA.Api.DTO.Error
 
         [DataMember(Name = "message")]
         public string Message { get; set; }
+
+        public bool HasShownError { get; set; }
     }
 }

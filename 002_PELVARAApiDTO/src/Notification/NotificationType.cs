@@ -25,6 +25,7 @@ namespace PELVARA.Api.DTO.Notification
         /// </summary>
         Message,
 
-        SyncUser
+        SyncUser,
+        Deviation
     }
 }

@@ -23,6 +23,11 @@ namespace PELVARA.Api.DTO.Security {
         /// "deprecated" level set. When that is hit, we start blocking the users from using the application
         ///
         /// </summary>
-        VERY_HIGH = 3
+        VERY_HIGH = 3,
+        // The app's names for the levels, ordered from no pressure upwards.
+        NoPressure = LOW,
+        LowPressure = MEDIUM,
+        MediumPressure = HIGH,
+        HighPressure = VERY_HIGH
     }
 }

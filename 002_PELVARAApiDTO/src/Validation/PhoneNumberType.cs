@@ -71,6 +71,11 @@ namespace PELVARA.Api.DTO.Validation
         POSSIBLE_MOBILE = MOBILE | FIXED_LINE_OR_MOBILE | PERSONAL_NUMBER,
 
         // The number doesn't match any specific number type, use this instead of NULL.
-        ANY = 2047 // Binary 11111111111, 11 bits
+        ANY = 2047, // Binary 11111111111, 11 bits
+
+        // The app's names for the fixed-line and mobile types.
+        FixedLine = FIXED_LINE,
+        Mobile = MOBILE,
+        FixedLineOrMobile = FIXED_LINE_OR_MOBILE
     }
 }

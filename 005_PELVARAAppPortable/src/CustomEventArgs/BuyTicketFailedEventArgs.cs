@@ -1,5 +1,6 @@
 using System;
 using PELVARA.App.Portable.Errors;
+using PELVARA.Api.DTO.Error;
 
 namespace PELVARA.App.Portable.CustomEventArgs
 {

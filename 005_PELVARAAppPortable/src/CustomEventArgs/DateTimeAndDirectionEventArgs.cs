@@ -1,5 +1,6 @@
 using System;
 using PELVARA.Api.DTO;
+using Journey = PELVARA.Api.DTO.Journey;
 
 namespace PELVARA.App.Portable.CustomEventArgs
 {

@@ -1,5 +1,4 @@
 using System;
-using Rabatt.Portable.Data;
 using PELVARA.Api.DTO;
 
 namespace PELVARA.App.Portable.CustomEventArgs

@@ -1,5 +1,6 @@
 using System;
 using PELVARA.Bob.DTO;
+using PredefinedProduct = PELVARA.Bob.DTO.PredefinedProduct;
 
 namespace PELVARA.App.Portable.CustomEventArgs
 {

@@ -41,5 +41,6 @@ public enum ErrorCode
     CouldNotGetTicketType,
     FromAndToAreSame,
     GeneralSwishPurchaseError,
-    GeneralNetsPurchaseError
+    GeneralNetsPurchaseError,
+    UserBlacklisted
 }

@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Rabatt.Portable.Extensions;
 using PELVARA.Api.Common.Interfaces;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Operations;

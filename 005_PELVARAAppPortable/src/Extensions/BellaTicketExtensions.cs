@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.Bob.DTO;
+using PELVARA.App.Portable.Business.Interfaces;
 
 namespace PELVARA.App.Portable.Extensions
 {

@@ -1,6 +1,7 @@
 using System;
 using PELVARA.App.Portable.Business;
 using PELVARA.App.Portable.Business.Entities;
+using CustomerCreditCard = PELVARA.App.Portable.Business.Entities.CustomerCreditCard;
 
 namespace PELVARA.App.Portable.Extensions
 {

@@ -2,7 +2,6 @@ using System;
 using PELVARA.Api.DTO.Journey;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Helpers;
-using PELVARA.App.Portable.ViewModels.JourneyPlanner;
 using PELVARA.Bob.DTO;
 
 namespace PELVARA.App.Portable.Extensions
@@ -26,7 +25,7 @@ namespace PELVARA.App.Portable.Extensions
             }
             else
             {
-                request.FromPointType = fav.FromPointType;
+                request.FromPointType = (StopPointType)fav.FromPointType;
             }
             
             if(fav.ToPointType == JourneyPointType.MyPosition)
@@ -35,7 +34,7 @@ namespace PELVARA.App.Portable.Extensions
             }
             else
             {
-                request.ToPointType = fav.ToPointType;
+                request.ToPointType = (StopPointType)fav.ToPointType;
             }
             // The request asks for journeys from the current server-adjusted time.
             request.JourneyDateTime = TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted;

@@ -9,9 +9,10 @@ using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Formatters;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.Bob.DTO;
-using PELVARA.Bob.DTO.LineType;
 using PELVARA.Bob.DTO.Zones;
 using static PELVARA.Api.DTO.Deviation.DeviationSeverity;
+using Journey = PELVARA.App.Portable.Business.Entities.Journey;
+using StopPoint = PELVARA.App.Portable.Business.Entities.StopPoint;
 
 namespace PELVARA.App.Portable.Extensions
 {

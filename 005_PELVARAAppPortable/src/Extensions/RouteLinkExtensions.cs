@@ -4,12 +4,11 @@ using System.Linq;
 using PELVARA.Api.DTO.Journey;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Business.Enums;
-using PELVARA.App.Portable.Cache;
 using PELVARA.App.Portable.Design;
 using PELVARA.App.Portable.Formatters;
 using PELVARA.App.Portable.Helpers;
-using PELVARA.App.Portable.Helpers.Frontpage;
-using PELVARA.Bob.DTO.LineType;
+using RouteLink = PELVARA.App.Portable.Business.Entities.RouteLink;
+using Line = PELVARA.App.Portable.Business.Entities.Line;
 
 namespace PELVARA.App.Portable.Extensions
 {

@@ -4,6 +4,7 @@ using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Models;
 using PELVARA.App.Portable.Operations;
 using BUser = PELVARA.Api.DTO.User;
+using ZonePresentation = PELVARA.App.Portable.Business.Entities.ZonePresentation;
 
 namespace PELVARA.App.Portable.Extensions
 {

@@ -3,7 +3,6 @@ using NLog;
 using NLog.Config;
 using NLog.Extensions.Logging;
 using NLog.Layouts;
-using NLog.Targets.MauiLog;
 
 namespace PELVARA.App.Portable.Helpers
 {

@@ -9,6 +9,7 @@ namespace PELVARA.App.Portable.Helpers
 		public enum AccountActionState
 		{
 			LEGACY_LOGIN_OR_EDIT_PROFILE = 0,
+			CreateUser = 1,
 		}
 
 		public static IAuthenticationService GetAuthenticationService()

@@ -6,6 +6,8 @@ using PELVARA.App.Portable.Business;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Business.Enums;
 using PELVARA.App.Portable.Business.Interfaces;
+using PELVARA.App.Portable.Business.Repositories;
+using PELVARA.Api.DTO.Error;
 using PELVARA.App.Portable.CustomEventArgs;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Extensions;
@@ -155,6 +157,39 @@ namespace PELVARA.App.Portable.Helpers
             }
 
             return _cachedBellaTickets.AllOwnedAndNotExpired().OrderByStatusAndActivation().ToList();
+        }
+
+        /// <summary>
+        /// Syncs the tickets (forced or when required), then returns them all, ordered by active,
+        /// then inactive then blacklisted.
+        /// </summary>
+        public async Task<List<BellaTicket>> GetAllTickets(bool forceSync = false)
+        {
+            await SyncTicketsAsync(forceSync).ConfigureAwait(false);
+            return _cachedBellaTickets.OrderByStatusAndActivation().ToList();
+        }
+
+        /// <summary>
+        /// True when an owned ticket of the product category has not expired yet.
+        /// </summary>
+        public async Task<bool> HasActiveTicketOfType(int productCategoryId)
+        {
+            if (IsResyncNeeded())
+                await SyncTicketsAsync(true).ConfigureAwait(false);
+            return _cachedBellaTickets.AllOwnedAndNotExpired().Any(t => t.ProductCategory?.Id == productCategoryId);
+        }
+
+        /// <summary>
+        /// Issues the medical-trip tickets for a date of birth and the four characters after it,
+        /// which together make the personal number the hospital tickets are issued to (in its
+        /// normalized form when it is valid).
+        /// </summary>
+        public Task IssueHospitalTicketWithDoB(string dateOfBirth, string hospitalCode)
+        {
+            var code = $"{dateOfBirth?.Trim()}-{hospitalCode?.Trim()}";
+            if (InputValidation.ValidateHospitalCode(code, out var normalized) && !string.IsNullOrEmpty(normalized))
+                code = normalized;
+            return SyncTicketsForHospital(code);
         }
 
         /// <summary>
@@ -395,7 +430,7 @@ namespace PELVARA.App.Portable.Helpers
         public async Task<BellaTicket> ActivateTicketAsync(int ticketId)
         {
             var user = BellaUserHelper.Instance.Get();
-            var bearerToken = await BearerRepository.Instance.GetBearerTokenForUser(user.UserId).ConfigureAwait(false);
+            var bearerToken = await BearerRepository.Instance.GetBearerTokenForUserAsync(user.UserId).ConfigureAwait(false);
             var response = await TicketOperations.ActivateTicketAsync(user.UserIdInt, ticketId, user.Secret, bearerToken);
             // The ticket is cached only when the response converts to one. User and ticket syncs
             // are requested in both cases, so the lists catch up with whatever the backend did.
@@ -578,7 +613,7 @@ namespace PELVARA.App.Portable.Helpers
                 try
                 {
                     await Task.Delay(1000);
-                    var response = await TicketOperations.VerifyTicketAsync(user, reference, await BearerRepository.Instance.GetBearerTokenForUser(user.UserId)).ConfigureAwait(false);
+                    var response = await TicketOperations.VerifyTicketAsync(user, reference, await BearerRepository.Instance.GetBearerTokenForUserAsync(user.UserId)).ConfigureAwait(false);
                     ticket = (BellaTicket)response;
                 }
                 catch (ServiceCallFailedException)
@@ -613,7 +648,7 @@ namespace PELVARA.App.Portable.Helpers
             SSN = SSN.ToUpper();
             try
             {
-                string anonBearerToken = await BearerRepository.Instance.GetAnonymousBearerToken().ConfigureAwait(false);
+                string anonBearerToken = await BearerRepository.Instance.GetAnonymousBearerTokenAsync().ConfigureAwait(false);
                 var tickets = await VoucherOperations.GetHospitalTicketsAsync(SSN, anonBearerToken).ConfigureAwait(false);
 
                 var bellaTickets = tickets.Select(t => (BellaTicket)t); 
@@ -666,11 +701,11 @@ namespace PELVARA.App.Portable.Helpers
                 if (BellaUserHelper.Instance.Exists() && !IsMedicalVoucher(voucherCode))
                 {
                     var user = BellaUserHelper.Instance.Get();
-                    ticket = await VoucherOperations.GetVoucherTicketsForUserAsync(user, voucherCode, await BearerRepository.Instance.GetBearerTokenForUser(user.UserId)).ConfigureAwait(false);
+                    ticket = await VoucherOperations.GetVoucherTicketsForUserAsync(user, voucherCode, await BearerRepository.Instance.GetBearerTokenForUserAsync(user.UserId)).ConfigureAwait(false);
                 }
                 else
                 {
-                    string anonBearerToken = await BearerRepository.Instance.GetAnonymousBearerToken().ConfigureAwait(false);
+                    string anonBearerToken = await BearerRepository.Instance.GetAnonymousBearerTokenAsync().ConfigureAwait(false);
                     ticket = await VoucherOperations.GetVoucherTicketsAsync(voucherCode, anonBearerToken).ConfigureAwait(false);
                 }
 

@@ -10,7 +10,6 @@ using PELVARA.App.Portable.CustomEventArgs;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Formatters;
-using PELVARA.App.Portable.Messages;
 using PELVARA.App.Portable.Models;
 using PELVARA.App.Portable.Operations;
 using PELVARA.App.Portable.Utilities;

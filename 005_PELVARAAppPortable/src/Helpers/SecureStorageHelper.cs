@@ -1,3 +1,4 @@
+using Microsoft.Maui.Storage;
 using PELVARA.App.Portable.CustomEventArgs;
 using PELVARA.App.Portable.Utilities;
 

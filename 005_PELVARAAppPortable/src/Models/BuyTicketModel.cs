@@ -7,7 +7,6 @@ using PELVARA.App.Portable.Business.Enums;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
-using PELVARA.Bob.DTO.Cards;
 using PELVARA.Bob.DTO.Zones;
 
 namespace PELVARA.App.Portable.Models

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PELVARA.App.Portable.Business.Entities;
-using PELVARA.App.Portable.Resolvers;
 using PELVARA.Bob.DTO.Ticket;
 
 namespace PELVARA.App.Portable.Models

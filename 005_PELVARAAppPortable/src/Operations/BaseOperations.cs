@@ -11,6 +11,7 @@ using PELVARA.Bob.DTO.Bella;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.Bob.DTO;
 using PELVARA.App.Portable.Business.Entities;
+using PELVARA.App.Portable.Errors;
 
 namespace PELVARA.App.Portable.Operations
 {
@@ -55,6 +56,31 @@ namespace PELVARA.App.Portable.Operations
 
             return signedRequest;
         }
+
+        /// <summary>
+        /// Posts a signed request; when it cannot reach the backend (ServiceCallFailedException),
+        /// the HTTP client is rebuilt and the payload is signed anew (new salt, issue time from the
+        /// corrected clock) and posted once more after FallbackDelay. An answer from the backend,
+        /// error or not, is never retried.
+        /// </summary>
+        internal static async Task<TResponse> PostSignedRequestWithFallback<TResponse, TRequest>(string uri, TRequest payload)
+        {
+            try
+            {
+                return await Rest.PostAsync<TResponse>(uri, await CreateSignedRequestAsync(payload)).ConfigureAwait(false);
+            }
+            catch (ServiceCallFailedException)
+            {
+                Rest.MarkHttpClientToReset = true;
+                await Task.Delay(FallbackDelay).ConfigureAwait(false);
+                return await Rest.PostAsync<TResponse>(uri, await CreateSignedRequestAsync(payload)).ConfigureAwait(false);
+            }
+        }
+
+        /// <summary>
+        /// The wait before the fallback attempt of PostSignedRequestWithFallback.
+        /// </summary>
+        private static readonly TimeSpan FallbackDelay = TimeSpan.FromSeconds(1);
 
         private static async Task<SignableHeaderV1> CreateSignableHeaderV1Async()
         {

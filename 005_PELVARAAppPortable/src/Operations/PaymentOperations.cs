@@ -144,6 +144,23 @@ namespace PELVARA.App.Portable.Operations
             return r;
         }
 
+        /// <summary>
+        /// The cards the user has stored with the backend (travel card and subscription card).
+        /// </summary>
+        public static async Task<List<PELVARA.Bob.DTO.CreditCard.CustomerCreditCard>> GetCreditCardsAsync(BellaUser user)
+        {
+            var urlBuilder = new UrlBuilder(Business.Entities.Constants.Instance.ApiUrlBase)
+            {
+                Path = "api/v1/creditcard/get"
+            };
+
+            var bellaRequest = await CreateBellaRequestForUserAsync(user, new BellaVoid());
+
+            var r = await Rest.PostAsync<List<PELVARA.Bob.DTO.CreditCard.CustomerCreditCard>>(urlBuilder.ToString(), bellaRequest).ConfigureAwait(false);
+
+            return r ?? new List<PELVARA.Bob.DTO.CreditCard.CustomerCreditCard>();
+        }
+
         public static async Task<CreditCardCancelationResponse> CancelCreditcardAsync(BellaUser user, CreditCardCancelationRequest creditCardCancelationRequest)
         {
             var urlBuilder = new UrlBuilder(Business.Entities.Constants.Instance.ApiUrlBase)

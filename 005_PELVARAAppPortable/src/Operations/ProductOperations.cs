@@ -11,7 +11,9 @@ using PELVARA.Bob.DTO;
 using PELVARA.Bob.DTO.BellaProduct;
 using PELVARA.Bob.DTO.PredefinedProduct;
 using PELVARA.Bob.DTO.Zones;
-using Traveller = PELVARA.App.Portable.Business.Entities.Traveller;
+using ProductCategory = PELVARA.App.Portable.Business.Entities.ProductCategory;
+using Paymethod = PELVARA.App.Portable.Business.Enums.Paymethod;
+using Addon = PELVARA.App.Portable.Business.Entities.Addon;
 using ProductOffersResponse = PELVARA.App.Portable.Business.Entities.ProductOffersResponse;
 using BuyableProductCategory = PELVARA.App.Portable.Business.Entities.BuyableProductCategory;
 
@@ -39,7 +41,7 @@ namespace PELVARA.App.Portable.Operations
         {
             ProductOffersRequestV2 request = new ProductOffersRequestV2()
             {
-                Paymethod = SelectedPaymentMethod,
+                Paymethod = (PELVARA.Bob.DTO.BellaProduct.Paymethod)SelectedPaymentMethod,
                 ProductCategoryId = _productCategory.Id,
                 Travellers = selectedTravellerCategories.Select(t => new PELVARA.Bob.DTO.BellaProduct.Travellers()
                 {

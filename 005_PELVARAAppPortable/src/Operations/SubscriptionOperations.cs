@@ -6,6 +6,9 @@ using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Operations.UrlBuilders;
 using PELVARA.Bob.DTO;
 using PELVARA.Bob.DTO.Subscription;
+using static PELVARA.App.Portable.Utilities.Rest;
+using BellaProduct = PELVARA.Bob.DTO.BellaProduct;
+using Subscription = PELVARA.App.Portable.Business.Entities.Subscription;
 
 namespace PELVARA.App.Portable.Operations
 {
@@ -53,8 +56,8 @@ namespace PELVARA.App.Portable.Operations
 				Path = "api/v1/subscription/complete"
 			}.ToString();
 			var bellaReq = await CreateBellaRequestForUserAsync(user, request);
-			var r = await PostAsync<Subscription>(uri, bellaReq).ConfigureAwait(false);
-			return r;
+			var r = await PostAsync<Bob.DTO.Subscription.Subscription>(uri, bellaReq).ConfigureAwait(false);
+			return (Subscription)r;
 		}
 		/// <summary>
 		/// Cancel carries no bearer token, only the correlation id of the purchase.
@@ -88,8 +91,8 @@ namespace PELVARA.App.Portable.Operations
 				Path = "api/v1/subscription"
 			}.ToString();
 			var bellaReq = await CreateBellaRequestForUserAsync(user, request);
-			var r = await PostAsync<IEnumerable<Subscription>>(uri, bellaReq).ConfigureAwait(false);
-			return r;
+			var r = await PostAsync<IEnumerable<Bob.DTO.Subscription.Subscription>>(uri, bellaReq).ConfigureAwait(false);
+			return r.Select(s => (Subscription)s);
 		}
 
 	}

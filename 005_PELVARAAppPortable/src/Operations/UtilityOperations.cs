@@ -4,7 +4,7 @@ using static PELVARA.App.Portable.Operations.BaseOperations;
 using PELVARA.Api.DTO.User;
 using LazyCache;
 using PELVARA.App.Portable.Operations.UrlBuilders;
-using PELVARA.Api.DTO.Misc;
+using static PELVARA.App.Portable.Utilities.Rest;
 
 namespace PELVARA.App.Portable.Operations
 {

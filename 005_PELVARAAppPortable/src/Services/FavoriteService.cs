@@ -289,7 +289,7 @@ public class FavoriteService
 			// Storage and the remote notification registration are only touched when at least one
 			// favorite's lines changed.
 			await StorageManager.Instance.Favorites.SyncAsync(favorites);
-			await RemoteNotificationService.Instance.CreateOrUpdateRegistration().ConfigureAwait(false);
+			await (AbstractRemoteNotificationService.Instance?.CreateOrUpdateRegistration() ?? Task.CompletedTask).ConfigureAwait(false);
 		}
 	}
 
@@ -314,7 +314,7 @@ public class FavoriteService
 
 	public async Task PopulateWithDeviationInformationAsync(IList<Favorite> newFavorites)
 	{
-		var deviations = await DeviationHelper.GetDeviationsAsync();
+		var deviations = await DeviationHelper.Instance.GetDeviationsAsync();
 		foreach (var favorite in newFavorites)
 		{
 			await favorite.AddMatchingDeviations(deviations);

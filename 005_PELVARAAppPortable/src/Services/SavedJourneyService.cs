@@ -1,4 +1,5 @@
 using System.Timers;
+using PELVARA.Api.DTO.Error;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Extensions;

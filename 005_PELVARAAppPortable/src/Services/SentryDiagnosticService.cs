@@ -84,7 +84,6 @@ namespace PELVARA.App.Portable.Services
 
                 // The release name combines version and build, for example "2.4 (512)".
                 o.Release = $"{AppInfo.VersionString} ({AppInfo.BuildString})";
-                o.Native.EnableNdk = false;
             });
 
             // Context setup reads storage, so it runs in the background; events captured before it
@@ -166,7 +165,7 @@ namespace PELVARA.App.Portable.Services
 
         public void SendEvent(AnalyticsEventArgs eventArgs)
         {
-            SentrySdk.AddBreadcrumb(eventArgs.EventType.ToString(), null, null, eventArgs.Parameters, BreadcrumbLevel.Info);
+            SentrySdk.AddBreadcrumb(eventArgs.EventType.ToString(), null, null, eventArgs.Parameters.ToDictionary(p => p.Key.ToString(), p => $"{p.Value}"), BreadcrumbLevel.Info);
         }
 
         public void SetCurrentCard(string className)

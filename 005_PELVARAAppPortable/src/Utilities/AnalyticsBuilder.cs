@@ -152,6 +152,40 @@ namespace PELVARA.App.Portable.Utilities
 
             public static AnalyticsEventArgs MigrateUser() => new AnalyticsEventArgs(AnalyticsConstants.EventName.MigrateUser);
 
+            public static AnalyticsEventArgs RequestSMSCode() => new AnalyticsEventArgs(AnalyticsConstants.EventName.RequestSMSCode);
+
+            /// <summary>
+            /// Favourites over the stored maximum were deleted at startup; Count says how many.
+            /// </summary>
+            public static AnalyticsEventArgs FavoritesAmountDeletedStartup(int count)
+            {
+                var analyticsEventArgs = new AnalyticsEventArgs(AnalyticsConstants.EventName.FavoritesAmountDeletedStartup);
+                analyticsEventArgs.Parameters.Add(AnalyticsConstants.Parameter.Count, count);
+                return analyticsEventArgs;
+            }
+
+            public static AnalyticsEventArgs AttestationTooHighPressure(AnalyticsConstants.AttestationAction action)
+            {
+                var analyticsEventArgs = new AnalyticsEventArgs(AnalyticsConstants.EventName.AttestTooHighPressure);
+                analyticsEventArgs.Parameters.Add(AnalyticsConstants.Parameter.AttestationAction, action.ToString());
+                return analyticsEventArgs;
+            }
+
+            public static AnalyticsEventArgs AttestationStatus(AnalyticsConstants.AttestationAction action, AnalyticsConstants.State state)
+            {
+                var analyticsEventArgs = new AnalyticsEventArgs(AnalyticsConstants.EventName.AttestationStatus);
+                analyticsEventArgs.Parameters.Add(AnalyticsConstants.Parameter.AttestationAction, action.ToString());
+                analyticsEventArgs.Parameters.Add(AnalyticsConstants.Parameter.AttestationState, state.ToString());
+                return analyticsEventArgs;
+            }
+
+            public static AnalyticsEventArgs AttestationServiceAvailable(bool available)
+            {
+                var analyticsEventArgs = new AnalyticsEventArgs(AnalyticsConstants.EventName.AttestationServiceAvailable);
+                analyticsEventArgs.Parameters.Add(AnalyticsConstants.Parameter.Available, available);
+                return analyticsEventArgs;
+            }
+
             /// <summary>
             /// Create, Edit and Remove send the same label and active flag and differ only in event
             /// name, so reports can compare them parameter by parameter.

@@ -129,7 +129,37 @@ public static class AnalyticsConstants
         TermsWebCard,
         TicketInfoCard,
         UsedTicketsCard,
-        TrafficInformationWebCard
+        TrafficInformationWebCard,
+        AddCard,
+        BuyTicket,
+        CallTripConfirmation,
+        ChangesMap,
+        ChoosePaymentMethod,
+        Company,
+        CreditCheckoutNetsAwaitPayment,
+        CustomerService,
+        DeleteAccount,
+        Disruption,
+        Favourites,
+        JourneyPlanner,
+        MyAccount,
+        OtherPredefinedProducts,
+        PaymentinformationSettings,
+        PersonalTermsAndCondition,
+        Personaldata,
+        PickTicket,
+        RegisterAccount,
+        SeachStop,
+        SmsValidation,
+        Start,
+        SubscriptionDetails,
+        Tickets,
+        TicketsNew,
+        TransitView,
+        Travel,
+        UsedTickets,
+        termsandcondition,
+        ticketInfo
     }
 
     /// <summary>
@@ -149,7 +179,16 @@ public static class AnalyticsConstants
         MigrateUser,
         WipeUser,
         PickedPoint,
-        PickedMapPosition
+        PickedMapPosition,
+        AttestTooHighPressure,
+        AttestationStatus,
+        NotificationPermissionDeniedAmbassador,
+        PickedJourneypoint,
+        PickedMapposition,
+        SecureStorageRetryWorked,
+        RequestSMSCode,
+        FavoritesAmountDeletedStartup,
+        AttestationServiceAvailable
     }
 
     /// <summary>
@@ -166,6 +205,40 @@ public static class AnalyticsConstants
         DisturbanceSubscriptionLabel,
         DisturbanceSubscriptionActive,
         JourneyPointStep,
-        JourneyPointId
+        JourneyPointId,
+        Active,
+        Direction,
+        Drivalue,
+        JourneypointId,
+        JourneypointStep,
+        Label,
+        Time,
+        Traffictypes,
+        AttestationAction,
+        AttestationState,
+        Count,
+        Available
+    }
+
+    /// <summary>
+    /// The attestation step an analytics event or diagnostic belongs to.
+    /// </summary>
+    public enum AttestationAction
+    {
+        doAttestationForTicketManagement,
+        doCertificationVerification,
+        doRefreshCertificationVerification,
+        RefreshDeviceCert
+    }
+
+    /// <summary>
+    /// The stage an attestation reached, as reported with AttestationStatus.
+    /// </summary>
+    public enum State
+    {
+        started,
+        success,
+        failed,
+        missingbearer
     }
 }

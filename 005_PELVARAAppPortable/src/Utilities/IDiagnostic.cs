@@ -8,7 +8,7 @@ namespace PELVARA.App.Portable.Utilities
         /// <summary>
         /// memberName is filled by the compiler with the caller's name when omitted.
         /// </summary>
-        void SendException(System.Type type, string? message, Exception? ex, bool fatal, [CallerMemberName] string memberName = "");
+        void SendException(System.Type type, string? message, Exception? ex, bool fatal = false, [CallerMemberName] string memberName = "");
 
         Task SetUpContext();
 

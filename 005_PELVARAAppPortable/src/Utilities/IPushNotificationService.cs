@@ -5,7 +5,7 @@ namespace PELVARA.App.Portable.Utilities;
 /// <summary>
 /// Notification is the default level for CreateNotification.
 /// </summary>
-public enum NotificationLevel { Notification, Alert };
+public enum NotificationLevel { Notification, Alert, Silent };
 
 public interface IPushNotificationService
 {

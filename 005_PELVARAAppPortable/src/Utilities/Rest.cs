@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Services;
+using PELVARA.Api.DTO.Error;
 
 namespace PELVARA.App.Portable.Utilities
 {

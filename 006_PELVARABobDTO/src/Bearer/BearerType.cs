@@ -7,6 +7,7 @@ namespace PELVARA.Bob.DTO.Bearer
         /// </summary>
         Virtual = 1,
         App = 2,
-        TravelCard = 3
+        TravelCard = 3,
+        Placejar = 4
     }
 }

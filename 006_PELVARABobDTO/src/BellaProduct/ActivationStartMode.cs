@@ -9,5 +9,6 @@ namespace PELVARA.Bob.DTO.BellaProduct
         Hour = 2,
         Minute = 3,
         Second = 4,
+        FirstUse = 5,
     }
 }

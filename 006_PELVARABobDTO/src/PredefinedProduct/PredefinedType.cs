@@ -9,6 +9,7 @@ namespace PELVARA.Bob.DTO.PredefinedProduct
         Popular = 1,
         Special = 2,
         Favorite = 3,
-        Subscription = 4
+        Subscription = 4,
+        FavoriteTicket = 5
     }
 }

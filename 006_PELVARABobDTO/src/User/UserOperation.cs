@@ -7,6 +7,7 @@ namespace PELVARA.Bob.DTO.User
         /// </summary>
         RequestCode = 0,
         Verify = 1,
-        Update = 2
+        Update = 2,
+        UpdateProfile = Update
     }
 }

@@ -5,6 +5,7 @@ using PELVARA.App.Portable.Helpers;
 using PELVARA.Bob.DTO.BellaProduct;
 using PELVARA.Bob.DTO.Ticket;
 using PELVARA.Bob.DTO.Zones;
+using PELVARA.App.Portable.Business.Interfaces;
 
 namespace PELVARA.App.Portable.Business.Entities;
 

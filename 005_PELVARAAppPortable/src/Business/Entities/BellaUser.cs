@@ -78,4 +78,19 @@ public class BellaUser
             Secret = v.Secret,
             AutoReceipt = v.AutoReceipt
         };
+
+    /// <summary>
+    ///     The verified user the backend returned after the SMS code was accepted
+    /// </summary>
+    /// <param name="v"></param>
+    public static explicit operator BellaUser(PELVARA.Api.DTO.User.BellaUserVerifyResponseV2 v) =>
+        new()
+        {
+            UserIdInt = v.UserId,
+            Email = v.Email,
+            PhoneNumber = v.PhoneNumber,
+            Secret = v.Secret,
+            AutoReceipt = v.AutoReceipt,
+            HasCreditCard = v.HasCreditCard
+        };
 }

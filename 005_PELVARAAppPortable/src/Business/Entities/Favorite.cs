@@ -66,6 +66,8 @@ namespace PELVARA.App.Portable.Business.Entities
         public Location Position { get; set; }
         [SQLite.Ignore]
         public bool PositionUnavailable { get; set; }
+        [SQLite.Ignore]
+        public bool FailedSearch { get; set; }
 
         [SQLite.Ignore]
         public List<Deviation> DeviationsMatchedByWatchers { get; set; } = new List<Deviation>();

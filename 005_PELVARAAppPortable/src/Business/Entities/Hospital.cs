@@ -12,7 +12,7 @@ namespace PELVARA.App.Portable.Business.Entities
         public string Description { get; set; }
         public int IconId { get; set; }
         public int Sort { get; set; }
-        public PredefinedProduct.PredefinedType Type { get; set; }
+        public Bob.DTO.PredefinedProduct.PredefinedType Type { get; set; }
         /// <summary>
         /// Fixed at false for every hospital, while Type and the other fields are settable.
         /// </summary>

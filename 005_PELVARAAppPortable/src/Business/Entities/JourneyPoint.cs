@@ -1,7 +1,5 @@
 using System;
-using PELVARA.Api.DTO.BaseApiTypes;
 using Newtonsoft.Json;
-using PELVARA.App.Portable.Utility;
 
 namespace PELVARA.App.Portable.Business.Entities
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http.Json;
-using PELVARA.Api.DTO.Analytics;
 using PELVARA.Api.DTO.Journey;
 
 namespace PELVARA.App.Portable.Business.Entities

@@ -3,11 +3,9 @@ using SQLite;
 using System;
 using System.Collections.Generic;
 using PELVARA.App.Portable.Business.Interfaces;
-using PELVARA.App.Portable.Business.Interfaces.Database;
 using PELVARA.Bob.DTO;
 using PELVARA.Bob.DTO.BellaProduct;
 using PELVARA.Bob.DTO.PredefinedProduct;
-using PELVARA.Bob.DTO.ProductCategories;
 using PELVARA.Bob.DTO.Zones;
 
 namespace PELVARA.App.Portable.Business.Entities

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using PELVARA.Api.DTO.Product;
 using PELVARA.Bob.DTO.BellaProduct;
 using PELVARA.Bob.DTO.Zones;
 

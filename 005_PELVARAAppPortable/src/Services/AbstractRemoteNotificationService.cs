@@ -17,17 +17,68 @@ namespace PELVARA.App.Portable.Services
     /// Process-wide singleton; the constructor subscribes to UserDataWiped once, so building
     /// another instance would delete registrations twice on each wipe.
     /// </summary>
-    public class RemoteNotificationService
+    public abstract class AbstractRemoteNotificationService : IRemoteNotificationService
     {
-        static RemoteNotificationService _service = new RemoteNotificationService();
+        static AbstractRemoteNotificationService _service;
 
-        static string _platform => "gcm";
+        string _platform => GetDeviceString();
 
-        public static RemoteNotificationService Instance => _service;
+        public static IRemoteNotificationService Instance => _service;
         
-        protected RemoteNotificationService()
+        protected AbstractRemoteNotificationService()
         {
             EventHandlerService.UserDataWiped += OnUserDataWiped;
+            _service = this;
+        }
+
+        /// <summary>
+        /// The handle and registration id that an older version kept in the platform's own
+        /// preferences, and their removal once moved into the repository.
+        /// </summary>
+        protected abstract string GetNonMigratedHandle();
+        protected abstract string GetNonMigratedRegistrationId();
+        protected abstract void RemoveNonMigratedHandle();
+        protected abstract void RemoveNonMigratedRegistrationId();
+
+        /// <summary>
+        /// The installed build number and the push platform's name, sent with each registration.
+        /// </summary>
+        protected abstract int GetBuildNumber();
+        protected abstract string GetDeviceString();
+
+        public Task CreateOrUpdateRegistration() => CreateOrUpdateRegistration(null);
+
+        /// <summary>
+        /// A null bearer token registers under the anonymous bearer, with the watched lines.
+        /// </summary>
+        public async Task<string?> RegisterDevice(string handle, string registrationId, bool registerLineWatcherNotifications, string? bearerToken)
+        {
+            bearerToken ??= await StorageManager.Instance.BearerRepository.GetAnonymousBearerTokenAsync().ConfigureAwait(false)
+                ?? throw new BearerTokenMissing("Could not find anon token for registration");
+            return await RegisterDevice(handle, registrationId, registerLineWatcherNotifications, bearerToken, _platform).ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Moves the handle and the registration id (then kept for the anonymous bearer) from the
+        /// platform's preferences into the repository, unless the repository already has its own.
+        /// </summary>
+        private async Task MigrateNonMigratedAsync()
+        {
+            var repository = StorageManager.Instance.NotificationRegistrationRepository;
+            var handle = GetNonMigratedHandle();
+            if (!string.IsNullOrEmpty(handle))
+            {
+                if (string.IsNullOrEmpty(await repository.GetHandle())) await repository.SaveHandle(handle);
+                RemoveNonMigratedHandle();
+            }
+
+            var registrationId = GetNonMigratedRegistrationId();
+            var anonymousToken = await StorageManager.Instance.BearerRepository.GetAnonymousBearerTokenAsync();
+            if (!string.IsNullOrEmpty(registrationId) && anonymousToken != null)
+            {
+                if (string.IsNullOrEmpty(await repository.GetRegistrationId(anonymousToken))) await repository.SaveRegistrationId(anonymousToken, registrationId);
+                RemoveNonMigratedRegistrationId();
+            }
         }
         
         /// <summary>
@@ -52,6 +103,7 @@ namespace PELVARA.App.Portable.Services
         {
             try
             {
+                await MigrateNonMigratedAsync();
                 // If newHandle is null or empty, SaveHandleIfHandleNotNull returns null and the ??
                 // falls back to the stored handle.
                 var handle = await SaveHandleIfHandleNotNull(newHandle) ?? await StorageManager.Instance.NotificationRegistrationRepository.GetHandle();
@@ -71,11 +123,11 @@ namespace PELVARA.App.Portable.Services
             catch (ArgumentNullException ex)
             {
                 const string msg = "Remote notification handle should not be null!";
-                DiagnosticManager.Instance.SendException(typeof(RemoteNotificationService), msg, new RemoteNotificationHandleIsNullException(msg, ex), false, nameof(CreateOrUpdateRegistration));
+                DiagnosticManager.Instance.SendException(typeof(AbstractRemoteNotificationService), msg, new RemoteNotificationHandleIsNullException(msg, ex), false, nameof(CreateOrUpdateRegistration));
             }
             catch (Exception ex)
             {
-                DiagnosticManager.Instance.SendException(typeof(RemoteNotificationService), "Unexpected error occured when trying to CreateOrUpdateRegistration", ex, false, nameof(CreateOrUpdateRegistration));
+                DiagnosticManager.Instance.SendException(typeof(AbstractRemoteNotificationService), "Unexpected error occured when trying to CreateOrUpdateRegistration", ex, false, nameof(CreateOrUpdateRegistration));
             }
         }
 
@@ -126,12 +178,12 @@ namespace PELVARA.App.Portable.Services
                 var favoriteLinesFromStorage = favorites.SelectMany(ds => ds.LineWatchers.SelectMany(dsl => dsl.WatchedLines)).ToList();
                 // Lines watched from several favorites are reduced to unique entries before
                 // sending.
-                lines = FavoriteHelper.FilterAsUniqueWatchedLines(favoriteLinesFromStorage);
+                lines = FavoriteHelper.Instance.FilterAsUniqueWatchedLines(favoriteLinesFromStorage);
             }
 
             // BuildString is parsed as an int; a non-numeric build string throws FormatException
             // here.
-            var response = await DeviceOperations.RegisterDeviceForNotifications(registrationId ?? "", handle, bearerToken, platform, int.Parse(Microsoft.Maui.ApplicationModel.AppInfo.BuildString), lines);
+            var response = await DeviceOperations.RegisterDeviceForNotifications(registrationId ?? "", handle, bearerToken, platform, GetBuildNumber(), lines);
             return response.RegistrationId;
         }
 
@@ -146,7 +198,7 @@ namespace PELVARA.App.Portable.Services
             }
             catch (Exception ex)
             {
-                DiagnosticManager.Instance.SendException(typeof(RemoteNotificationService), "Unregistration faild", ex, false, nameof(DeleteRegistrationForToken));
+                DiagnosticManager.Instance.SendException(typeof(AbstractRemoteNotificationService), "Unregistration faild", ex, false, nameof(DeleteRegistrationForToken));
             }
         }
 

@@ -1,0 +1,10 @@
+namespace PELVARA.App.Portable.Business.Interfaces
+{
+    /// <summary>
+    /// An error that can be shown to the user.
+    /// </summary>
+    public interface IError
+    {
+        string Message { get; }
+    }
+}

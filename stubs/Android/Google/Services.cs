@@ -1,0 +1,196 @@
+// Stand-in for Firebase Cloud Messaging, Play Integrity and App Center: the messaging service the device calls with pushes, an integrity token from the host's answer, and App Center start-up kept as output.
+using Android.App;
+using Android.Content;
+using Android.Gms.Tasks;
+using Task = Android.Gms.Tasks.Task;
+using Android.Stub;
+
+namespace Firebase.Messaging
+{
+    /// <summary>
+    /// The app's messaging service: the device calls it with each push and new token
+    /// (<see cref="Device.DeliverPush"/>, <see cref="Device.DeliverNewToken"/>).
+    /// </summary>
+    public class FirebaseMessagingService : Service
+    {
+        public virtual void OnMessageReceived(RemoteMessage message)
+        {
+        }
+
+        public virtual void OnNewToken(string token)
+        {
+        }
+    }
+
+    public class RemoteMessage : Java.Lang.Object
+    {
+        public RemoteMessage(IDictionary<string, string> data)
+        {
+            Data = new Dictionary<string, string>(data);
+        }
+
+        public IDictionary<string, string> Data { get; }
+
+        public string? MessageId { get; set; }
+
+        public string? From { get; set; }
+    }
+
+    public sealed class FirebaseMessaging : Java.Lang.Object
+    {
+        private FirebaseMessaging()
+        {
+        }
+
+        public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
+
+        public Task GetToken() => new CompletedTask(new Java.Lang.String(Device.PushToken));
+    }
+}
+
+namespace Java.Lang
+{
+    public sealed class String : Object, ICharSequence
+    {
+        private readonly string _value;
+
+        public String(string value)
+        {
+            _value = value;
+        }
+
+        public int Length() => _value.Length;
+
+        public char CharAt(int index) => _value[index];
+
+        public override string ToString() => _value;
+
+        public IEnumerator<char> GetEnumerator() => _value.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
+
+namespace Xamarin.Google.Android.Play.Core.Integrity
+{
+    public interface IStandardIntegrityManager : global::Android.Runtime.IJavaObject
+    {
+        Task PrepareIntegrityToken(StandardIntegrityManagerPrepareIntegrityTokenRequest request);
+    }
+
+    public interface IStandardIntegrityManagerStandardIntegrityTokenProvider : global::Android.Runtime.IJavaObject
+    {
+        Task Request(StandardIntegrityManagerStandardIntegrityTokenRequest request);
+    }
+
+    public static class IntegrityManagerFactory
+    {
+        public static IStandardIntegrityManager CreateStandard(Context context) => new StandardManager();
+
+        private sealed class StandardManager : Java.Lang.Object, IStandardIntegrityManager
+        {
+            public Task PrepareIntegrityToken(StandardIntegrityManagerPrepareIntegrityTokenRequest request) => new CompletedTask(new Provider());
+        }
+
+        private sealed class Provider : Java.Lang.Object, IStandardIntegrityManagerStandardIntegrityTokenProvider
+        {
+            public Task Request(StandardIntegrityManagerStandardIntegrityTokenRequest request) =>
+                new CompletedTask(new StandardIntegrityManagerStandardIntegrityToken(Device.IntegrityToken(request.RequestHash)));
+        }
+    }
+
+    public class StandardIntegrityManagerPrepareIntegrityTokenRequest : Java.Lang.Object
+    {
+        private StandardIntegrityManagerPrepareIntegrityTokenRequest(long cloudProjectNumber)
+        {
+            CloudProjectNumber = cloudProjectNumber;
+        }
+
+        public long CloudProjectNumber { get; }
+
+        public static Builder InvokeBuilder() => new Builder();
+
+        public class Builder : Java.Lang.Object
+        {
+            private long _number;
+
+            public Builder SetCloudProjectNumber(long number)
+            {
+                _number = number;
+                return this;
+            }
+
+            public StandardIntegrityManagerPrepareIntegrityTokenRequest Build() => new StandardIntegrityManagerPrepareIntegrityTokenRequest(_number);
+        }
+    }
+
+    public class StandardIntegrityManagerStandardIntegrityTokenRequest : Java.Lang.Object
+    {
+        private StandardIntegrityManagerStandardIntegrityTokenRequest(string? requestHash)
+        {
+            RequestHash = requestHash;
+        }
+
+        public string? RequestHash { get; }
+
+        public static Builder InvokeBuilder() => new Builder();
+
+        public class Builder : Java.Lang.Object
+        {
+            private string? _hash;
+
+            public Builder SetRequestHash(string hash)
+            {
+                _hash = hash;
+                return this;
+            }
+
+            public StandardIntegrityManagerStandardIntegrityTokenRequest Build() => new StandardIntegrityManagerStandardIntegrityTokenRequest(_hash);
+        }
+    }
+
+    public class StandardIntegrityManagerStandardIntegrityToken : Java.Lang.Object
+    {
+        private readonly string _token;
+
+        internal StandardIntegrityManagerStandardIntegrityToken(string token)
+        {
+            _token = token;
+        }
+
+        public string Token() => _token;
+    }
+}
+
+namespace Microsoft.AppCenter
+{
+    /// <summary>
+    /// App Center: starting it is kept as output; nothing is sent.
+    /// </summary>
+    public static class AppCenter
+    {
+        public static bool Configured { get; private set; }
+
+        public static void Start(string appSecret, params Type[] services)
+        {
+            Configured = true;
+            Device.Output("appcenter", "started with " + string.Join(", ", services.Select(s => s.Name)));
+        }
+    }
+}
+
+namespace Microsoft.AppCenter.Analytics
+{
+    public static class Analytics
+    {
+        public static void TrackEvent(string name, IDictionary<string, string>? properties = null) => Device.Output("analytics", name);
+    }
+}
+
+namespace Microsoft.AppCenter.Crashes
+{
+    public static class Crashes
+    {
+        public static void TrackError(Exception exception, IDictionary<string, string>? properties = null) => Device.Output("crash", exception.Message);
+    }
+}
