@@ -24,7 +24,6 @@ using PELVARA.App.Droid.Extensions;
 using PELVARA.App.Droid.Utilities;
 using Constants = PELVARA.App.Portable.Constants;
 using PELVARA.App.Portable.Services;
-using PELVARA.App.Portable.Business.Constants;
 using Log = Android.Util.Log;
 
 namespace PELVARA.App.Droid
@@ -64,6 +63,9 @@ namespace PELVARA.App.Droid
             // The sync events must be registered before RequestSync is called below; otherwise no
             // handler runs the requested sync.
             RegisterSyncEvents();
+            // Every change of the tickets rebuilds the ticket notifications; from then on they keep
+            // themselves up to date through their alarm.
+            BellaTicketHelper.Instance.ContentUpdatedEventHandler += (s, e) => Business.TicketNotifications.TicketNotificationIntentService.EnqueueWork(this, new Intent());
             PredefinedProductsHelper.Instance.RequestSync();
             TrafficTypeHelper.Instance.RequestSync();
             // The deviation fetch runs fire-and-forget so that building the application object
@@ -78,6 +80,8 @@ namespace PELVARA.App.Droid
         public async Task StartUpUserSync()
         {
             await InitializeBearers();
+            // The device certificate needs the bearers; it is created or refreshed in the background.
+            AndroidStartupInitializer.Instance.InitializeAsync().FireAndForgetSafeAsync(typeof(CustomApplication));
             BellaUserHelper.Instance.RequestSync(true);
         }
 

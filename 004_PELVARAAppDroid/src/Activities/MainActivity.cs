@@ -29,6 +29,7 @@ using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Services;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Activities
 {
@@ -88,7 +89,7 @@ namespace PELVARA.App.Droid.Activities
             if (intent.HasExtra("disturbanceNotification"))
             {
                 NavigationManager.PopAll();
-                NavigationManager.ChangeTabTo(Tab.Favorites);
+                NavigationManager.ChangeTabTo(Tab.Favourites);
             }
 
             base.OnNewIntent(intent);
@@ -421,7 +422,7 @@ namespace PELVARA.App.Droid.Activities
             {
                 NavigationManager.HideLoaderModal();
                 // A missing account sends the user to create one in place of showing an error.
-                if (buyTicketFailedEvent.Error != null && buyTicketFailedEvent.Error.ErrorCode == ErrorCode.AccountRequired)
+                if (buyTicketFailedEvent.Error != null && buyTicketFailedEvent.Error.ErrorCode == PELVARA.Api.DTO.Error.BackendErrorCode.AccountRequired)
                 {
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
@@ -545,13 +546,13 @@ namespace PELVARA.App.Droid.Activities
                     NavigationManager.ChangeTabTo(Tab.Travel);
                     break;
                 case Resource.Id.nav_ticket:
-                    NavigationManager.ChangeTabTo(Tab.Ticket);
+                    NavigationManager.ChangeTabTo(Tab.Tickets);
                     break;
                 case Resource.Id.nav_favorites:
-                    NavigationManager.ChangeTabTo(Tab.Favorites);
+                    NavigationManager.ChangeTabTo(Tab.Favourites);
                     break;
                 case Resource.Id.nav_settings:
-                    NavigationManager.ChangeTabTo(Tab.Settings);
+                    NavigationManager.ChangeTabTo(Tab.Company);
                     break;
             }
             return true;

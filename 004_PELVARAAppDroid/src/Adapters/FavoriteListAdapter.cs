@@ -13,6 +13,7 @@ using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
 using Timer = System.Timers.Timer;
 using AndroidX.RecyclerView.Widget;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Adapters
 {

@@ -26,7 +26,6 @@ using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Models;
 using PELVARA.App.Portable.Utilities;
-using PELVARA.App.Portable.Utilities.Validators.Models.AddonValidators;
 using PELVARA.Bob.DTO.Zones;
 
 namespace PELVARA.App.Droid.Cards

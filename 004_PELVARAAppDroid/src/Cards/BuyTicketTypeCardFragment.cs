@@ -38,7 +38,7 @@ namespace PELVARA.App.Droid.Cards
         public BuyTicketTypeCardFragment(IEnumerable<BuyableProductCategory> productCategoryWithIssueTicketProperties,
            IEnumerable<ZonePresentationV2> zones,
             List<int> trafficTypeIds,
-            DisableTicketSave disableTicketSave = DisableTicketSave.None) : this()
+            DisableTicketSave disableTicketSave = DisableTicketSave.No) : this()
         {
             _productCategoryWithIssueTicketProperties = productCategoryWithIssueTicketProperties;
             _zones = zones;

@@ -1,5 +1,6 @@
 using System;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -23,7 +24,6 @@ using PELVARA.App.Droid.Activities;
 using PELVARA.App.Droid.Business.PushNotifications;
 using PELVARA.App.Droid.Framework.Cards;
 using PELVARA.App.Droid.Framework.Views.Buttons;
-using PELVARA.App.Droid.HardwareIntegration;
 
 namespace PELVARA.App.Droid.Cards
 {

@@ -7,7 +7,6 @@ using System;
 using Microsoft.Maui.ApplicationModel;
 using PELVARA.App.Droid.Framework.Cards;
 using PELVARA.App.Portable;
-using PELVARA.App.Portable.Api.ApiClient;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.PosRoi.DTO;

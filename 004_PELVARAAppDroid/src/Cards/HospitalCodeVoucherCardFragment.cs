@@ -7,7 +7,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using PELVARA.App.Droid.Framework.Cards;
-using PELVARA.App.Droid.Framework.Fragments;
 using PELVARA.App.Droid.Framework.Views.Buttons;
 using PELVARA.App.Portable;
 using PELVARA.App.Portable.Errors;

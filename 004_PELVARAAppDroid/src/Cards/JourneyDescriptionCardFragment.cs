@@ -11,7 +11,6 @@ using AndroidX.AppCompat.Widget;
 using PELVARA.App.Droid.Adapters;
 using PELVARA.App.Droid.Extensions;
 using PELVARA.App.Droid.Framework.Cards;
-using PELVARA.App.Droid.Framework.Extensions;
 using PELVARA.App.Droid.Framework.Views;
 using PELVARA.App.Droid.Framework.Views.Buttons;
 using PELVARA.App.Droid.Framework.Views.Travel;
@@ -24,6 +23,7 @@ using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Utilities;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Cards
 {
@@ -56,7 +56,7 @@ namespace PELVARA.App.Droid.Cards
         public JourneyDescriptionCardFragment()
         {
             Title = Strings.ConfirmjourneyinfocardRoutedescriptionHeader;
-            PreferredTab = Tab.Right;
+            PreferredTab = Tab.Travel;
         }
 
         public JourneyDescriptionCardFragment(
@@ -272,7 +272,7 @@ namespace PELVARA.App.Droid.Cards
                 }
                 else
                 {
-                    NavigationManager.Show(new BuyTicketTypeCardFragment(_journey.ProductCategories, _journey.Zones, _journey.TrafficTypeIds, DisableTicketSave.none));
+                    NavigationManager.Show(new BuyTicketTypeCardFragment(_journey.ProductCategories, _journey.Zones, _journey.TrafficTypeIds, DisableTicketSave.No));
                 }
             }
             else

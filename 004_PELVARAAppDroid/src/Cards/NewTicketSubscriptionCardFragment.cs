@@ -141,7 +141,7 @@ namespace PELVARA.App.Droid.Cards
                 // Only the first buyable category of the product is used; with no product,
                 // category and zones stay null and are passed on as such.
                 var category = predefinedProduct?.BuyableProductCategories.FirstOrDefault();
-                List<ZonePresentation>? zones = predefinedProduct?.Zones?.ToList();
+                List<ZonePresentation>? zones = predefinedProduct?.Zones?.Select(z => (ZonePresentation)z).ToList();
 
                 // Prefill email with the user's email
                 if (_model.EmailAdress == null)

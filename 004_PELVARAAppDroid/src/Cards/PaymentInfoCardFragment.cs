@@ -7,7 +7,6 @@ using PELVARA.App.Portable;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Utilities;
-using PELVARA.App.Droid.Framework.Utilities;
 using FireAndForget = PELVARA.App.Portable.Utilities.FireAndForget;
 
 namespace PELVARA.App.Droid.Cards

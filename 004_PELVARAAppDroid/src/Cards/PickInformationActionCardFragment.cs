@@ -4,6 +4,7 @@ using Android.Views;
 using PELVARA.App.Droid.Framework.Cards;
 using PELVARA.App.Droid.Framework.Views.Buttons;
 using PELVARA.App.Portable;
+using PELVARA.App.Portable.Utilities;
 
 namespace PELVARA.App.Droid.Cards
 {

@@ -62,7 +62,7 @@ namespace PELVARA.App.Droid.Cards
         public PickJourneyCardFragment()
         {
             Title = Strings.PickjourneycardDeparturesHeader;
-            PreferredTab = Tab.JourneyPlan;
+            PreferredTab = Tab.Travel;
             IsMovable = false;
             IsMaximized = true;
         }

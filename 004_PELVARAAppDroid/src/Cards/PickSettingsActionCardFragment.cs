@@ -165,7 +165,7 @@ namespace PELVARA.App.Droid.Cards
 
             NavigationManager.Pop();
 
-            NavigationManager.ChangeTabTo(Tab.EBilletter);
+            NavigationManager.ChangeTabTo(Tab.Tickets);
         }
 
         private async void OnRegisterCCButtonClicked(object sender, EventArgs e)
@@ -232,7 +232,7 @@ namespace PELVARA.App.Droid.Cards
             }
             catch (BackendErrorException bex)
             {
-                NavigationManager.ShowErrorModal(bex.Error);
+                NavigationManager.ShowErrorModal(bex.Error.Message);
             }
             catch (Exception ex)
             {

@@ -14,6 +14,7 @@ using PELVARA.App.Portable.CustomEventArgs;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Utilities;
 using PELVARA.Bob.DTO.PredefinedProduct;
+using PredefinedProduct = PELVARA.App.Portable.Business.Entities.PredefinedProduct;
 
 namespace PELVARA.App.Droid.Cards
 {
@@ -94,7 +95,7 @@ namespace PELVARA.App.Droid.Cards
             {
                 // ToList gives a mutable copy, so the optional entries below can be appended
                 // without touching the helper's data.
-                _predefinedPresentations = PredefinedProductsHelper.Instance.GetPredefinedByType(PredefinedType.Ticket).ToList();
+                _predefinedPresentations = PredefinedProductsHelper.Instance.GetPredefinedByType(PredefinedType.Special).ToList();
 
                 if (Portable.Constants.Instance.IsMedicalTripEnabled)
                 {
@@ -185,7 +186,7 @@ namespace PELVARA.App.Droid.Cards
         {
             // replaceTop swaps out the current top card instead of stacking the registration card
             // on it.
-            NavigationManager.Show(new CreateAccountCardFragment(), replaceTop: true);
+            NavigationManager.Show(new CreateAccountCardFragment(), putCurrentOnStack: false);
         }
     }
 }

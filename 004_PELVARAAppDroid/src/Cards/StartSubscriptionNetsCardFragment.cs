@@ -9,15 +9,13 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using PELVARA.App.Droid.Framework.Cards;
-using PELVARA.App.Droid.Framework.Extensions;
 using PELVARA.App.Droid.Framework.Views;
 using PELVARA.App.Droid.Utilities;
-using PELVARA.App.Droid.Utilities.NavigationHelper;
 using PELVARA.App.Portable;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Helpers;
-using PELVARA.App.Portable.IoC;
+using PELVARA.Bob.DTO.Subscription;
 using PELVARA.App.Portable.Services;
 using PELVARA.App.Portable.Utilities;
 using AndroidResult = Android.App.Result;
@@ -39,7 +37,7 @@ namespace PELVARA.App.Droid.Cards
 
 		public StartSubscriptionNetsCardFragment(
 			InitiateSubscriptionCreationResponse initiateInfo)
-			: base(initiateInfo.NetsURL)
+			: base(initiateInfo.Result)
 		{
 			_correlationID = initiateInfo.CorrelationId;
 
@@ -102,7 +100,7 @@ namespace PELVARA.App.Droid.Cards
 				// reported and get a generic error modal.
 				NavigationManager.Pop();
 				var handled = CommonExceptionHandler.HandleCommonExceptionMsg(
-					PELVARA.App.Droid.Utilities.NavigationHelper.NavigationManager.Instance, e);
+					PELVARA.App.Droid.Utilities.NavigationHelper.NavigationManager, e);
 
 				if (!handled)
 				{

@@ -26,6 +26,7 @@ using PELVARA.App.Portable.Utilities;
 using Exception = System.Exception;
 using Microsoft.Maui.ApplicationModel;
 using MainThread = Microsoft.Maui.ApplicationModel.MainThread;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Cards
 {
@@ -50,7 +51,7 @@ namespace PELVARA.App.Droid.Cards
 
         public StopPointInfoCardFragment()
         {
-            PreferredTab = Tab.Departures;
+            PreferredTab = Tab.Travel;
             Title = Strings.BusstopcardBusstopinformationHeader;
         }
 
@@ -219,7 +220,7 @@ namespace PELVARA.App.Droid.Cards
 
                 if (_departures.Any())
                 {
-                    NavigationManager.DrawTrafficLineAsync(_departures[position].Line, _departures[position].Line.RouteLinkKey, _point.Id, ct).FireAndForgetSafeAsync(typeof(StopPointInfoCardFragment));
+                    NavigationManager.DrawTrafficLineAsync((Portable.Business.Entities.Line)_departures[position].Line, _departures[position].Line.RouteLinkKey, _point.Id, ct).FireAndForgetSafeAsync(typeof(StopPointInfoCardFragment));
                 }
 
                 if (_linesForSubscribe.Any())
@@ -280,9 +281,9 @@ namespace PELVARA.App.Droid.Cards
                   {
                       var firstDep = _departures.Find(d => d.Line.LineNo == _lineFilter && d.Line.JourneyNo == _journeyNo);
                       if (firstDep != null)
-                          await NavigationManager.DrawTrafficLineAsync(firstDep.Line, firstDep.Line.RouteLinkKey, _point.Id, ct);
+                          await NavigationManager.DrawTrafficLineAsync((Portable.Business.Entities.Line)firstDep.Line, firstDep.Line.RouteLinkKey, _point.Id, ct);
                       else
-                          await NavigationManager.DrawTrafficLineAsync(_departures[0].Line, _departures[0].Line.RouteLinkKey, _point.Id, ct);
+                          await NavigationManager.DrawTrafficLineAsync((Portable.Business.Entities.Line)_departures[0].Line, _departures[0].Line.RouteLinkKey, _point.Id, ct);
                   }
 
                   if (_linesForSubscribe.Any())
@@ -347,7 +348,7 @@ namespace PELVARA.App.Droid.Cards
                 if (_adapter?.SelectedItemJourneyNumber != null && _departures.Any() && !_departures.Select(x => x.Line.JourneyNo).Contains(_adapter?.SelectedItemJourneyNumber ?? 0))
                 {
                     var ct = NavigationManager.GetTokenForMapUpdate();
-                    NavigationManager.DrawTrafficLineAsync(_departures[0].Line, _departures[0].Line.RouteLinkKey, _point.Id, ct).FireAndForgetSafeAsync(typeof(StopPointInfoCardFragment));
+                    NavigationManager.DrawTrafficLineAsync((Portable.Business.Entities.Line)_departures[0].Line, _departures[0].Line.RouteLinkKey, _point.Id, ct).FireAndForgetSafeAsync(typeof(StopPointInfoCardFragment));
 
                     if (_linesForSubscribe.Any())
                         RealtimeMapHelper.Instance.SubscribeToLinesAsync(_linesForSubscribe, ct).FireAndForgetSafeAsync(typeof(StopPointInfoCardFragment));

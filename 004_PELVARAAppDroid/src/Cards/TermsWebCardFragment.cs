@@ -15,6 +15,15 @@ namespace PELVARA.App.Droid.Cards
             IsMaximized = true;
         }
 
+        /// <summary>
+        /// Shows the terms page at the given address instead, e.g. a product's own terms.
+        /// </summary>
+        public TermsWebCardFragment(string url) : base(url)
+        {
+            Title = Strings.TermsandconditioncardTermsandconditionHeader;
+            IsMaximized = true;
+        }
+
         public override void OnCardShow()
         {
             base.OnCardShow();

@@ -15,7 +15,6 @@ using ListFragment = AndroidX.Fragment.App.ListFragment;
 using Exception = System.Exception;
 using MainThread = Microsoft.Maui.ApplicationModel.MainThread;
 using PELVARA.App.Droid.Adapters;
-using PELVARA.App.Droid.Helpers;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Helpers;
 

@@ -129,7 +129,7 @@ namespace PELVARA.App.Droid.Cards
             // happening.
             var predefinedProduct = _predefinedPresentations.FirstOrDefault(t => t.Id == e.Id) as Portable.Business.Entities.PredefinedProduct;
 
-            if (e.Type == Bob.DTO.PredefinedProduct.PredefinedType.Product)
+            if (e.Type == Bob.DTO.PredefinedProduct.PredefinedType.Popular)
             {
                 try
                 {

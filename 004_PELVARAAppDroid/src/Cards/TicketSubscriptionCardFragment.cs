@@ -9,13 +9,13 @@ using Android.Widget;
 using Microsoft.Maui.ApplicationModel;
 using PELVARA.App.Droid.Framework.Cards;
 using PELVARA.App.Droid.Utilities;
-using PELVARA.App.Droid.Utilities.NavigationHelper;
 using PELVARA.App.Portable;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Business.Enums;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Services;
 using PELVARA.App.Portable.Utilities;
+using SubscriptionState = PELVARA.Bob.DTO.Subscription.SubscriptionState;
 
 
 namespace PELVARA.App.Droid.Cards
@@ -105,9 +105,9 @@ namespace PELVARA.App.Droid.Cards
 			{
 				// On failure all cards are popped without animation, then the error is shown; the
 				// exception is reported even when a common handler took care of it.
-				NavigationManager.PopAll(false);
+				NavigationManager.PopAll();
 
-				if (!CommonExceptionHandler.HandleCommonExceptionMsg(PELVARA.App.Droid.Utilities.NavigationHelper.NavigationManager.Instance, e))
+				if (!CommonExceptionHandler.HandleCommonExceptionMsg(PELVARA.App.Droid.Utilities.NavigationHelper.NavigationManager, e))
 				{
 					NavigationManager.ShowErrorModal(Strings.SharedTryAgainError);
 				}
@@ -164,11 +164,11 @@ namespace PELVARA.App.Droid.Cards
 				var product = products?.FirstOrDefault ();
 
 				NavigationManager.Show(NewTicketSubscriptionCardFragment.CreateNewTicketSubscriptionCardFragment(
-					product.Id), modal: true, sender: sender);
+					product.Id), true, sender);
 			}
 			catch (Exception ex)
 			{
-				var handled = CommonExceptionHandler.HandleCommonExceptionMsg(PELVARA.App.Droid.Utilities.NavigationHelper.NavigationManager.Instance, ex);
+				var handled = CommonExceptionHandler.HandleCommonExceptionMsg(PELVARA.App.Droid.Utilities.NavigationHelper.NavigationManager, ex);
 				if (!handled)
 				{
 					DiagnosticManager.Instance.SendException(GetType(), "Error on start subscription onclick", ex);

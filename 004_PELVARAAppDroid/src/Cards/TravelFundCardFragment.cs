@@ -95,7 +95,7 @@ namespace PELVARA.App.Droid.Cards
             _payButton.Click += OnPayButtonClick;
             // Restores the last chosen payment method. An unset preference gives 0, cast straight
             // to Paymethod.
-            _fillTravelFundModel.SelectedPaymentMethod = (Paymethod)CustomApplication.GetIntPreference("preferredPaymentTravelfund");
+            _fillTravelFundModel.SelectedPaymentMethod = (Paymethod)CustomApplication.GetIntPreference("preferredPaymentTravelfund", 0);
             return view;
         }
 

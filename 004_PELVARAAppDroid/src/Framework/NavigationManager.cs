@@ -20,6 +20,7 @@ using PELVARA.App.Portable.Business.Interfaces;
 using PELVARA.App.Portable.CustomEventArgs;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
+using PELVARA.App.Portable.Screens.Base;
 using PELVARA.App.Portable.Utilities;
 using Microsoft.Maui.ApplicationModel;
 
@@ -33,6 +34,11 @@ namespace PELVARA.App.Droid.Framework
         #region Variables
 
         private bool _oncePerCard;
+
+        /// <summary>
+        /// Set by Show with forceMaximized; the next card shown opens expanded.
+        /// </summary>
+        private bool _forceMaximized;
 
         //Fragments for main tabs
         private StartTabFragment _startTabFragment = new();
@@ -412,6 +418,29 @@ namespace PELVARA.App.Droid.Framework
             _oncePerCard = true;
         }
 
+        /// <summary>
+        /// Shows the card over the current one, which stays on the stack for back. forceMaximized
+        /// opens it expanded whatever the card's own IsMaximized; context is what asked for it.
+        /// </summary>
+        public void Show(BaseCardFragment cardFragment, bool forceMaximized, object? context)
+        {
+            _forceMaximized = forceMaximized;
+            Show(cardFragment, true, false);
+        }
+
+        /// <summary>
+        /// Called as screen recording starts and stops: while the screen is recorded the ticket
+        /// tab's content is hidden, so the tickets' codes are not recorded.
+        /// </summary>
+        public void SetIsScreenCapturing(bool isCapturing)
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                if (_ticketTabFragment.View != null)
+                    _ticketTabFragment.View.Visibility = isCapturing ? ViewStates.Invisible : ViewStates.Visible;
+            });
+        }
+
         public void FlagCurrentCard()
         {
             //Substract 1 because the index is referred from not on the visited stack
@@ -520,7 +549,7 @@ namespace PELVARA.App.Droid.Framework
             ChangeTabToAsync(tab).FireAndForgetSafeAsync(typeof(NavigationManager), false);
         }
 
-        public void ShowErrorModal(IError error)
+        public void ShowErrorModal(IError error = null)
         {
             if (error == null)
             {
@@ -705,6 +734,8 @@ namespace PELVARA.App.Droid.Framework
             if (CurrentCard != null && CurrentCard.View != null && _oncePerCard)
             {
                 _oncePerCard = false;
+                var forceMaximized = _forceMaximized;
+                _forceMaximized = false;
 
                 var currentSheet = GetCurrentSheet();
                 var sheetbehavior = BottomSheetBehavior.From(currentSheet);
@@ -713,7 +744,7 @@ namespace PELVARA.App.Droid.Framework
 
                 if (CurrentCard.IsMovable)
                 {
-                    if (CurrentCard.IsMaximized)
+                    if (CurrentCard.IsMaximized || forceMaximized)
                         sheetbehavior.State = BottomSheetBehavior.StateExpanded;
                     else
                         sheetbehavior.State = BottomSheetBehavior.StateCollapsed;

@@ -15,7 +15,7 @@ using AndroidX.RecyclerView.Widget;
 using PELVARA.App.Droid.Adapters;
 using PELVARA.App.Portable.Services;
 using Android.Widget;
-using PELVARA.App.Droid.Services;
+using Timer = System.Timers.Timer;
 
 namespace PELVARA.App.Droid.Modals
 {

@@ -34,7 +34,7 @@ namespace PELVARA.App.Droid.Tabs
                 versionText.SetOnTouchListener(new MultiClickListner(() =>
                 {
                     NavigationManager.ShowMessageModal("Constants", Constants.Instance.ToString(), null);
-                }, maxClicks: 10, durationMillis: 2000));
+                }, taps: 10, delay: 2000));
             }
 
 			var settingsButton = root.FindViewById<Framework.Views.Buttons.ListButton>(Resource.Id.company_settings);

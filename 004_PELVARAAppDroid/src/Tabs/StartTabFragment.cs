@@ -141,7 +141,7 @@ namespace PELVARA.App.Droid.Tabs
         void OnStartJourneySearchButtonClicked(object sender, EventArgs e)
         {
             // Switches to the journey tab first, so the stop search card opens on that tab.
-            NavigationManager.ChangeTabTo(Tab.Journey);
+            NavigationManager.ChangeTabTo(Tab.Travel);
 
             NavigationManager.Show(new SearchStopPointCardFragment(Configurations.SearchStops), true, false);
         }

@@ -14,6 +14,7 @@ using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.Bob.DTO;
 using XamarinRadioButton = AndroidX.AppCompat.Widget.AppCompatRadioButton;
+using BellaProduct = PELVARA.Bob.DTO.BellaProduct;
 
 namespace PELVARA.App.Droid.Tabs
 {

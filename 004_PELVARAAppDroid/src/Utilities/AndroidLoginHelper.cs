@@ -6,6 +6,7 @@ using PELVARA.App.Portable;
 using PELVARA.App.Portable.Business.Interfaces;
 using PELVARA.App.Portable.CustomEventArgs;
 using PELVARA.App.Portable.Helpers;
+using PELVARA.App.Portable.Screens.Base;
 using PELVARA.App.Portable.Utilities;
 
 namespace PELVARA.App.Droid.Utilities;
@@ -66,9 +67,7 @@ public class AndroidLoginHelper : AbstractLoginHelper<BaseCardFragment>
     {
         if (state is AuthenticationHelper.AccountActionState.CreateUser)
         {
-            // The user is fetched again here and assumed non-null by the account card.
             AndroidNavManager.Show(new CreateAccountCardFragment(
-                (await BellaUserHelper.Instance.GetUserAsync(false))!,
                 redirectToCardRegistrationOnComplete), true, sender);
         }
     }

@@ -1,9 +1,7 @@
-using PELVARA.App.Droid.Environment;
 using PELVARA.App.Droid.Extensions;
 using PELVARA.App.Droid.Framework;
 using PELVARA.App.Portable;
 using PELVARA.App.Portable.Errors;
-using PELVARA.App.Portable.Utilities.Common;
 
 namespace PELVARA.App.Droid.Utilities;
 

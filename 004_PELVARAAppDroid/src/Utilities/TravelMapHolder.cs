@@ -27,6 +27,10 @@ using PELVARA.App.Portable.Utilities;
 using PELVARA.PosRoi.DTO;
 using static Android.Views.ViewGroup;
 using Point = PELVARA.App.Portable.Business.Entities.Imported.Maps.Geometry.Point;
+using Coordinate = PELVARA.App.Portable.Business.Entities.Coordinate;
+using Line = PELVARA.App.Portable.Business.Entities.Line;
+using RouteLinkExtensions = PELVARA.App.Portable.Extensions.RouteLinkExtensions;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Utilities
 {

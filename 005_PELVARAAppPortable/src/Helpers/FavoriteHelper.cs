@@ -45,6 +45,7 @@ public class FavoriteHelper : IFavoriteHelper
         // then the cache is empty, never null.
         CurrentSyncState = SyncState.Succeded;
         SyncRequired = true;
+        LocationHelper.Instance.ContentUpdatedEventHandler += OnLocationUpdated;
     }
 
     private static IFavoriteHelper _instance;

@@ -382,6 +382,7 @@ namespace AndroidX.Fragment.App
         private readonly List<Fragment> _added = new List<Fragment>();
         private readonly List<FragmentTransaction> _pending = new List<FragmentTransaction>();
         private bool _executing;
+        private bool _scheduled;
 
         internal FragmentManager(FragmentActivity host)
         {
@@ -403,9 +404,14 @@ namespace AndroidX.Fragment.App
         internal void Enqueue(FragmentTransaction transaction)
         {
             _pending.Add(transaction);
-            if (_pending.Count == 1)
+            if (!_scheduled)
             {
-                Android.OS.Looper.MainLooper.Enqueue(() => ExecutePendingTransactions(), 0, this);
+                _scheduled = true;
+                Android.OS.Looper.MainLooper.Enqueue(() =>
+                {
+                    _scheduled = false;
+                    ExecutePendingTransactions();
+                }, 0, this);
             }
         }
 
@@ -427,6 +433,16 @@ namespace AndroidX.Fragment.App
             finally
             {
                 _executing = false;
+                if (_pending.Count > 0 && !_scheduled)
+                {
+                    // A transaction threw: the rest run in a later message.
+                    _scheduled = true;
+                    Android.OS.Looper.MainLooper.Enqueue(() =>
+                    {
+                        _scheduled = false;
+                        ExecutePendingTransactions();
+                    }, 0, this);
+                }
             }
 
             return any;

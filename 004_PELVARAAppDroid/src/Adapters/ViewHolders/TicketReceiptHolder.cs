@@ -4,6 +4,7 @@ using PELVARA.App.Droid.CustomEventArgs;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Helpers;
+using PELVARA.App.Portable;
 
 namespace PELVARA.App.Droid.Adapters.ViewHolders
 {

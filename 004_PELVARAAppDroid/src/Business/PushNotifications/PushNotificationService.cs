@@ -22,6 +22,7 @@ using System;
 using PELVARA.App.Portable;
 using static Android.Telephony.CarrierConfigManager;
 using Android.Content.PM;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Business.PushNotifications
 {

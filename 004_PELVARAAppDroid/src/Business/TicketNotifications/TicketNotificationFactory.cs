@@ -19,6 +19,7 @@ using Android.Net;
 using Android.Provider;
 using Java.Lang;
 using static Android.App.TaskStackBuilder;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Business.TicketNotifications
 {

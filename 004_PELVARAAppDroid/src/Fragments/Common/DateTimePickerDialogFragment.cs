@@ -7,6 +7,7 @@ using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using Android.Widget;              
 using PELVARA.Api.DTO;             
+using Journey = PELVARA.Api.DTO.Journey;
 using PELVARA.App.Portable;                           
 using PELVARA.App.Portable.CustomEventArgs;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using PELVARA.App.Droid.Shared;
 using PELVARA.App.Portable.Helpers;
 using Microsoft.Extensions.Logging;
 using Android.App;
@@ -9,7 +8,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Webkit;
-using PELVARA.App.Portable.Seedwork.Framework;
 using View = Android.Views.View;
 
 namespace PELVARA.App.Droid.Framework.Cards
@@ -31,9 +29,9 @@ namespace PELVARA.App.Droid.Framework.Cards
 		}
 
 		/// <summary>
-		/// Must run before base.OnCreateViewDone so the settings apply before the page loads.
+		/// Must run before base.OnViewCreated so the settings apply before the page loads.
 		/// </summary>
-		protected override void OnCreateViewDone()
+		protected override void OnViewCreated()
 		{
             // This is necessary to make the Dibs site save the card on their servers. It just
             // doesn't work if those settings are not ON.
@@ -44,7 +42,7 @@ namespace PELVARA.App.Droid.Framework.Cards
             {
                 _webView.Settings.DatabasePath = "/data/data/" + _webView.Context.PackageName + "/databases/";
             }
-            base.OnCreateViewDone();
+            base.OnViewCreated();
 		}
 
 		/// <summary>

@@ -9,7 +9,6 @@ using PELVARA.App.Droid.Activities;
 using PELVARA.App.Portable.Utilities;
 using Maui = Microsoft.Maui.ApplicationModel;
 using Android.Widget;
-using PELVARA.App.Droid.Utilities.NavigationHelper;
 using System;
 using PELVARA.App.Portable.Helpers;
 

@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Views.InputMethods;
 using AndroidX.Fragment.App;
 using PELVARA.App.Droid.Activities;
-using PELVARA.App.Droid.Utilities.NavigationHelper;
 using PELVARA.App.Portable.Business.Enums;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Screens.Base;

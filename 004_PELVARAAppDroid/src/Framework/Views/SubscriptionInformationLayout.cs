@@ -24,6 +24,7 @@ using LayoutInflater = Android.Views.LayoutInflater;
 using Re = Resource;
 using View = Android.Views.View;
 using Unit = PELVARA.App.Portable.Business.Enums.Unit;
+using SubscriptionState = PELVARA.Bob.DTO.Subscription.SubscriptionState;
 
 namespace PELVARA.App.Droid.Framework.Views
 {
@@ -79,7 +80,7 @@ namespace PELVARA.App.Droid.Framework.Views
 		/// </summary>
 		public SubscriptionInformationLayout(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
-			LayoutInflater from = (LayoutInflater)context.GetSystemService(LayoutInflaterService);
+			LayoutInflater from = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
 			from.Inflate(Re.Layout.activeSubscription, this, attachToRoot: true);
 
             _iconHeader = FindViewById<IconHeader>(Re.Id.iconHeader);

@@ -13,7 +13,6 @@ using PELVARA.App.Droid.Utilities;
 using PELVARA.App.Portable;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Helpers;
-using PELVARA.App.Portable.Log;
 using PELVARA.App.Portable.Services;
 using PELVARA.App.Portable.Utilities;
 using AndroidX.Lifecycle;
@@ -48,7 +47,7 @@ namespace PELVARA.App.Droid.Framework.Views
 
 		public UserCCInfoView(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
-			LayoutInflater from = (LayoutInflater)context.GetSystemService(LayoutInflaterService);
+			LayoutInflater from = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
 			from.Inflate(Re.Layout.layout_user_cc_info, this, attachToRoot: true);
 
 			FindViewById<TextView>(Re.Id.paymentInfoCardTitle).Text = Strings.PaymentInfoCardUserCCMainTitle;

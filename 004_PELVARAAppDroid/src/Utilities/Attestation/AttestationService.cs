@@ -7,8 +7,6 @@ using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Helpers;
 using PELVARA.App.Portable.Operations;
 using PELVARA.App.Portable.Utilities;
-using PELVARA.App.Portable.Utilities.Common.Analytics;
-using PELVARA.Common.Extensions;
 using Xamarin.Google.Android.Play.Core.Integrity;
 using static PELVARA.App.Portable.Utilities.AnalyticsConstants;
 

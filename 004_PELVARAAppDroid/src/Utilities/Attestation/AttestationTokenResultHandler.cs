@@ -4,6 +4,7 @@ using PELVARA.App.Portable.Business.Interfaces;
 using PELVARA.App.Portable.Operations;
 using PELVARA.App.Portable.Utilities;
 using static PELVARA.App.Portable.Utilities.AnalyticsConstants;
+using PELVARA.App.Portable.Business;
 
 namespace PELVARA.App.Droid.Utilities.Attestation;
 

@@ -5,6 +5,7 @@ using PELVARA.App.Portable.Operations;
 using PELVARA.App.Portable.Services;
 using PELVARA.App.Portable.Utilities;
 using static PELVARA.App.Portable.Utilities.AnalyticsConstants;
+using PELVARA.App.Portable.Business;
 
 namespace PELVARA.App.Droid.Utilities.Attestation;
 

@@ -98,7 +98,7 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
 				typedArray.Recycle();
 			}
 
-			LayoutInflater from = (LayoutInflater)context.GetSystemService(LayoutInflaterService);
+			LayoutInflater from = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
 			from.Inflate(Re.Layout.layout_modal_button, this, attachToRoot: true);
 
 			_mainContent = FindViewById<LinearLayout>(Re.Id.layout_modal_button_wrapper);

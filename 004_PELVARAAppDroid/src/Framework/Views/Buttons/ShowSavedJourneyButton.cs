@@ -3,7 +3,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using System;
-using PELVARA.App.Droid.Utilities.NavigationHelper;
+using PELVARA.App.Droid.Utilities;
 using Timer = System.Timers.Timer;
 using PELVARA.App.Portable;
 using PELVARA.App.Portable.Helpers;
@@ -13,6 +13,7 @@ using PELVARA.App.Portable.Utilities;
 using PELVARA.App.Portable.Errors;
 using PELVARA.App.Portable.Extensions;
 using Maui = Microsoft.Maui.ApplicationModel;
+using Constants = PELVARA.App.Portable.Constants;
 
 namespace PELVARA.App.Droid.Framework.Views.Buttons
 {
@@ -92,7 +93,7 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
             if (JourneyHelper.Instance.SavedJourney == null)
             {
                 ClearJourneyAndStopUpdateTimer();
-                NavigationManager.ShowErrorModal(Strings.errorUnknown);
+                NavigationHelper.NavigationManager.ShowErrorModal(Strings.errorUnknown);
                 AnalyticsHelper.Instance.SendException(typeof(ShowSavedJourneyButton), "User attempted to open a null/cleared 'saved journey'", new SavedJourneyWasNullException(), false);
                 return;
             }
@@ -179,7 +180,7 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
         {
             if (modalErrorMessage != null)
             {
-                NavigationManager.ShowErrorModal(modalErrorMessage);
+                NavigationHelper.NavigationManager.ShowErrorModal(modalErrorMessage);
             }
 
             if (errorSavedJourneyText != null)

@@ -41,7 +41,7 @@ namespace PELVARA.App.Droid.Framework.Views.Counters
 
 		public InternetStatusDateTimeIncrementor(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
-			LayoutInflater from = (LayoutInflater)context.GetSystemService(LayoutInflaterService);
+			LayoutInflater from = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
 			from.Inflate(Re.Layout.layout_internet_status_datetime_incrementor, this, attachToRoot: true);
 			_textView = FindViewById<TextView>(Re.Id.layout_internet_status_datetime_incrementor_datetime);
 			_iconView = FindViewById<ImageView>(Re.Id.wifi_icon);
