@@ -126,7 +126,6 @@ namespace PELVARA.App.Portable.Models
         public async Task<JourneySearch> ToJourneySearchNew()
         {
             NewSearchNeeded = false;
-            NewSearchRequested?.Invoke(this, EventArgs.Empty);
             return new JourneySearch
             {
                 FromId = await SearchIdAsync(From).ConfigureAwait(false),
@@ -145,6 +144,7 @@ namespace PELVARA.App.Portable.Models
         {
             NewSearchNeeded = true;
             SearchParametersUpdated?.Invoke(this, EventArgs.Empty);
+            if (From != null && To != null) NewSearchRequested?.Invoke(this, EventArgs.Empty);
         }
 
         private static async Task<string> SearchIdAsync(JourneyPoint point)

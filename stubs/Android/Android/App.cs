@@ -88,10 +88,6 @@ namespace Android.App
         public LaunchMode LaunchMode { get; set; }
 
         public ScreenOrientation ScreenOrientation { get; set; }
-
-        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
-
-        public SoftInput WindowSoftInputMode { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -125,8 +121,6 @@ namespace Android.App
         public string? DataHost { get; set; }
 
         public string? DataPathPrefix { get; set; }
-
-        public bool AutoVerify { get; set; }
     }
 
     public class IntentFilter : Java.Lang.Object
@@ -160,10 +154,6 @@ namespace Android.App
         public override Context ApplicationContext => Context;
 
         public virtual void OnCreate()
-        {
-        }
-
-        public virtual void OnTerminate()
         {
         }
 
@@ -324,10 +314,6 @@ namespace Android.App
 
         public void SetCancelable(bool cancelable) => Cancelable = cancelable;
 
-        public void SetCanceledOnTouchOutside(bool cancel)
-        {
-        }
-
         public virtual void Show()
         {
             if (IsShowing) return;
@@ -389,8 +375,6 @@ namespace Android.App
 
         public static PendingIntent GetActivity(Context? context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(new Intent(intent), requestCode, false);
 
-        public static PendingIntent GetBroadcast(Context? context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(new Intent(intent), requestCode, true);
-
         /// <summary>
         /// Runs the intent: an activity start, or a broadcast to its receiver.
         /// </summary>
@@ -426,8 +410,6 @@ namespace Android.App
 
             Device.Output("alarm", $"set for {DateTimeOffset.FromUnixTimeMilliseconds(triggerAtMillis):u} -> {operation.Intent}");
         }
-
-        public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) => Set(type, triggerAtMillis, operation);
 
         public void Cancel(PendingIntent operation)
         {
@@ -516,11 +498,6 @@ namespace Android.App
             bool removed;
             lock (Active) removed = Active.Remove(id);
             if (removed) Device.Output("notification", $"#{id} cancelled");
-        }
-
-        public void CancelAll()
-        {
-            lock (Active) Active.Clear();
         }
     }
 }

@@ -41,7 +41,6 @@ namespace Android.Content
         public const string LayoutInflaterService = "layout_inflater";
         public const string InputMethodService = "input_method";
         public const string AccessibilityService = "accessibility";
-        public const string WindowService = "window";
 
         public virtual Context ApplicationContext => Android.App.Application.Context;
 
@@ -117,11 +116,6 @@ namespace Android.Content
         void Cancel();
     }
 
-    public interface IDialogInterfaceOnClickListener
-    {
-        void OnClick(IDialogInterface? dialog, int which);
-    }
-
     public class DialogClickEventArgs : EventArgs
     {
         public DialogClickEventArgs(int which)
@@ -145,7 +139,6 @@ namespace Android.Content
         public const string ActionPick = "android.intent.action.PICK";
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-        public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraCc = "android.intent.extra.CC";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
@@ -257,16 +250,6 @@ namespace Android.Content
 
         public Intent PutExtra(string name, long value) => Put(name, value);
 
-        public Intent PutExtras(Bundle extras)
-        {
-            foreach (var pair in extras.Values)
-            {
-                Extras.Values[pair.Key] = pair.Value;
-            }
-
-            return this;
-        }
-
         private Intent Put(string name, object? value)
         {
             Extras.Values[name] = value;
@@ -280,8 +263,6 @@ namespace Android.Content
         public bool GetBooleanExtra(string name, bool defaultValue) => Extras.GetBoolean(name, defaultValue);
 
         public int GetIntExtra(string name, int defaultValue) => Extras.GetInt(name, defaultValue);
-
-        public long GetLongExtra(string name, long defaultValue) => Extras.GetLong(name, defaultValue);
 
         /// <summary>
         /// Parses an "intent:" URI (its #Intent;...;end fragment gives package, scheme and string

@@ -47,10 +47,6 @@ namespace Android.Graphics
 
         public static Color AliceBlue => new Color(unchecked((int)0xFFF0F8FF));
 
-        public static Color Red => new Color(unchecked((int)0xFFFF0000));
-
-        public static Color Gray => new Color(unchecked((int)0xFF888888));
-
         /// <summary>
         /// Parses #RRGGBB or #AARRGGBB (and the short forms); anything else throws as on Android.
         /// </summary>
@@ -166,10 +162,6 @@ namespace Android.Graphics
             }
         }
 
-        public void SetPixel(int x, int y, int color) => _pixels[y * Width + x] = color;
-
-        public int GetPixel(int x, int y) => _pixels[y * Width + x];
-
         public sealed class Config : Java.Lang.Object
         {
             private Config()
@@ -203,8 +195,6 @@ namespace Android.Graphics
         public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) => Drawn.Add($"line {startX},{startY}-{stopX},{stopY}");
 
         public void DrawText(string text, float x, float y, Paint paint) => Drawn.Add($"text \"{text}\" {x},{y}");
-
-        public void DrawBitmap(Bitmap bitmap, float left, float top, Paint? paint) => Drawn.Add($"bitmap {left},{top}");
     }
 
     public class Paint : Java.Lang.Object
@@ -244,8 +234,6 @@ namespace Android.Graphics
 
         public float Descent() => 0.2f * TextSize;
 
-        public float MeasureText(string text) => text.Length * TextSize * 0.5f;
-
         public sealed class Style : Java.Lang.Object
         {
             private Style()
@@ -255,8 +243,6 @@ namespace Android.Graphics
             public static Style Fill { get; } = new Style();
 
             public static Style Stroke { get; } = new Style();
-
-            public static Style FillAndStroke { get; } = new Style();
         }
 
         public sealed class Cap : Java.Lang.Object
@@ -264,8 +250,6 @@ namespace Android.Graphics
             private Cap()
             {
             }
-
-            public static Cap Butt { get; } = new Cap();
 
             public static Cap Round { get; } = new Cap();
         }
@@ -364,10 +348,6 @@ namespace Android.Graphics
             }
 
             public static Mode SrcAtop { get; } = new Mode();
-
-            public static Mode SrcIn { get; } = new Mode();
-
-            public static Mode Multiply { get; } = new Mode();
         }
     }
 }
@@ -499,8 +479,6 @@ namespace Android.Graphics.Drawables
 
         public void SetStroke(int width, int color) => SetStroke(width, new Color(color));
 
-        public void SetCornerRadius(float radius) => CornerRadius = radius;
-
         protected override Drawable Copy() => new GradientDrawable { ResourceId = ResourceId, FillColor = FillColor, StrokeWidth = StrokeWidth, StrokeColor = StrokeColor, CornerRadius = CornerRadius };
     }
 
@@ -512,8 +490,6 @@ namespace Android.Graphics.Drawables
         {
             _layers = layers;
         }
-
-        public int NumberOfLayers => _layers.Length;
 
         public Drawable? FindDrawableByLayerId(int id) => _layers.FirstOrDefault(l => l.LayerId == id);
 

@@ -38,11 +38,7 @@ namespace Android.Net
 
         public bool IsHierarchical => Scheme == null || _text.IndexOf(':') + 1 < _text.Length && _text[_text.IndexOf(':') + 1] == '/';
 
-        public bool IsOpaque => !IsHierarchical;
-
         public string? LastPathSegment => Path?.Split('/', StringSplitOptions.RemoveEmptyEntries).LastOrDefault();
-
-        public IList<string> PathSegments => Path?.Split('/', StringSplitOptions.RemoveEmptyEntries).ToList() ?? new List<string>();
 
         public string? GetQueryParameter(string key)
         {
@@ -126,8 +122,6 @@ namespace Android.Animation
         public HashSet<LayoutTransitionType> Enabled { get; } = new HashSet<LayoutTransitionType>();
 
         public void EnableTransitionType(LayoutTransitionType transitionType) => Enabled.Add(transitionType);
-
-        public void DisableTransitionType(LayoutTransitionType transitionType) => Enabled.Remove(transitionType);
     }
 
     /// <summary>
@@ -290,12 +284,6 @@ namespace Android.Webkit
         public bool DatabaseEnabled { get; set; }
 
         public string? DatabasePath { get; set; }
-
-        public bool LoadWithOverviewMode { get; set; }
-
-        public bool UseWideViewPort { get; set; }
-
-        public bool BuiltInZoomControls { get; set; }
     }
 
     /// <summary>
@@ -373,12 +361,6 @@ namespace Android.Webkit
             {
                 LoadUrl(url);
             }
-        }
-
-        public bool CanGoBack() => false;
-
-        public void StopLoading()
-        {
         }
 
         internal override string Describe() => Url == null ? string.Empty : "url=" + Url;

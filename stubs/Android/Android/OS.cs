@@ -29,8 +29,6 @@ namespace Android.OS
             }
         }
 
-        public ICollection<string> KeySet() => Values.Keys;
-
         public bool ContainsKey(string key) => Values.ContainsKey(key);
 
         public void PutString(string key, string? value) => Values[key] = value;
@@ -159,11 +157,6 @@ namespace Android.OS
         {
             Looper.MainLooper.Enqueue(action, delayMillis, this);
             return true;
-        }
-
-        public void RemoveCallbacksAndMessages(Java.Lang.Object? token)
-        {
-            Looper.MainLooper.Remove(this);
         }
 
         public override void Dispose()

@@ -10,9 +10,6 @@ namespace Android
         public sealed class Attribute
         {
             public const int StateChecked = 0x010100a0;
-            public const int StateSelected = 0x010100a1;
-            public const int StatePressed = 0x010100a7;
-            public const int StateEnabled = 0x0101009e;
         }
 
         public sealed class Id

@@ -210,7 +210,6 @@ namespace Android.Content.Res
 
     public class Configuration : Java.Lang.Object
     {
-        public float FontScale { get; set; } = 1f;
     }
 
     /// <summary>
@@ -247,10 +246,6 @@ namespace Android.Content.Res
         public bool GetBoolean(int index, bool defValue) => bool.TryParse(Raw(index), out var b) ? b : defValue;
 
         public int GetInt(int index, int defValue) => int.TryParse(Raw(index), out var i) ? i : defValue;
-
-        public int GetInteger(int index, int defValue) => GetInt(index, defValue);
-
-        public float GetFloat(int index, float defValue) => float.TryParse(Raw(index), global::System.Globalization.NumberStyles.Float, global::System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : defValue;
 
         public int GetResourceId(int index, int defValue)
         {

@@ -29,8 +29,6 @@ namespace Android.Runtime
         }
 
         public string Name { get; }
-
-        public bool DoNotGenerateAcw { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
@@ -86,8 +84,6 @@ namespace Android.Util
 
         public static int Info(string tag, string msg) => Write("I", tag, msg);
 
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
-
         public static int Error(string tag, string msg) => Write("E", tag, msg);
 
         private static int Write(string level, string tag, string msg)
@@ -108,7 +104,5 @@ namespace Android.Util
         public int HeightPixels { get; set; } = 1920;
 
         public int WidthPixels { get; set; } = 1080;
-
-        public int DensityDpi { get; set; } = 320;
     }
 }

@@ -77,15 +77,11 @@ namespace Android.Views
 
         public bool Clickable { get; set; }
 
-        public bool LongClickable { get; set; }
-
         public bool Focusable { get; set; }
 
         public bool FocusableInTouchMode { get; set; }
 
         public bool Selected { get; set; }
-
-        public bool Activated { get; set; }
 
         public bool SaveEnabled { get; set; } = true;
 
@@ -137,10 +133,6 @@ namespace Android.Views
 
         public float TranslationY { get; set; }
 
-        public float ScaleX { get; set; } = 1f;
-
-        public float ScaleY { get; set; } = 1f;
-
         public float Rotation { get; set; }
 
         public Java.Lang.Object? Tag { get; set; }
@@ -166,10 +158,6 @@ namespace Android.Views
         public int Width => Resources.System.DisplayMetrics.WidthPixels;
 
         public int Height => LayoutParameters != null && LayoutParameters.Height > 0 ? LayoutParameters.Height : Resources.System.DisplayMetrics.HeightPixels / 2;
-
-        public int MeasuredWidth => Width;
-
-        public int MeasuredHeight => Height;
 
         public int Left => 0;
 
@@ -197,8 +185,6 @@ namespace Android.Views
 
         public event EventHandler<FocusChangeEventArgs>? FocusChange;
 
-        public event EventHandler<KeyEventArgs>? KeyPress;
-
         private IOnClickListener? _clickListener;
         private IOnTouchListener? _touchListener;
 
@@ -224,13 +210,6 @@ namespace Android.Views
 
             _clickListener?.OnClick(this);
             Click?.Invoke(this, EventArgs.Empty);
-            return true;
-        }
-
-        public bool PerformLongClick()
-        {
-            if (LongClick == null) return false;
-            LongClick.Invoke(this, new LongClickEventArgs(true));
             return true;
         }
 
@@ -310,8 +289,6 @@ namespace Android.Views
             PaddingBottom = bottom;
         }
 
-        public void SetAccessibilityDelegate(AccessibilityDelegate? accessibilityDelegate) => AccessibilityDelegateValue = accessibilityDelegate;
-
         /// <summary>
         /// Spoken by a screen reader; the device keeps it as output.
         /// </summary>
@@ -324,10 +301,6 @@ namespace Android.Views
         public void RequestLayout() => Device.RequestLayout();
 
         public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
-
-        public void ClearAnimation()
-        {
-        }
 
         public virtual bool CanScrollVertically(int direction) => false;
 
@@ -401,11 +374,6 @@ namespace Android.Views
         public interface IOnApplyWindowInsetsListener
         {
             WindowInsets OnApplyWindowInsets(View? v, WindowInsets? insets);
-        }
-
-        public interface IOnFocusChangeListener
-        {
-            void OnFocusChange(View? v, bool hasFocus);
         }
 
         public class AccessibilityDelegate : Java.Lang.Object
@@ -498,8 +466,6 @@ namespace Android.Views.Accessibility
         public static AccessibilityManager Instance { get; } = new AccessibilityManager();
 
         public bool IsEnabled => false;
-
-        public bool IsTouchExplorationEnabled => false;
 
         public void Interrupt()
         {

@@ -89,8 +89,6 @@ namespace Android.Views
 
         public MotionEventActions Action { get; }
 
-        public MotionEventActions ActionMasked => Action;
-
         public float X { get; }
 
         public float Y { get; }
@@ -98,10 +96,6 @@ namespace Android.Views
         public float GetX() => X;
 
         public float GetY() => Y;
-
-        public float RawX => X;
-
-        public float RawY => Y;
     }
 
     /// <summary>
@@ -150,8 +144,6 @@ namespace Android.Views
     public class WindowInsets : Java.Lang.Object
     {
         public int SystemWindowInsetTop { get; set; }
-
-        public int SystemWindowInsetBottom { get; set; }
     }
 
     public interface IMenuItem
@@ -200,8 +192,6 @@ namespace Android.Views
         /// </summary>
         public Android.Animation.LayoutTransition? LayoutTransition { get; set; } = new Android.Animation.LayoutTransition();
 
-        public ViewGroupFocusability DescendantFocusability { get; set; }
-
         public View? GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
 
         public int IndexOfChild(View? child) => child == null ? -1 : _children.IndexOf(child);
@@ -248,8 +238,6 @@ namespace Android.Views
                 Device.RequestLayout();
             }
         }
-
-        public virtual void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
 
         public virtual void RemoveAllViews()
         {
@@ -346,16 +334,12 @@ namespace Android.Views
 
         internal static ViewTreeObserver Instance { get; } = new ViewTreeObserver();
 
-        public bool IsAlive => true;
-
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener)
         {
             if (!_listeners.Contains(listener)) _listeners.Add(listener);
         }
 
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => _listeners.Remove(listener);
-
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener listener) => _listeners.Remove(listener);
 
         internal void DispatchGlobalLayout()
         {
@@ -569,12 +553,6 @@ namespace Android.Views
 
         public ViewPropertyAnimator SetDuration(long duration) => this;
 
-        public ViewPropertyAnimator WithEndAction(Action action)
-        {
-            _end = action;
-            return this;
-        }
-
         /// <summary>
         /// Animations end at once: the end action is posted to the UI thread.
         /// </summary>
@@ -582,10 +560,6 @@ namespace Android.Views
         {
             if (_end != null) _view.Post(_end);
         }
-    }
-
-    public interface IWindowManager
-    {
     }
 
     /// <summary>
@@ -612,10 +586,6 @@ namespace Android.Views
         public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
 
         public void SetBackgroundDrawable(Drawable? drawable) => Background = drawable;
-
-        public void SetStatusBarColor(Color color)
-        {
-        }
     }
 
     public class WindowManagerLayoutParams : Java.Lang.Object

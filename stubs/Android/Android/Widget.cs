@@ -94,8 +94,6 @@ namespace Android.Widget
 
         public InputTypes InputType { get; set; }
 
-        public ImeAction ImeOptions { get; set; }
-
         public int CurrentTextColor { get; private set; } = Color.Black.ToArgb();
 
         public int TextAppearanceResource { get; private set; }
@@ -138,8 +136,6 @@ namespace Android.Widget
         public void SetTextAppearance(Context? context, int resId) => TextAppearanceResource = resId;
 
         public void SetTypeface(Typeface? typeface, TypefaceStyle style) => Typeface = typeface;
-
-        public void SetLines(int lines) => MaxLines = lines;
 
         /// <summary>
         /// The keyboard's action key (Done, Search, ...), as the host presses it.
@@ -199,10 +195,6 @@ namespace Android.Widget
         {
             Focusable = true;
             FocusableInTouchMode = true;
-        }
-
-        public void SetSelection(int index)
-        {
         }
     }
 
@@ -484,17 +476,6 @@ namespace Android.Widget
         }
 
         public ScrollView(Context? context, IAttributeSet? attrs, int defStyleAttr) : base(context, attrs)
-        {
-        }
-
-        public void ScrollTo(int x, int y)
-        {
-            var old = ScrollY;
-            ScrollY = y;
-            OnScrollChanged(x, y, 0, old);
-        }
-
-        public void FullScroll(FocusSearchDirection direction)
         {
         }
 

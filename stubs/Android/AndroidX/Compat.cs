@@ -60,13 +60,9 @@ namespace AndroidX.Core.App
     /// </summary>
     public static class NotificationCompat
     {
-        public const int PriorityMin = -2;
         public const int PriorityLow = -1;
         public const int PriorityDefault = 0;
-        public const int PriorityHigh = 1;
         public const int VisibilitySecret = -1;
-        public const int VisibilityPrivate = 0;
-        public const int VisibilityPublic = 1;
 
         public class Builder : Java.Lang.Object
         {

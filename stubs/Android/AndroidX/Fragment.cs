@@ -59,8 +59,6 @@ namespace AndroidX.Activity
 
         internal List<OnBackPressedCallback> Callbacks { get; } = new List<OnBackPressedCallback>();
 
-        public bool HasEnabledCallbacks => Callbacks.Any(c => c.Enabled);
-
         public void AddCallback(OnBackPressedCallback callback)
         {
             callback.Dispatcher = this;
@@ -199,8 +197,6 @@ namespace AndroidX.Fragment.App
 
         public FragmentManager? FragmentManager { get; internal set; }
 
-        public FragmentManager ParentFragmentManager => FragmentManager ?? throw new Java.Lang.IllegalStateException($"Fragment {GetType().Name} not associated with a fragment manager.");
-
         public Android.Content.Res.Resources Resources => (Activity ?? Android.App.Application.Context).Resources;
 
         public bool IsAdded => Activity != null && !IsRemoving;
@@ -209,17 +205,11 @@ namespace AndroidX.Fragment.App
 
         public bool IsHidden { get; internal set; }
 
-        public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
-
         public bool IsResumed => State == AndroidX.Lifecycle.Lifecycle.State.Resumed;
-
-        public bool IsDetached => Activity == null;
 
         public Fragment? TargetFragment { get; private set; }
 
         public int TargetRequestCode { get; private set; }
-
-        public bool RetainInstance { get; set; }
 
         public void SetTargetFragment(Fragment? fragment, int requestCode)
         {
@@ -230,8 +220,6 @@ namespace AndroidX.Fragment.App
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {GetType().Name} not attached to an activity.");
 
         public Context RequireContext() => RequireActivity();
-
-        public View RequireView() => View ?? throw new Java.Lang.IllegalStateException($"Fragment {GetType().Name} did not return a View.");
 
         public void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
 
@@ -392,12 +380,6 @@ namespace AndroidX.Fragment.App
         public IList<Fragment> Fragments => _added.ToList();
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public Fragment? FindFragmentByTag(string? tag) => _added.LastOrDefault(f => f.Tag == tag);
-
-        public Fragment? FindFragmentById(int id) => _added.LastOrDefault(f => f.ContainerId == id);
-
-        public bool IsStateSaved => false;
 
         public bool IsDestroyed => _host.IsDestroyed;
 
@@ -566,13 +548,9 @@ namespace AndroidX.Fragment.App
 
         public FragmentTransaction Show(Fragment fragment) => With(Op.Show, 0, fragment, null);
 
-        public FragmentTransaction AddToBackStack(string? name) => this;
-
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
 
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-
-        public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
 
         private FragmentTransaction With(Op op, int containerId, Fragment fragment, string? tag)
         {
@@ -595,8 +573,6 @@ namespace AndroidX.Fragment.App
             _committed = true;
             _manager.RunNow(this);
         }
-
-        public void CommitNowAllowingStateLoss() => CommitNow();
     }
 
     /// <summary>
@@ -763,12 +739,6 @@ namespace AndroidX.AppCompat.App
                 return this;
             }
 
-            public Builder SetMessage(string? message)
-            {
-                _message = message;
-                return this;
-            }
-
             public Builder SetView(View? view)
             {
                 _view = view;
@@ -784,8 +754,6 @@ namespace AndroidX.AppCompat.App
             public Builder SetPositiveButton(string? text, EventHandler<DialogClickEventArgs>? handler) => Button(Android.Resource.Id.Button1, text, handler);
 
             public Builder SetNegativeButton(string? text, EventHandler<DialogClickEventArgs>? handler) => Button(Android.Resource.Id.Button2, text, handler);
-
-            public Builder SetNeutralButton(string? text, EventHandler<DialogClickEventArgs>? handler) => Button(Android.Resource.Id.Button3, text, handler);
 
             private Builder Button(int id, string? text, EventHandler<DialogClickEventArgs>? handler)
             {

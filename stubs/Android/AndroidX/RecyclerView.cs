@@ -41,8 +41,6 @@ namespace AndroidX.RecyclerView.Widget
 
         public bool HasFixedSize { get; private set; }
 
-        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
-
         public Adapter? GetAdapter() => _adapter;
 
         public void SetAdapter(Adapter? adapter)
@@ -68,15 +66,7 @@ namespace AndroidX.RecyclerView.Widget
 
         public void AddItemDecoration(ItemDecoration decoration) => _decorations.Add(decoration);
 
-        public void RemoveItemDecoration(ItemDecoration decoration) => _decorations.Remove(decoration);
-
         public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
-
-        public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
-
-        public void AddOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Add(listener);
-
-        public void RemoveOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Remove(listener);
 
         internal void MarkDirty()
         {
@@ -165,8 +155,6 @@ namespace AndroidX.RecyclerView.Widget
             foreach (var listener in _scrollListeners.ToList()) listener.OnScrolled(this, 0, 0);
         }
 
-        public void SmoothScrollToPosition(int position) => ScrollToPosition(position);
-
         internal int FirstVisiblePosition => _holders.Count == 0 ? NoPosition : Math.Min(_holders.Count - 1, _scrollOffset / ItemHeight);
 
         internal int LastVisiblePosition => _holders.Count == 0 ? NoPosition : Math.Min(_holders.Count - 1, (_scrollOffset + Height - 1) / ItemHeight);
@@ -179,11 +167,7 @@ namespace AndroidX.RecyclerView.Widget
 
         public int GetChildAdapterPosition(View child) => _holders.FindIndex(h => h.ItemView == child);
 
-        public int GetChildLayoutPosition(View child) => GetChildAdapterPosition(child);
-
         public ViewHolder? FindViewHolderForAdapterPosition(int position) => position >= 0 && position < _holders.Count ? _holders[position] : null;
-
-        public ViewHolder? GetChildViewHolder(View child) => _holders.FirstOrDefault(h => h.ItemView == child);
 
         bool ITouchInterceptor.InterceptTouch(View target, MotionEventActions action)
         {
@@ -224,20 +208,12 @@ namespace AndroidX.RecyclerView.Widget
 
             public virtual long GetItemId(int position) => NoPosition;
 
-            public bool HasStableIds { get; set; }
-
             public void NotifyDataSetChanged()
             {
                 foreach (var recycler in Observers) recycler.MarkDirty();
             }
 
             public void NotifyItemChanged(int position) => NotifyDataSetChanged();
-
-            public void NotifyItemInserted(int position) => NotifyDataSetChanged();
-
-            public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
-
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => NotifyDataSetChanged();
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -257,15 +233,9 @@ namespace AndroidX.RecyclerView.Widget
 
             public int AdapterPosition => Owner == null ? NoPosition : Position;
 
-            public int BindingAdapterPosition => AdapterPosition;
-
-            public int AbsoluteAdapterPosition => AdapterPosition;
-
             public int LayoutPosition => Position;
 
             public bool IsRecyclable { get; set; } = true;
-
-            public void SetIsRecyclable(bool recyclable) => IsRecyclable = recyclable;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -303,10 +273,6 @@ namespace AndroidX.RecyclerView.Widget
             {
             }
 
-            public virtual void OnDraw(Canvas c, RecyclerView parent, State state)
-            {
-            }
-
             public virtual void OnDrawOver(Canvas c, RecyclerView parent, State state)
             {
             }
@@ -334,10 +300,6 @@ namespace AndroidX.RecyclerView.Widget
 
         public class RecycledViewPool : Java.Lang.Object
         {
-            public void SetMaxRecycledViews(int viewType, int max)
-            {
-            }
-
             public void Clear()
             {
             }
@@ -370,19 +332,11 @@ namespace AndroidX.RecyclerView.Widget
 
         public bool ReverseLayout { get; set; }
 
-        public bool StackFromEnd { get; set; }
-
         public void ScrollToPosition(int position) => Recycler?.ScrollToPosition(position);
-
-        public void ScrollToPositionWithOffset(int position, int offset) => Recycler?.ScrollToPosition(position);
 
         public int FindFirstVisibleItemPosition() => Recycler?.FirstVisiblePosition ?? RecyclerView.NoPosition;
 
-        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
-
         public int FindLastVisibleItemPosition() => Recycler?.LastVisiblePosition ?? RecyclerView.NoPosition;
-
-        public int FindLastCompletelyVisibleItemPosition() => FindLastVisibleItemPosition();
     }
 
     public class DividerItemDecoration : RecyclerView.ItemDecoration
@@ -475,10 +429,6 @@ namespace AndroidX.ViewPager2.Widget
             set => SetCurrentItem(value, false);
         }
 
-        public bool UserInputEnabled { get; set; } = true;
-
-        public int OffscreenPageLimit { get; set; }
-
         public void SetCurrentItem(int item, bool smoothScroll)
         {
             var count = _adapter?.ItemCount ?? 0;
@@ -517,14 +467,6 @@ namespace AndroidX.ViewPager2.Widget
         public abstract class OnPageChangeCallback : Java.Lang.Object
         {
             public virtual void OnPageSelected(int position)
-            {
-            }
-
-            public virtual void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels)
-            {
-            }
-
-            public virtual void OnPageScrollStateChanged(int state)
             {
             }
         }

@@ -177,8 +177,6 @@ namespace Android.Gms.Maps.Model
         public static BitmapDescriptor FromBitmap(Bitmap? image) => new BitmapDescriptor(image == null ? "bitmap" : $"bitmap {image.Width}x{image.Height}");
 
         public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor(Android.Content.Res.ResourceTable.Lookup(resourceId)?.Name ?? resourceId.ToString());
-
-        public static BitmapDescriptor DefaultMarker() => new BitmapDescriptor("default");
     }
 
     public class MarkerOptions : Java.Lang.Object
@@ -224,12 +222,6 @@ namespace Android.Gms.Maps.Model
         public MarkerOptions InvokeZIndex(float zIndex)
         {
             ZIndex = zIndex;
-            return this;
-        }
-
-        public MarkerOptions Visible_(bool visible)
-        {
-            Visible = visible;
             return this;
         }
 
@@ -284,8 +276,6 @@ namespace Android.Gms.Maps.Model
         }
 
         public void ShowInfoWindow() => IsInfoWindowShown = true;
-
-        public void HideInfoWindow() => IsInfoWindowShown = false;
 
         public void Remove() => _map.RemoveMarker(this);
     }
@@ -466,8 +456,6 @@ namespace Android.Gms.Maps
 
         public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate(m => new CameraPosition(latLng, zoom, 0, 0));
 
-        public static CameraUpdate ZoomTo(float zoom) => new CameraUpdate(m => new CameraPosition(m.CameraPosition.Target, zoom, 0, 0));
-
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding) => NewLatLngBounds(bounds, GoogleMap.ScreenWidth, GoogleMap.ScreenHeight, padding);
 
         /// <summary>
@@ -535,18 +523,6 @@ namespace Android.Gms.Maps
         public bool MyLocationButtonEnabled { get; set; } = true;
 
         public bool MapToolbarEnabled { get; set; } = true;
-
-        public bool ZoomControlsEnabled { get; set; }
-
-        public bool CompassEnabled { get; set; } = true;
-
-        public bool RotateGesturesEnabled { get; set; } = true;
-
-        public bool TiltGesturesEnabled { get; set; } = true;
-
-        public void SetAllGesturesEnabled(bool enabled)
-        {
-        }
     }
 
     /// <summary>
@@ -632,8 +608,6 @@ namespace Android.Gms.Maps
             var position = CameraPosition;
             Android.OS.Looper.MainLooper.Enqueue(() => CameraChange?.Invoke(this, new CameraChangeEventArgs(position)), 0, this);
         }
-
-        public void AnimateCamera(CameraUpdate update) => MoveCamera(update);
 
         public bool SetMapStyle(MapStyleOptions? style)
         {
@@ -738,10 +712,6 @@ namespace Android.Gms.Maps
         }
 
         public void OnDestroy()
-        {
-        }
-
-        public void OnLowMemory()
         {
         }
 

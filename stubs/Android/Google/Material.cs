@@ -177,12 +177,9 @@ namespace Google.Android.Material.BottomSheet
     /// </summary>
     public class BottomSheetBehavior : Java.Lang.Object
     {
-        public const int StateDragging = 1;
-        public const int StateSettling = 2;
         public const int StateExpanded = 3;
         public const int StateCollapsed = 4;
         public const int StateHidden = 5;
-        public const int StateHalfExpanded = 6;
         public const int PeekHeightAuto = -1;
 
         private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<View, BottomSheetBehavior> Behaviors = new System.Runtime.CompilerServices.ConditionalWeakTable<View, BottomSheetBehavior>();
@@ -223,25 +220,13 @@ namespace Google.Android.Material.BottomSheet
 
         public bool Draggable { get; set; } = true;
 
-        public bool SkipCollapsed { get; set; }
-
         public int PeekHeight { get; set; } = PeekHeightAuto;
-
-        public bool FitToContents { get; set; } = true;
 
         public void SetPeekHeight(int peekHeight) => PeekHeight = peekHeight;
 
         public void SetPeekHeight(int peekHeight, bool animate) => PeekHeight = peekHeight;
 
         public void AddBottomSheetCallback(BottomSheetCallback callback) => _callbacks.Add(callback);
-
-        public void RemoveBottomSheetCallback(BottomSheetCallback callback) => _callbacks.Remove(callback);
-
-        public void SetBottomSheetCallback(BottomSheetCallback? callback)
-        {
-            _callbacks.Clear();
-            if (callback != null) _callbacks.Add(callback);
-        }
 
         public abstract class BottomSheetCallback : Java.Lang.Object
         {
@@ -268,10 +253,6 @@ namespace Google.Android.Material.Tabs
         public TabLayout(Context? context, IAttributeSet? attrs) : base(context, attrs)
         {
         }
-
-        public int TabCount => _tabs.Count;
-
-        public Tab? GetTabAt(int index) => index >= 0 && index < _tabs.Count ? _tabs[index] : null;
 
         public int SelectedTabPosition { get; internal set; } = -1;
 

@@ -31,8 +31,6 @@ namespace Firebase.Messaging
 
         public IDictionary<string, string> Data { get; }
 
-        public string? MessageId { get; set; }
-
         public string? From { get; set; }
     }
 
@@ -43,8 +41,6 @@ namespace Firebase.Messaging
         }
 
         public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
-
-        public Task GetToken() => new CompletedTask(new Java.Lang.String(Device.PushToken));
     }
 }
 
@@ -183,7 +179,6 @@ namespace Microsoft.AppCenter.Analytics
 {
     public static class Analytics
     {
-        public static void TrackEvent(string name, IDictionary<string, string>? properties = null) => Device.Output("analytics", name);
     }
 }
 
@@ -191,6 +186,5 @@ namespace Microsoft.AppCenter.Crashes
 {
     public static class Crashes
     {
-        public static void TrackError(Exception exception, IDictionary<string, string>? properties = null) => Device.Output("crash", exception.Message);
     }
 }

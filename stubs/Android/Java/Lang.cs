@@ -37,8 +37,6 @@ namespace Java.Lang
 
         public bool Value { get; }
 
-        public bool BooleanValue() => Value;
-
         public static implicit operator bool(Boolean value) => value.Value;
     }
 
