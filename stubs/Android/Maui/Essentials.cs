@@ -31,7 +31,7 @@ namespace Microsoft.Maui.ApplicationModel
     /// </summary>
     public static class AppInfo
     {
-        public static string VersionString { get; set; } = "1.0";
+        public static string VersionString { get; set; } = "1.0.0";
 
         /// <summary>
         /// The build number; the app parses it as an int.

@@ -1,0 +1,25 @@
+// Backend stand-in, TEST HOOKS ONLY: mapped only when env var PELVARA_BACKEND_TEST_HOOKS=1; lets a test's own call mark a payment paid.
+namespace PELVARA.Backend;
+
+/// <summary>
+/// What only a test may do to the billing stand-in: mark a payment (ticket purchase, travel fund fill,
+/// card registration or subscription) paid, as the payment provider would after the user paid.
+/// </summary>
+public static class TestHooks
+{
+    public static void Map(WebApplication app, State s)
+    {
+        // The payment is named by its correlation id (written to the log when it is created) or its reference.
+        app.MapPost("/test/payments/{correlationId}/paid", (string correlationId) =>
+        {
+            lock (s)
+            {
+                var p = s.Payments.GetValueOrDefault(correlationId) ?? s.Payments.Values.LastOrDefault(x => x.Reference == correlationId);
+                if (p == null) return Results.NotFound();
+                p.Paid = true;
+                Console.WriteLine($"Billing: payment {p.CorrelationId} marked paid by a test");
+                return Results.Ok();
+            }
+        });
+    }
+}
