@@ -136,7 +136,8 @@ public static class UserEndpoints
             user.AutoReceipt = autoReceipt;
         }
         if (bearerToken != null) s.BearerFor(Token(bearerToken));
-        user.Code = RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6");
+        // Four digits: the app's code card (CodeCardFragment) has four one-digit fields.
+        user.Code = RandomNumberGenerator.GetInt32(0, 10_000).ToString("D4");
         user.CodeSentUtc = DateTime.UtcNow;
         SmsGateway(user.Phone, $"Your PELVARA code is {user.Code}");
         return new BellaUserRegisterResponseV2 { UserId = user.Id, Result = true };

@@ -12,7 +12,7 @@ namespace PELVARA.App.Portable.Helpers
 {
     /// <summary>
     /// Singleton holding the service notices shown on the start tab. While the start tab shows,
-    /// its resync timer asks for a new sync every <see cref="ResyncInterval"/>; notices past their
+    /// its resync timer asks for a sync at once and then every <see cref="ResyncInterval"/>; notices past their
     /// expiry are not handed out.
     /// </summary>
     public class ServiceInformationHelper : IServiceInformationHelper
@@ -97,7 +97,7 @@ namespace PELVARA.App.Portable.Helpers
             lock (_timerLock)
             {
                 _resyncTimer?.Dispose();
-                _resyncTimer = new Timer(_ => RequestSync(true), null, ResyncInterval, ResyncInterval);
+                _resyncTimer = new Timer(_ => RequestSync(true), null, TimeSpan.Zero, ResyncInterval);
             }
         }
 

@@ -28,7 +28,8 @@ public class TravelFundHelper : ITravelFundHelper
     private readonly Dictionary<string, FillTravelFundModel> _fillTravelFundModels = new();
     private FillTravelFundModel? _lastFillTravelFundModel;
 
-    public TravelFundBalance? TravelFundBalance { get; private set; }
+    /// <summary>The balance; 0 until synced and without a verified user (the screens show it as text).</summary>
+    public TravelFundBalance? TravelFundBalance { get; private set; } = new(0);
 
     public SyncState CurrentSyncState { get; private set; }
 
@@ -78,7 +79,7 @@ public class TravelFundHelper : ITravelFundHelper
         {
             UpdateSyncState(SyncState.Syncing);
             var user = await BellaUserHelper.Instance.GetUserAsync(true).ConfigureAwait(false);
-            TravelFundBalance? balance = null;
+            var balance = new TravelFundBalance(0);
             if (user.IsVerified())
             {
                 var travelFund = await BellaUserOperations.GetTravelFundAsync(user!).ConfigureAwait(false);
@@ -172,7 +173,7 @@ public class TravelFundHelper : ITravelFundHelper
     /// </summary>
     public void Wipe()
     {
-        TravelFundBalance = null;
+        TravelFundBalance = new TravelFundBalance(0);
         _fillTravelFundModels.Clear();
         _lastFillTravelFundModel = null;
         SyncRequired = true;

@@ -375,15 +375,28 @@ namespace Android.App
 
         public static PendingIntent GetActivity(Context? context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(new Intent(intent), requestCode, false);
 
+        public static PendingIntent GetBroadcast(Context? context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(new Intent(intent), requestCode, true);
+
         /// <summary>
-        /// Runs the intent: an activity start, or a broadcast to its receiver.
+        /// Runs the intent: an activity start, or a broadcast to its receiver. The system sends
+        /// it, so an activity that cannot be started is reported as output, not thrown at the app.
         /// </summary>
         public void Send()
         {
             if (IsBroadcast)
+            {
                 Device.SendBroadcast(Intent);
-            else
+                return;
+            }
+
+            try
+            {
                 Device.StartActivity(Intent, null, null);
+            }
+            catch (ActivityNotFoundException e)
+            {
+                Device.Output("system", e.Message);
+            }
         }
     }
 
@@ -499,15 +512,5 @@ namespace Android.App
             lock (Active) removed = Active.Remove(id);
             if (removed) Device.Output("notification", $"#{id} cancelled");
         }
-    }
-}
-
-namespace Android.Content.PM
-{
-    [Flags]
-    public enum ConfigChanges
-    {
-        Orientation = 128,
-        ScreenSize = 1024,
     }
 }

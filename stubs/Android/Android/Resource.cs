@@ -19,7 +19,6 @@ namespace Android
             public const int Title = 0x01020016;
             public const int Button1 = 0x01020019;
             public const int Button2 = 0x0102001a;
-            public const int Button3 = 0x0102001b;
         }
     }
 }

@@ -91,19 +91,6 @@ namespace Android.Views
 
         public bool HasFocus => IsFocused;
 
-        public bool IsShown
-        {
-            get
-            {
-                for (View? v = this; v != null; v = v.Parent)
-                {
-                    if (v.Visibility != ViewStates.Visible) return false;
-                }
-
-                return true;
-            }
-        }
-
         public bool IsAttachedToWindow => RootView is Android.Stub.DecorView;
 
         /// <summary>
@@ -166,8 +153,6 @@ namespace Android.Views
         public int Top { get; internal set; }
 
         public int Bottom => Top + Height;
-
-        public int ScrollY { get; set; }
 
         public IBinder? WindowToken => IsAttachedToWindow ? WindowTokenValue : null;
 

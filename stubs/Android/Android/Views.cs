@@ -68,13 +68,6 @@ namespace Android.Views
         Mask = 255,
     }
 
-    public enum ViewGroupFocusability
-    {
-        BeforeDescendants = 131072,
-        AfterDescendants = 262144,
-        BlockDescendants = 393216,
-    }
-
     /// <summary>
     /// A touch at a point of a view.
     /// </summary>
@@ -210,6 +203,7 @@ namespace Android.Views
                 throw new Java.Lang.IllegalStateException("The specified child already has a parent. You must call removeView() on the child's parent first.");
             }
 
+            child.LayoutParameters = GenerateLayoutParams(child.LayoutParameters ?? new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent));
             if (index < 0 || index > _children.Count)
                 _children.Add(child);
             else
@@ -250,6 +244,11 @@ namespace Android.Views
             Device.RequestLayout();
         }
 
+        /// <summary>
+        /// The layout parameters of this group's kind for a new child, as a parent makes them.
+        /// </summary>
+        internal virtual LayoutParams GenerateLayoutParams(LayoutParams source) => source;
+
         internal override View? FindViewTraversal(int id)
         {
             if (Id == id && id != NoId)
@@ -275,7 +274,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
@@ -301,6 +299,10 @@ namespace Android.Views
 
             public MarginLayoutParams(LayoutParams source) : base(source)
             {
+                if (source is MarginLayoutParams margins)
+                {
+                    SetMargins(margins.LeftMargin, margins.TopMargin, margins.RightMargin, margins.BottomMargin);
+                }
             }
 
             public int LeftMargin { get; set; }

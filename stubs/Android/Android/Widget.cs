@@ -102,8 +102,6 @@ namespace Android.Widget
 
         public float TextSize { get; set; } = 14f;
 
-        public int MaxLines { get; set; }
-
         public event EventHandler<TextChangedEventArgs>? TextChanged;
 
         public event EventHandler<AfterTextChangedEventArgs>? AfterTextChanged;
@@ -342,6 +340,8 @@ namespace Android.Widget
             if (attrs.GetAttributeValue("http://schemas.android.com/apk/res/android", "orientation") == "vertical") Orientation = Orientation.Vertical;
         }
 
+        internal override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams source) => source as LayoutParams ?? new LayoutParams(source);
+
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
@@ -444,9 +444,15 @@ namespace Android.Widget
         {
         }
 
+        internal override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams source) => source as LayoutParams ?? new LayoutParams(source);
+
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
             {
             }
 
@@ -484,12 +490,6 @@ namespace Android.Widget
         }
 
         protected virtual int ComputeVerticalScrollRange() => Height;
-    }
-
-    public enum FocusSearchDirection
-    {
-        Up = 33,
-        Down = 130,
     }
 
     public class ImageView : View

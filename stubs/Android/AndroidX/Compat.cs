@@ -211,6 +211,8 @@ namespace AndroidX.ConstraintLayout.Widget
         {
         }
 
+        internal override Android.Views.ViewGroup.LayoutParams GenerateLayoutParams(Android.Views.ViewGroup.LayoutParams source) => source as LayoutParams ?? new LayoutParams(source);
+
         public new class LayoutParams : Android.Views.ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)

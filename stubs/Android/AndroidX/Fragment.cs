@@ -199,8 +199,6 @@ namespace AndroidX.Fragment.App
 
         public Android.Content.Res.Resources Resources => (Activity ?? Android.App.Application.Context).Resources;
 
-        public bool IsAdded => Activity != null && !IsRemoving;
-
         public bool IsRemoving { get; internal set; }
 
         public bool IsHidden { get; internal set; }
@@ -284,7 +282,8 @@ namespace AndroidX.Fragment.App
         }
 
         /// <summary>
-        /// Moves the fragment up or down its lifecycle to the given state.
+        /// Moves the fragment up or down its lifecycle to the given state; each step counts as
+        /// taken before its callback runs, so a callback that throws is not run again.
         /// </summary>
         internal void MoveTo(AndroidX.Lifecycle.Lifecycle.State target)
         {
@@ -293,18 +292,18 @@ namespace AndroidX.Fragment.App
                 switch (State)
                 {
                     case AndroidX.Lifecycle.Lifecycle.State.Initialized:
+                        State = AndroidX.Lifecycle.Lifecycle.State.Created;
                         OnAttach(Activity!);
                         OnCreate(null);
                         PerformCreateView();
-                        State = AndroidX.Lifecycle.Lifecycle.State.Created;
                         break;
                     case AndroidX.Lifecycle.Lifecycle.State.Created:
-                        OnStart();
                         State = AndroidX.Lifecycle.Lifecycle.State.Started;
+                        OnStart();
                         break;
                     case AndroidX.Lifecycle.Lifecycle.State.Started:
-                        OnResume();
                         State = AndroidX.Lifecycle.Lifecycle.State.Resumed;
+                        OnResume();
                         break;
                     default:
                         return;
@@ -316,18 +315,18 @@ namespace AndroidX.Fragment.App
                 switch (State)
                 {
                     case AndroidX.Lifecycle.Lifecycle.State.Resumed:
-                        OnPause();
                         State = AndroidX.Lifecycle.Lifecycle.State.Started;
+                        OnPause();
                         break;
                     case AndroidX.Lifecycle.Lifecycle.State.Started:
-                        OnStop();
                         State = AndroidX.Lifecycle.Lifecycle.State.Created;
+                        OnStop();
                         break;
                     case AndroidX.Lifecycle.Lifecycle.State.Created:
+                        State = AndroidX.Lifecycle.Lifecycle.State.Destroyed;
                         PerformDestroyView();
                         OnDestroy();
                         OnDetach();
-                        State = AndroidX.Lifecycle.Lifecycle.State.Destroyed;
                         break;
                     default:
                         return;

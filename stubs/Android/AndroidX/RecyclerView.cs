@@ -39,8 +39,6 @@ namespace AndroidX.RecyclerView.Widget
 
         public bool NestedScrollingEnabled { get; set; } = true;
 
-        public bool HasFixedSize { get; private set; }
-
         public Adapter? GetAdapter() => _adapter;
 
         public void SetAdapter(Adapter? adapter)
@@ -157,8 +155,6 @@ namespace AndroidX.RecyclerView.Widget
 
         internal int FirstVisiblePosition => _holders.Count == 0 ? NoPosition : Math.Min(_holders.Count - 1, _scrollOffset / ItemHeight);
 
-        internal int LastVisiblePosition => _holders.Count == 0 ? NoPosition : Math.Min(_holders.Count - 1, (_scrollOffset + Height - 1) / ItemHeight);
-
         public View? FindChildViewUnder(float x, float y)
         {
             var position = (int)((y + _scrollOffset) / ItemHeight);
@@ -234,8 +230,6 @@ namespace AndroidX.RecyclerView.Widget
             public int AdapterPosition => Owner == null ? NoPosition : Position;
 
             public int LayoutPosition => Position;
-
-            public bool IsRecyclable { get; set; } = true;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -305,9 +299,15 @@ namespace AndroidX.RecyclerView.Widget
             }
         }
 
+        internal override Android.Views.ViewGroup.LayoutParams GenerateLayoutParams(Android.Views.ViewGroup.LayoutParams source) => source as LayoutParams ?? new LayoutParams(source);
+
         public new class LayoutParams : Android.Views.ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(Android.Views.ViewGroup.LayoutParams source) : base(source)
             {
             }
         }
@@ -335,8 +335,6 @@ namespace AndroidX.RecyclerView.Widget
         public void ScrollToPosition(int position) => Recycler?.ScrollToPosition(position);
 
         public int FindFirstVisibleItemPosition() => Recycler?.FirstVisiblePosition ?? RecyclerView.NoPosition;
-
-        public int FindLastVisibleItemPosition() => Recycler?.LastVisiblePosition ?? RecyclerView.NoPosition;
     }
 
     public class DividerItemDecoration : RecyclerView.ItemDecoration

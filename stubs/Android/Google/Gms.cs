@@ -564,8 +564,6 @@ namespace Android.Gms.Maps
 
         public event EventHandler<CameraChangeEventArgs>? CameraChange;
 
-        public event EventHandler<MapClickEventArgs>? MapClick;
-
         internal int NextId() => _ids++;
 
         internal static double X(double longitude) => (longitude + 180) / 360;
@@ -631,8 +629,6 @@ namespace Android.Gms.Maps
             MoveCamera(CameraUpdateFactory.NewLatLng(marker.Position));
         }
 
-        public void ClickMap(LatLng point) => MapClick?.Invoke(this, new MapClickEventArgs(point));
-
         public interface IInfoWindowAdapter
         {
             View? GetInfoContents(Marker marker);
@@ -661,16 +657,6 @@ namespace Android.Gms.Maps
             }
 
             public CameraPosition Position { get; }
-        }
-
-        public class MapClickEventArgs : EventArgs
-        {
-            public MapClickEventArgs(LatLng point)
-            {
-                Point = point;
-            }
-
-            public LatLng Point { get; }
         }
     }
 

@@ -30,7 +30,7 @@ namespace Google.Android.Material.Navigation
             foreach (var item in doc.Root!.Elements("item"))
             {
                 var id = ResourceTable.Resolve((string?)item.Attribute(System.Xml.Linq.XName.Get("id", ns)));
-                var menuItem = new MenuItem(id, (string?)item.Attribute(System.Xml.Linq.XName.Get("title", ns)));
+                var menuItem = new MenuItem(id, (string?)item.Attribute(System.Xml.Linq.XName.Get("title", ns))) { Owner = this };
                 Menu.Items.Add(menuItem);
                 var view = new BottomNavigation.BottomNavigationItemView(context, this, menuItem) { Id = id };
                 AddView(view);
@@ -89,9 +89,18 @@ namespace Google.Android.Material.Navigation
                 return this;
             }
 
+            internal NavigationBarView? Owner { get; init; }
+
             public IMenuItem SetChecked(bool isChecked)
             {
                 IsChecked = isChecked;
+                // The items are one exclusive group, as on Android: checking one unchecks the others and selects it.
+                if (isChecked && Owner != null)
+                {
+                    foreach (var other in Owner.Menu.Items.Where(o => o != this)) other.IsChecked = false;
+                    Owner._selectedItemId = ItemId;
+                }
+
                 return this;
             }
         }

@@ -30,40 +30,6 @@ namespace Firebase.Messaging
         }
 
         public IDictionary<string, string> Data { get; }
-
-        public string? From { get; set; }
-    }
-
-    public sealed class FirebaseMessaging : Java.Lang.Object
-    {
-        private FirebaseMessaging()
-        {
-        }
-
-        public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
-    }
-}
-
-namespace Java.Lang
-{
-    public sealed class String : Object, ICharSequence
-    {
-        private readonly string _value;
-
-        public String(string value)
-        {
-            _value = value;
-        }
-
-        public int Length() => _value.Length;
-
-        public char CharAt(int index) => _value[index];
-
-        public override string ToString() => _value;
-
-        public IEnumerator<char> GetEnumerator() => _value.GetEnumerator();
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }
 

@@ -85,9 +85,15 @@ namespace Android.Stub
         /// </summary>
         public static event EventHandler<string>? OutputWritten;
 
-        public static IReadOnlyList<(string Kind, string Text)> Output()
+        /// <summary>
+        /// Every line of output so far, oldest first.
+        /// </summary>
+        public static IReadOnlyList<(string Kind, string Text)> OutputLog
         {
-            lock (Outputs) return Outputs.ToList();
+            get
+            {
+                lock (Outputs) return Outputs.ToList();
+            }
         }
 
         /// <summary>
@@ -451,8 +457,8 @@ namespace Android.Stub
         /// </summary>
         public static View? FindView(string idName)
         {
-            var id = ResourceTable.GetId("Id", idName);
-            if (id == 0 && !int.TryParse(idName, out id)) return null;
+            var id = IdOf(idName);
+            if (id == 0) return null;
             foreach (var root in Enumerable.Reverse(Roots()))
             {
                 var found = FindVisible(root, id);
@@ -460,6 +466,27 @@ namespace Android.Stub
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// An id by name: the app's ("payButton"), the platform's ("android:button1"), or a number.
+        /// </summary>
+        private static int IdOf(string idName)
+        {
+            if (idName.StartsWith("android:", StringComparison.Ordinal))
+            {
+                var field = typeof(Android.Resource.Id).GetField(idName.Substring(8), BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase);
+                return field == null ? 0 : (int)field.GetValue(null)!;
+            }
+
+            var id = ResourceTable.GetId("Id", idName);
+            return id != 0 || int.TryParse(idName, out id) ? id : 0;
+        }
+
+        private static string? NameOf(int id)
+        {
+            var field = typeof(Android.Resource.Id).GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => (int)f.GetValue(null)! == id);
+            return field != null ? "android:" + field.Name.ToLowerInvariant() : ResourceTable.IdName(id) ?? (id > 0 ? id.ToString() : null);
         }
 
         private static View? FindVisible(View view, int id)
@@ -530,13 +557,38 @@ namespace Android.Stub
         }
 
         /// <summary>
-        /// Types into a text field: focuses it and sets its text.
+        /// Scrolls a recycler view by <paramref name="dy"/> pixels (items are 200 px high).
+        /// </summary>
+        public static void Scroll(string recyclerIdName, int dy)
+        {
+            var recycler = Require(recyclerIdName) as AndroidX.RecyclerView.Widget.RecyclerView ?? throw new ArgumentException($"'{recyclerIdName}' does not scroll.");
+            recycler.ScrollBy(0, dy);
+        }
+
+        /// <summary>
+        /// Types into a text field (focuses it and sets its text), or sets a date picker
+        /// ("yyyy-MM-dd") or a time picker ("HH:mm").
         /// </summary>
         public static void Type(string idName, string text)
         {
-            var view = Require(idName) as TextView ?? throw new ArgumentException($"'{idName}' takes no text.");
-            view.RequestFocus();
-            view.Text = text;
+            switch (Require(idName))
+            {
+                case TextView textView:
+                    textView.RequestFocus();
+                    textView.Text = text;
+                    break;
+                case DatePicker datePicker:
+                    var date = DateTime.ParseExact(text, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                    datePicker.UpdateDate(date.Year, date.Month - 1, date.Day);
+                    break;
+                case TimePicker timePicker:
+                    var time = TimeSpan.ParseExact(text, "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture);
+                    timePicker.Hour = time.Hours;
+                    timePicker.Minute = time.Minutes;
+                    break;
+                default:
+                    throw new ArgumentException($"'{idName}' takes no text.");
+            }
         }
 
         /// <summary>
@@ -687,7 +739,7 @@ namespace Android.Stub
         private static void DumpView(View view, int depth, StringBuilder text)
         {
             if (view.Visibility != ViewStates.Visible || view.HiddenByBehavior) return;
-            var idName = ResourceTable.IdName(view.Id) ?? (view.Id > 0 ? view.Id.ToString() : null);
+            var idName = NameOf(view.Id);
             var state = view.Describe();
             var shown = idName != null || state.Length > 0 || view is not ViewGroup || view.HandlesClick;
             if (shown)

@@ -208,7 +208,7 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
             var intent = new Intent(Application.Context, typeof(TicketNotificationAlarmReceiver));
             // Request code 0 on every call, so a new alarm replaces the pending one instead of
             // stacking.
-            var tPendingIntent = PendingIntentFactory.CreatePendingIntent(intent, 0);
+            var tPendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, intent, PendingIntentFlags.Mutable);
             // Rtc does not wake the device; the alarm is delivered when the device next wakes up.
             alarmManager.Set(AlarmType.Rtc, timeInMilliseconds, tPendingIntent);
         }
