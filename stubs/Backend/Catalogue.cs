@@ -35,6 +35,8 @@ public sealed class PredefinedData
     public string Subtitle { get; set; } = "";
     public int CategoryId { get; set; }
     public List<int> ZoneIds { get; set; } = new();
+    /// <summary>The group it is shown in, or null for the top level.</summary>
+    public int? GroupId { get; set; }
 }
 
 /// <summary>A voucher or hospital code and the ticket it gives.</summary>
@@ -57,6 +59,8 @@ public sealed class Catalogue
     public List<TravellerCategory> TravellerCategories { get; set; } = new();
     public List<CategoryData> Categories { get; set; } = new();
     public List<PredefinedData> Predefined { get; set; } = new();
+    /// <summary>Groups of predefined products (their products name them by GroupId).</summary>
+    public List<PredefinedProductGroup> Groups { get; set; } = new();
     public List<VoucherData> Vouchers { get; set; } = new();
 
     public static Catalogue Load(string path) => JsonConvert.DeserializeObject<Catalogue>(File.ReadAllText(path))!;
@@ -113,20 +117,26 @@ public sealed class Catalogue
         PredefinedProductTypes = types.Distinct().Select(type => new PredefinedProductType
         {
             Type = type,
-            Groups = new List<PredefinedProductGroup>(),
-            Products = Predefined.Where(p => p.Type == type).Select((p, i) =>
+            Groups = Groups.Where(g => Predefined.Any(p => p.Type == type && p.GroupId == g.Id)).Select(g => new PredefinedProductGroup
             {
-                var category = Category(p.CategoryId);
-                return new PredefinedProductDto
-                {
-                    Id = p.Id, Title = p.Title, Subtitle = p.Subtitle, Description = category.Description,
-                    IconId = category.IconId, Sort = i, IsActive = true,
-                    BuyableProductCategories = new List<BuyableProductCategory> { ToBuyable(category) },
-                    Zones = ZonesFor(p.ZoneIds),
-                    FareCategories = category.Prices.Keys.ToList(),
-                    ProductProperties = new List<int>()
-                };
-            }).ToList()
+                Id = g.Id, Title = g.Title, Subtitle = g.Subtitle, Description = g.Description, IconId = g.IconId, Sort = g.Sort,
+                Products = Predefined.Where(p => p.Type == type && p.GroupId == g.Id).Select(ToPredefined).ToList()
+            }).ToList(),
+            Products = Predefined.Where(p => p.Type == type && p.GroupId == null).Select(ToPredefined).ToList()
         }).ToList()
     };
+
+    private PredefinedProductDto ToPredefined(PredefinedData p, int i)
+    {
+        var category = Category(p.CategoryId);
+        return new PredefinedProductDto
+        {
+            Id = p.Id, Title = p.Title, Subtitle = p.Subtitle, Description = category.Description,
+            IconId = category.IconId, Sort = i, IsActive = true,
+            BuyableProductCategories = new List<BuyableProductCategory> { ToBuyable(category) },
+            Zones = ZonesFor(p.ZoneIds),
+            FareCategories = category.Prices.Keys.ToList(),
+            ProductProperties = new List<int>()
+        };
+    }
 }

@@ -97,6 +97,8 @@ public sealed class State
     public Dictionary<string, int> ReceiptLinks { get; } = new();
     /// <summary>Voucher or hospital code to the tickets it gave.</summary>
     public Dictionary<string, List<int>> UsedCodes { get; } = new();
+    /// <summary>The code the next SMS to a phone carries, set by a test (TestHooks); otherwise it is random.</summary>
+    public Dictionary<string, string> NextSmsCodes { get; } = new();
     /// <summary>Device keys with a certificate, by key identifier (hex SHA-256 of the public key).</summary>
     public Dictionary<string, (string Bearer, System.Security.Cryptography.X509Certificates.CertificateRequest Request)> DeviceKeys { get; } = new();
     /// <summary>Hub access tokens handed out by the negotiate path, to the user id they stand for.</summary>

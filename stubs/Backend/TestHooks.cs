@@ -1,4 +1,4 @@
-// Backend stand-in, TEST HOOKS ONLY: mapped only when env var PELVARA_BACKEND_TEST_HOOKS=1; lets a test's own call mark a payment paid.
+// Backend stand-in, TEST HOOKS ONLY: mapped only when env var PELVARA_BACKEND_TEST_HOOKS=1; lets a test's own call mark a payment paid or choose the next SMS code.
 namespace PELVARA.Backend;
 
 /// <summary>
@@ -20,6 +20,12 @@ public static class TestHooks
                 Console.WriteLine($"Billing: payment {p.CorrelationId} marked paid by a test");
                 return Results.Ok();
             }
+        });
+        // The code of the next SMS to a phone, so that a test can type it as the phone's owner reads it.
+        app.MapPost("/test/sms/{phone}/code/{code}", (string phone, string code) =>
+        {
+            lock (s) s.NextSmsCodes[Phones.Normalize(phone)] = code;
+            return Results.Ok();
         });
     }
 }

@@ -137,7 +137,7 @@ public static class UserEndpoints
         }
         if (bearerToken != null) s.BearerFor(Token(bearerToken));
         // Four digits: the app's code card (CodeCardFragment) has four one-digit fields.
-        user.Code = RandomNumberGenerator.GetInt32(0, 10_000).ToString("D4");
+        user.Code = s.NextSmsCodes.Remove(user.Phone, out var given) ? given : RandomNumberGenerator.GetInt32(0, 10_000).ToString("D4");
         user.CodeSentUtc = DateTime.UtcNow;
         SmsGateway(user.Phone, $"Your PELVARA code is {user.Code}");
         return new BellaUserRegisterResponseV2 { UserId = user.Id, Result = true };
