@@ -377,8 +377,6 @@ namespace Android.App
 
         public static PendingIntent GetBroadcast(Context? context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(new Intent(intent), requestCode, true);
 
-        public static PendingIntent GetBroadcast(Context? context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(new Intent(intent), requestCode, true);
-
         /// <summary>
         /// Runs the intent: an activity start, or a broadcast to its receiver. The system sends
         /// it, so an activity that cannot be started is reported as output, not thrown at the app.
