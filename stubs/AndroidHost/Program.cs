@@ -15,7 +15,7 @@ namespace PELVARA.AndroidHost
     /// </summary>
     public static class Program
     {
-        private const string Usage = "tap <id> | type <id> <text> | item <recycler id> <n> | back | open <deep link> | push key=value ... | token <push token> | tap notification <n> | alarm | wait <seconds> | quit";
+        private const string Usage = "tap <id> | type <id> <text> | item <recycler id> <n> | scroll <recycler id> <pixels> | back | open <deep link> | push key=value ... | token <push token> | tap notification <n> | alarm | wait <seconds> | quit";
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
         private static readonly TimeSpan MaxStep = TimeSpan.FromSeconds(15);
         private static int _requestsInFlight;
@@ -94,6 +94,9 @@ namespace PELVARA.AndroidHost
                     break;
                 case "item" when words.Length == 3 && int.TryParse(words[2], out var position):
                     Device.TapItem(arg, position);
+                    break;
+                case "scroll" when words.Length == 3 && int.TryParse(words[2], out var dy):
+                    Device.Scroll(arg, dy);
                     break;
                 case "back":
                     Device.Back();

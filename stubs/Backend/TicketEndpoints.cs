@@ -243,8 +243,7 @@ public static class TicketEndpoints
             return new ProductOffer
             {
                 Id = offer.Id, Amount100 = offer.Amount100, Zones = zones, NumberOfActivations = category.Activations,
-                ActivationStartMode = category.StartMode, ActivationValidInSeconds = category.ValidSeconds,
-                PurchaseInformation = $"{t.Count} x {s.Catalogue.Traveller(t.TravellerCategoryId).Name}"
+                ActivationStartMode = category.StartMode, ActivationValidInSeconds = category.ValidSeconds
             };
         }).ToList();
         if (offers.Count == 0) throw Api.Error(BackendErrorCode.ValidationError, "No travellers given.");

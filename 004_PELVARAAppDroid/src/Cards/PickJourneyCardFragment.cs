@@ -213,14 +213,14 @@ namespace PELVARA.App.Droid.Cards
             // The request code tells the stop search which endpoint to fill: 1 for origin, 0 for
             // destination.
             searchCardFragment.SetTargetFragment(this, 1);
-            NavigationManager.Show(searchCardFragment);
+            NavigationManager.Show(searchCardFragment, true);
         }
 
         private void ToClick(object sender, EventArgs e)
         {
             var searchCardFragment = new SearchStopPointCardFragment(false);
             searchCardFragment.SetTargetFragment(this, 0);
-            NavigationManager.Show(searchCardFragment);
+            NavigationManager.Show(searchCardFragment, true);
         }
 
         private void TrafficButtonClick(object sender, EventArgs e)

@@ -19,9 +19,10 @@ namespace PELVARA.App.Portable.Models
     public class JourneySearchModel
     {
         /// <summary>
-        /// Journeys asked for after and before the search time in a new search.
+        /// Journeys asked for after and before the search time in a new search (as many after as
+        /// FavoriteHelper's search asks for).
         /// </summary>
-        public const int AfterLimit = 5;
+        public const int AfterLimit = 9;
         public const int BeforeLimit = 1;
 
         private JourneyPoint _from;

@@ -250,6 +250,8 @@ namespace Microsoft.Maui.ApplicationModel
         public static Task<bool> OpenAsync(Uri uri)
         {
             OpenedUris.Enqueue(uri);
+            // Shown as an opened link is: the browser for a web page, else the app for its scheme (Swish).
+            Android.Stub.Device.Output(uri.Scheme is "http" or "https" ? "browser" : "app", uri.ToString());
             return Task.FromResult(true);
         }
     }

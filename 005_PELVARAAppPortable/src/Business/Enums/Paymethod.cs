@@ -14,9 +14,21 @@ namespace PELVARA.App.Portable.Business.Enums
         Voucher = 5,
         Test = 6,
         Cosmic = 7,
-        CreditCard = 8,
-        InApp = 9,
-        Unknown = 10,
+
+        /// <summary>
+        /// The card payment as the payment method list names it: the same value as <see cref="Nets"/>.
+        /// </summary>
+        CreditCard = Nets,
+
+        /// <summary>
+        /// Paid in the app from the travel fund, as the payment method list names it: the same value as <see cref="TravelFund"/>.
+        /// </summary>
+        InApp = TravelFund,
+
+        /// <summary>
+        /// No known method (the list's "choose a payment method"): the same value as <see cref="None"/>.
+        /// </summary>
+        Unknown = None,
 
         /// <summary>
         /// No method chosen yet: the same value as <see cref="None"/>.
