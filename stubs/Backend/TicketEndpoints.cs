@@ -319,7 +319,7 @@ public static class TicketEndpoints
         {
             Id = s.NextId(), CorrelationId = correlationId, UserId = userId, Reference = reference, TotalPrice = amount100,
             TimeOfIssue = now, ActivationValidInSeconds = category.ValidSeconds,
-            TicketStartOfValidity = now, TicketValidInSeconds = category.ActivationLimitMinutes * 60,
+            TicketStartOfValidity = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMinute, DateTimeKind.Utc), TicketValidInSeconds = category.ActivationLimitMinutes * 60,
             CanBeActivatedTo = now.AddMinutes(category.ActivationLimitMinutes), CanBeTransferred = userId != null,
             ProductCategory = new TicketProductCategoryV2 { Id = category.Id, Name = category.Name, IconId = category.IconId },
             Zones = zones, Travellers = travellers.Select(x => Presentation(s, x.Traveller, x.Count)).ToList(),
@@ -334,6 +334,9 @@ public static class TicketEndpoints
 
     private static void Activate(State s, TicketV2 t, DateTime start)
     {
+        // A validity starts at the top of its unit (the ticket's start mode), as the app counts it (005's WithStartMode).
+        var unit = t.ActivationStartMode switch { ActivationStartMode.Hour => TimeSpan.TicksPerHour, ActivationStartMode.Minute => TimeSpan.TicksPerMinute, _ => TimeSpan.TicksPerSecond };
+        start = new DateTime(start.Ticks - start.Ticks % unit, DateTimeKind.Utc);
         t.ActivationStartOfValidity = start;
         t.RemainingActivations--;
         t.CanBeTransferred = false;

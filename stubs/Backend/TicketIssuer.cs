@@ -74,7 +74,8 @@ public sealed class TicketIssuer
             MasterKeyIdentifier = _masterKeyId,
             DeviceIdentifier = bearerToken,
             KeyType = "oct",
-            KeyData = Base64UrlEncoder.Encode(key.Key),
+            // "The base 64 encoded key data" (006's DeviceKeyResponse): plain base 64, as the app decodes it.
+            KeyData = Convert.ToBase64String(key.Key),
             ExpireTimestamp = DateTimeOffset.UtcNow.AddDays(30).ToUnixTimeSeconds()
         };
     }

@@ -130,7 +130,7 @@ public class TravelFundHelper : ITravelFundHelper
 
     /// <summary>
     /// Fills the fund from the completed payment with this correlation id, then syncs the balance.
-    /// Done carries the new balance; Failed is raised on any error.
+    /// Done carries the amount filled; Failed is raised on any error.
     /// </summary>
     public async Task<bool> FillTravelFund(string correlationId)
     {
@@ -138,9 +138,11 @@ public class TravelFundHelper : ITravelFundHelper
         try
         {
             var user = BellaUserHelper.Instance.Get() ?? throw new GeneralErrorException(Error.NoUserRegistered);
+            var before = TravelFundBalance?.Balance ?? 0;
             await PaymentOperations.FillTravelFundAsync(user, correlationId).ConfigureAwait(false);
             await SyncTravelFundAsync(true).ConfigureAwait(false);
-            FillTravelFundDoneEventHandler?.Invoke(this, TravelFundBalance?.Balance ?? 0);
+            // The done handler shows the amount filled (MainActivity's fillAmount), in whole currency units.
+            FillTravelFundDoneEventHandler?.Invoke(this, ((TravelFundBalance?.Balance ?? 0) - before) / 100);
             return true;
         }
         catch (Exception e)

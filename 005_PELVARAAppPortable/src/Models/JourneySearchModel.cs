@@ -28,6 +28,7 @@ namespace PELVARA.App.Portable.Models
         private JourneyPoint _from;
         private JourneyPoint _to;
         private List<Journey> _journeys = new List<Journey>();
+        private List<int> _selectedTrafficTypeIds = new List<int>();
 
         public event EventHandler SearchParametersUpdated = delegate { };
         public event EventHandler NewSearchRequested = delegate { };
@@ -58,7 +59,11 @@ namespace PELVARA.App.Portable.Models
 
         public List<TrafficType> AvailableTrafficTypes { get; set; } = new List<TrafficType>();
 
-        public List<int> SelectedTrafficTypeIds { get; set; } = new List<int>();
+        public List<int> SelectedTrafficTypeIds
+        {
+            get => _selectedTrafficTypeIds;
+            set { _selectedTrafficTypeIds = value ?? new List<int>(); OnSearchParametersUpdated(); }
+        }
 
         public List<Journey> Journeys
         {
@@ -95,7 +100,7 @@ namespace PELVARA.App.Portable.Models
             _from = ToJourneyPoint(favorite.FromPoint, favorite.FromName, favorite.FromPointType);
             _to = ToJourneyPoint(favorite.ToPoint, favorite.ToName, favorite.ToPointType);
             Direction = favorite.Direction;
-            SelectedTrafficTypeIds = favorite.TrafficTypeIds?.ToList() ?? new List<int>();
+            _selectedTrafficTypeIds = favorite.TrafficTypeIds?.ToList() ?? new List<int>();
             SearchDate = TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted;
             OnSearchParametersUpdated();
         }
