@@ -15,7 +15,7 @@ namespace PELVARA.AndroidHost
     /// </summary>
     public static class Program
     {
-        private const string Usage = "tap <id> | type <id> <text> | item <recycler id> <n> | scroll <recycler id> <pixels> | back | open <deep link> | push key=value ... | token <push token> | tap notification <n> | alarm | wait <seconds> | quit";
+        private const string Usage = "tap <id> | type <id> <text> | item <recycler id> <n> | scroll <recycler id> <pixels> | back | open <deep link> | push key=value ... | return | link <url in the web page> | token <push token> | tap notification <n> | alarm | wait <seconds> | quit";
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
         private static readonly TimeSpan MaxStep = TimeSpan.FromSeconds(15);
         private static int _requestsInFlight;
@@ -107,8 +107,18 @@ namespace PELVARA.AndroidHost
                 case "tap" when words.Length == 3 && arg == "notification" && int.TryParse(words[2], out var notification):
                     Device.TapNotification(notification);
                     break;
+                case "link" when words.Length == 2:
+                    Device.FollowLink(arg);
+                    break;
                 case "token" when words.Length == 2:
                     Device.DeliverNewToken(arg);
+                    break;
+                case "return":
+                    // The app the user was sent to last (Swish) brings them back through its callback link.
+                    var callback = Microsoft.Maui.ApplicationModel.Launcher.OpenedUris.LastOrDefault() is { } opened
+                        ? System.Web.HttpUtility.ParseQueryString(opened.Query)["callbackurl"] : null;
+                    if (callback == null) Console.WriteLine("! No app to return from.");
+                    else Device.Open(callback);
                     break;
                 case "push":
                     Device.DeliverPush(line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1)

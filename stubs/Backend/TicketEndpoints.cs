@@ -326,7 +326,9 @@ public static class TicketEndpoints
             TicketInfos = new List<TicketInfoV2> { new() { Title = "Zones", Info = string.Join(", ", zones.Select(z => z.ZoneName)) } },
             Paymethod = method, CanSaveReceipt = method != Paymethod.Voucher,
             NumberOfActivations = category.Activations, RemainingActivations = category.Activations,
-            ActivationStartMode = category.StartMode, BearerToken = bearerToken
+            ActivationStartMode = category.StartMode, BearerToken = bearerToken,
+            // Issued to no user (a voucher or hospital code redeemed on a device): the ticket is the device's.
+            DeviceId = userId == null ? bearerToken : null
         };
         s.Tickets[t.Id] = t;
         return t;

@@ -264,7 +264,8 @@ namespace PELVARA.App.Portable.Utilities
         {
             foreach (var bus in BusMarkers.Values.ToList())
             {
-                if (bus?.Current == null || bus.Previous == null) continue;
+                // A vehicle that has reached its last position is not drawn again until a new one arrives.
+                if (bus?.Current == null || bus.Previous == null || ReferenceEquals(bus.Previous, bus.Current)) continue;
                 try
                 {
                     var delta = AnimationDelta(bus);

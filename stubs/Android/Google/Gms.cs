@@ -708,7 +708,7 @@ namespace Android.Gms.Maps
         internal override string Describe()
         {
             var camera = Map.CameraPosition;
-            var markers = string.Join(", ", Map.Markers.Where(m => m.Visible && m.Title != null).Select(m => m.Title).Take(8));
+            var markers = string.Join(", ", Map.Markers.Where(m => m.Visible && m.Title != null).Select(m => $"{m.Title}@{m.Position}").Take(8));
             return FormattableString.Invariant($"camera={camera.Target} z{camera.Zoom:0.#} markers={Map.Markers.Count(m => m.Visible)} lines={Map.Polylines.Count}") + (markers.Length > 0 ? $" [{markers}]" : string.Empty);
         }
     }

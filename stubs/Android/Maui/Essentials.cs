@@ -286,6 +286,8 @@ namespace Microsoft.Maui.ApplicationModel.DataTransfer
         public static Task RequestAsync(ShareFileRequest request)
         {
             Requests.Enqueue(request);
+            // The share sheet, shown as text: the title and the file offered.
+            Android.Stub.Device.Output("share", $"{request.Title}: {request.File?.FullPath}");
             return Task.CompletedTask;
         }
     }

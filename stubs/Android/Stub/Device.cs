@@ -617,6 +617,21 @@ namespace Android.Stub
         }
 
         /// <summary>
+        /// Follows a link in the web page on show, as the page would (a payment page sending the
+        /// user back to the app's return address).
+        /// </summary>
+        public static void FollowLink(string url)
+        {
+            var page = Enumerable.Reverse(Roots()).Select(FindVisibleWebView).FirstOrDefault(v => v != null)
+                       ?? throw new InvalidOperationException("No web page is shown.");
+            page.Navigate(url);
+        }
+
+        private static Android.Webkit.WebView? FindVisibleWebView(View view) =>
+            view.Visibility != ViewStates.Visible || view.HiddenByBehavior ? null
+            : view as Android.Webkit.WebView ?? (view as ViewGroup)?.Children.Select(FindVisibleWebView).FirstOrDefault(v => v != null);
+
+        /// <summary>
         /// Opens a link, as from another app: a deep link into the app or a web page.
         /// </summary>
         public static void Open(string uri)

@@ -2,6 +2,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.Json;
 using System.Text.RegularExpressions;
+using PELVARA.App.Portable;
 using PELVARA.Tests.App;
 using SQLite;
 using Xunit;
@@ -94,7 +95,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
             "item cardPredefined_listView 3", "type redeemVoucher_input NOSUCHCODE", "tap redeemVoucher_confirmButton"
         }).ToArray());
 
-        Assert.Contains("#tvContent \"Voucher code error\"", screens[^1]);
+        Assert.Contains($"#tvContent \"{Strings.VouchercardVoucherCodeErrorDescription}\"", screens[^1]);
         Assert.DoesNotContain("#TicketTypeLabel", screens[^1]);
     }
 
@@ -108,21 +109,33 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
             "tap company_trafficinfo"
         }).ToArray());
 
-        Assert.Contains("* dialer: tel:0100-00 00 00", screens[7]);
-        Assert.Contains("* browser: https://example.com/customer-service", screens[8]);
-        Assert.Contains("WebView #webView url=https://example.com/personal-data", screens[11]);
-        Assert.Contains("WebView #webView url=https://example.com/terms", screens[14]);
-        Assert.Contains("WebView #webView url=https://example.com/traffic-information", screens[16]);
+        Assert.Contains($"* dialer: tel:{Strings.CustomerservicecardPhonenumberLink}", screens[7]);
+        Assert.Contains($"* browser: {Strings.CustomerservicecardWebsiteLink}", screens[8]);
+        Assert.Contains($"WebView #webView url={Strings.CreateaccountcardPersonalinformationdescriptionLink}", screens[11]);
+        Assert.Contains($"WebView #webView url={Strings.CreateaccountcardTermsdescriptionLink}", screens[14]);
+        Assert.Contains($"WebView #webView url={Strings.MycompanytabTrafficinformationLink}", screens[16]);
     }
 
     [Fact]
-    public void A19_ANewPushTokenIsRegisteredWithTheBackend()
+    public void A19_ANewPushTokenIsRegistered_AndADisturbanceMessageOpensTheFavouritesTab()
     {
-        _app.Run(_data, Intro.Append("token push-token-1").ToArray());
+        var screens = _app.Run(_data, Intro.Concat(new[]
+        {
+            "token push-token-1",
+            "tap search_button", "type Search_Text Slussen", "item stopsList 0", "tap fromTextView", "type Search_Text Central", "item stopsList 0",
+            "tap favoriteButton", "type txtName Work", "tap btnAddWatcher", "tap btnSave",
+            "push type=Deviation", "tap notification 2000"
+        }).ToArray());
 
-        using var db = new SQLiteConnection(Path.Combine(_data, "pelvara.db3"));
-        Assert.Equal("push-token-1", db.ExecuteScalar<string>("select Handle from NotificationHandle"));
-        Assert.Matches("^[0-9a-f]{32}$", db.ExecuteScalar<string>("select RegistrationId from NotificationRegistration"));
+        using (var db = new SQLiteConnection(Path.Combine(_data, "pelvara.db3")))
+        {
+            Assert.Equal("push-token-1", db.ExecuteScalar<string>("select Handle from NotificationHandle"));
+            Assert.Matches("^[0-9a-f]{32}$", db.ExecuteScalar<string>("select RegistrationId from NotificationRegistration"));
+        }
+
+        Assert.Contains($"* notification: #2000 {Strings.notificationDeviationText}", screens[^2]);
+        Assert.Matches(@"#nav_favorites .*\(selected\)", screens[^1]);
+        Assert.Contains("#favouriteName \"Work\"", screens[^1]);
     }
 
     [Fact]
@@ -166,6 +179,16 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
         using var refreshed = X509CertificateLoader.LoadCertificate(Convert.FromBase64String(SecureStorage()["DeviceCertificate"]));
         Assert.Contains("stand-in device CA", refreshed.Issuer);
         Assert.True(refreshed.NotAfter.ToUniversalTime() > DateTime.UtcNow.AddDays(300));
+    }
+
+    [Fact]
+    public void A22_SwishReturnOfATravelFundTopUpIsCheckedWithTheBackend_AndShownUnpaid()
+    {
+        var screens = _app.Run(_data, SignUp("0701000022", "tap nav_settings", "tap company_travelfund", "tap btn_paymentmethod",
+            "item choosingpaymentmodal_payment_types_recycler_view 1", "wait 1", "tap btn_buyTravelfundCredit", "return"));
+
+        Assert.Matches(@"\* app: swish://paymentrequest/\?token=swish-\w+&callbackurl=valrilioapp%3A%2F%2Ffilltravelfund%3Freference%3D[\w-]+", screens[^2]);
+        Assert.Contains($"#tvContent \"{Strings.purchaseErrorTitle}\"", screens[^1]);
     }
 
     public void Dispose() => Directory.Delete(_data, true);

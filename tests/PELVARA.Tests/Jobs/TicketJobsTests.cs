@@ -1,0 +1,271 @@
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using PELVARA.App.Portable;
+using PELVARA.Tests.App;
+using Xunit;
+
+namespace PELVARA.Tests.Jobs;
+
+/// <summary>
+/// A8 to A14 (account, buying a ticket, my tickets, ticket info and sending, used tickets, travel
+/// fund, payment cards), run as a new user runs them: the app in the Android host against the
+/// backend stand-in, with its test hooks on (a test chooses the SMS code, or marks a payment paid).
+/// </summary>
+[Collection("App")]
+public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
+{
+    private static readonly string[] Intro = { "tap ForwardButton", "tap ForwardButton", "tap ForwardButton", "tap ForwardButton" };
+    private static readonly string[] Voucher = { "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "tap btn_predefined", "item cardPredefined_listView 3" };
+    private static readonly string[] SingleTicketForOneAdult =
+    {
+        "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "item predefined_tickets_list 0",
+        "tap travellerCategorySelectorButton", "tap plus", "tap choosingpaymentmodal_ok_button", "tap paymentMethodSelectorButton"
+    };
+
+    private readonly AppHost _app;
+    private readonly string _data = Directory.CreateTempSubdirectory("pelvara-app-").FullName;
+
+    public TicketJobsTests(ServiceAppHost host) => _app = host.App;
+
+    /// <summary>
+    /// The first start, then a new account made on the app's own screens with the SMS code this
+    /// test chose for the phone (typed as <paramref name="typed"/>).
+    /// </summary>
+    private string[] SignUp(string phone, string typed = "1234")
+    {
+        using (var http = new HttpClient())
+        {
+            http.PostAsync($"{_app.Url}/test/sms/{phone}/code/1234", null).Result.EnsureSuccessStatusCode();
+        }
+
+        return Intro.Concat(new[]
+        {
+            "tap nav_settings", "tap company_settings", "tap button_createAccount", $"type phoneNumberEdit {phone}", "wait 2",
+            "tap termsCheckbox", "tap gdprCheckbox", "tap Next", $"type digit1 {typed[0]}", $"type digit2 {typed[1]}",
+            $"type digit3 {typed[2]}", $"type digit4 {typed[3]}", "tap codecardButton", "tap btnOk"
+        }).ToArray();
+    }
+
+    /// <summary>A verified user on another phone, to send tickets to.</summary>
+    private void Recipient(string phone)
+    {
+        var data = Directory.CreateTempSubdirectory("pelvara-app-").FullName;
+        _app.Run(data, SignUp(phone));
+        Directory.Delete(data, true);
+    }
+
+    private void MarkPaid(string correlationId)
+    {
+        using var http = new HttpClient();
+        http.PostAsync($"{_app.Url}/test/payments/{correlationId}/paid", null).Result.EnsureSuccessStatusCode();
+    }
+
+    [Fact]
+    public void A8_TheSmsCodeVerifiesTheAccount_ItsSettingsChange_AndTheUserSignsOut()
+    {
+        var screens = _app.Run(_data, SignUp("0701000008").Concat(new[]
+        {
+            "tap company_settings", "tap button_createAccount", "type emailEdit new@example.se", "tap autoReceiptCheckbox", "tap Next", "tap btnOk",
+            "tap company_settings", "tap button_createAccount", "back",
+            "tap company_settings", "tap button_deleteAccount", "back",
+            "tap company_settings", "tap button_logOut", "tap btnOk", "tap nav_settings", "tap company_settings"
+        }).ToArray());
+
+        var verified = screens[19];
+        Assert.Contains($"#titleView \"{Strings.UsersettingscardUsersettingHeader}\"", verified);
+        Assert.Contains("#button_logOut", verified);
+        Assert.Contains($"#tvContent \"{Strings.popupUpdatedUserSettingsTitle}\"", screens[23]);
+        Assert.Contains("#emailEdit \"new@example.se\"", screens[26]);
+        Assert.Contains("#autoReceiptCheckbox \"" + Strings.CreateaccountcardSendemaildescriptionText + "\" [x]", screens[26]);
+        Assert.DoesNotContain("#termsCheckbox", screens[26]);
+        Assert.Contains($"#infoCriteriaText \"{Strings.DeleteaccountcardCantdeleteText}\"", screens[29]);
+        Assert.Contains($"#titleView \"{Strings.SettingscardCreateuserTextlink}\"", screens[^1]);
+        Assert.DoesNotContain("#button_logOut", screens[^1]);
+    }
+
+    [Fact]
+    public void A8_AWrongSmsCodeIsRefused()
+    {
+        var screens = _app.Run(_data, SignUp("0702000008", "9999"));
+
+        Assert.Contains($"#tvTitle \"{Strings.ErrorverifyusermodalUnsuccessfulverificationHeader}\"", screens[^2]);
+        Assert.Contains("#tvContent \"The code is wrong.\"", screens[^2]);
+        Assert.Contains($"#titleView \"{Strings.SettingscardCreateuserTextlink}\"", _app.Run(_data, "tap nav_settings", "tap company_settings")[^1]);
+    }
+
+    [Fact]
+    public void A9_ATicketIsPricedForItsTravellers_AndItsSwishPaymentStaysUnpaid()
+    {
+        var screens = _app.Run(_data, SignUp("0701000009").Concat(SingleTicketForOneAdult).Concat(new[]
+        {
+            "item choosingpaymentmodal_payment_types_recycler_view 2", "tap payButton", "tap btnOk", "return", "wait 5"
+        }).ToArray());
+
+        var priced = screens[^5];
+        Assert.Contains("#iconHeaderTitle \"Single ticket\"", priced);
+        Assert.Contains("#standard_button_title \"1 Adult\"", priced);
+        Assert.Contains($"#validityLabel \"{string.Format(Strings.SharedTicketdescriptionText, "A", "1 h")}\"", priced);
+        Assert.Contains("#payButton\n", priced);
+        Assert.Contains("#textView \"" + $"{Strings.BuyticketcardPayButton} 32 kr" + "\"", priced);
+        Assert.Contains("* app: swish://paymentrequest/?token=swish-", screens[^3]);
+        Assert.Contains("#tvContent \"The payment is not paid.\"", screens[^1]);
+    }
+
+    [Fact]
+    public void A9_ATicketCostingMoreThanTheTravelFundIsRefused()
+    {
+        var screens = _app.Run(_data, SignUp("0702000009").Concat(SingleTicketForOneAdult).Concat(new[]
+        {
+            "item choosingpaymentmodal_payment_types_recycler_view 0", "tap payButton", "tap btnOk"
+        }).ToArray());
+
+        Assert.Contains("#tvContent \"The travel fund balance is too small.\"", screens[^1]);
+        Assert.DoesNotContain("#TicketTypeLabel", screens[^1]);
+    }
+
+    [Fact]
+    public void A10_AnOwnedTicketIsActivated_AndThenShowsItsTimeLeftAndAztecCode()
+    {
+        var screens = _app.Run(_data, SignUp("0701000010").Concat(Voucher).Concat(new[]
+        {
+            "type redeemVoucher_input WELCOME24", "tap redeemVoucher_confirmButton", "tap activate_ticket_button", "tap btnOk"
+        }).ToArray());
+
+        Assert.Contains($"#ValidityLabel \"{Strings.TickettabActivationleftText}\"", screens[^3]);
+        Assert.DoesNotContain("#AztecImageView bitmap", screens[^3]);
+        var active = screens[^1];
+        Assert.Contains("#TicketTypeLabel \"24-hour ticket\"", active);
+        Assert.Contains($"#ValidityLabel \"{Strings.TickettabTimeleftHeader}\"", active);
+        Assert.Matches("#TimeLeft \"2[34] h\"", active);
+        Assert.Matches(@"#AztecImageView bitmap \d+x\d+", active);
+    }
+
+    [Fact]
+    public void A11_A12_ATicketShowsItsInformation_IsSentToAnotherUsersPhone_AndIsThenListedWithTheUsedTickets()
+    {
+        Recipient("0702000011");
+        var screens = _app.Run(_data, SignUp("0701000011").Concat(Voucher).Concat(new[]
+        {
+            "type redeemVoucher_input WELCOME75", "tap redeemVoucher_confirmButton", "tap ticket_info_button", "back",
+            "tap TicketSendButton", "type cardTicketSendTextfield 0703000011", "wait 2", "tap cardSendTicketSendButton", "tap btnOk", "tap btnOk",
+            "type cardTicketSendTextfield 0702000011", "wait 2", "tap cardSendTicketSendButton", "tap btnOk",
+            "tap btnOk", "tap nav_settings", "tap company_shows_receipts", "tap btn_savetransactions"
+        }).ToArray());
+
+        Assert.Contains("#ticketinfo_text \"Zone A, Zone B\"", screens[^16]);
+        Assert.Contains("#tvContent \"No user with that phone number.\"", screens[^10]);
+        Assert.Contains($"#tvContent \"{Strings.TicketsentmodalTicketsentText}\"", screens[^5]);
+        Assert.DoesNotContain("#TicketTypeLabel", screens[^5]);
+        Assert.Contains("#receipt_line_label \"Sent: Single ticket\"", screens[^2]);
+        Assert.Contains("#ReceiptSentTo \"Sent to 0702000011\"", screens[^2]);
+        var saved = Regex.Match(screens[^1], @"\* share: \S+: (\S+\.pdf)").Groups[1].Value;
+        Assert.StartsWith("%PDF", File.ReadAllText(saved));
+    }
+
+    [Fact]
+    public void A13_ATopUpStartedWithSwishFillsTheFundOncePaid_ATicketIsPaidFromIt_AndANetsTopUpOpensItsPage()
+    {
+        using var app = new Session(_app, _data);
+        app.Play(SignUp("0701000013"));
+        var started = app.Play("tap nav_settings", "tap company_travelfund", "type value_number_edit_text 50", "tap btn_paymentmethod",
+            "item choosingpaymentmodal_payment_types_recycler_view 1", "tap btn_buyTravelfundCredit", "tap btnOk",
+            "type value_number_edit_text 100", "tap btn_buyTravelfundCredit");
+        Assert.Contains($"#tvContent \"{Strings.TravelFundBadInputMessage}\"", started);
+        Assert.Contains("#txt_label_credits \"0\u00a0kr\"", started);
+
+        MarkPaid(Regex.Match(started, @"\* app: swish://paymentrequest/\?token=swish-(\w+)&callbackurl=valrilioapp%3A%2F%2Ffilltravelfund").Groups[1].Value);
+        var filled = app.Play("return", "wait 1", "tap btnOk", "tap nav_start");
+        Assert.Contains("#text_travelfund_balance \"100\u00a0kr\"", filled);
+
+        var bought = app.Play(SingleTicketForOneAdult.Concat(new[]
+        {
+            "item choosingpaymentmodal_payment_types_recycler_view 0", "tap payButton", "tap btnOk",
+            "tap ticket_info_button", "tap saveReceiptButton", "back", "tap nav_start"
+        }).ToArray());
+        Assert.Contains("#TicketTypeLabel \"Single ticket\"", bought);
+        // A11's receipt download, for the paid ticket.
+        Assert.StartsWith("%PDF", File.ReadAllText(Regex.Match(bought, @"\* share: \S+: (\S+\.pdf)").Groups[1].Value));
+        Assert.Contains("#text_travelfund_balance \"68\u00a0kr\"", bought);
+
+        var withNets = app.Play("tap nav_settings", "tap company_travelfund", "tap btn_paymentmethod",
+            "item choosingpaymentmodal_payment_types_recycler_view 0", "tap btn_buyTravelfundCredit");
+        Assert.Contains($"* browser: {_app.Url}/billing/", withNets);
+    }
+
+    [Fact]
+    public void A14_ACardIsRegisteredOnTheNetsPage_ThenRemoved_AndNeedsAnAccount()
+    {
+        using var app = new Session(_app, _data);
+        // Without an account the card asks for one, and the new account goes on to the card's registration.
+        var page = app.Play(Intro.Concat(new[] { "tap nav_settings", "tap company_settings", "tap button_registerCreditCard", "tap btnOk" })
+            .Concat(SignUp("0701000014").Skip(Intro.Length + 3).SkipLast(1)).ToArray());
+        Assert.Contains($"#tvContent \"{Strings.NoaccountcreditcardmodalNoaccountText}\"", page);
+        var registration = Regex.Match(Last(page), $@"WebView #webView url=({Regex.Escape(_app.Url)}/billing/(\w+))");
+        Assert.True(registration.Success, page);
+
+        MarkPaid(registration.Groups[2].Value);
+        var registered = app.Play($"link {registration.Groups[1].Value}?transactionId={registration.Groups[2].Value}&responseCode=OK", "wait 1");
+        Assert.Contains($"#tvContent \"{Strings.popupThanksForCreditcardContent}\"", Last(registered));
+        Assert.Contains($"#titleView \"{Strings.SettingscardRemovecreditcardTextlink}\"", Last(app.Play("tap btnOk", "tap company_settings")));
+
+        var removed = app.Play("tap button_registerCreditCard", "tap btnOk", "wait 1", "tap company_settings");
+        Assert.Contains($"#titleView \"{Strings.SettingscardAddcreditcardTextlink}\"", Last(removed));
+    }
+
+    /// <summary>The screen after the last action played.</summary>
+    private static string Last(string played) => Regex.Split(played, @"^\$ .*\n", RegexOptions.Multiline)[^1];
+
+    public void Dispose() => Directory.Delete(_data, true);
+
+
+    /// <summary>
+    /// The app in the Android host against the fixture's backend, played a few actions at a time,
+    /// so that a test can act on what a screen showed (a payment's id) before it goes on.
+    /// </summary>
+    private sealed class Session : IDisposable
+    {
+        private readonly Process _host;
+        private readonly BlockingCollection<string> _lines = new();
+
+        public Session(AppHost app, string data)
+        {
+            var configuration = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\')).Parent!.Name;
+            var root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "PELVARA.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/', '\\'))!;
+            var dll = Path.Combine(root, "stubs", "AndroidHost", "bin", configuration, "net10.0", "PELVARA.AndroidHost.dll");
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(dll)! };
+            foreach (var arg in new[] { dll, "--data", data }) start.ArgumentList.Add(arg);
+            // The request-signing secret the fixture's backend was started with.
+            start.Environment["PELVARA_CHECKSUM_SECRET"] = (string)typeof(AppHost).GetField("_secret", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(app)!;
+            start.Environment["PELVARA_API_URL"] = app.Url;
+            _host = Process.Start(start)!;
+            _host.OutputDataReceived += (_, e) => { if (e.Data != null) _lines.Add(e.Data); };
+            _host.ErrorDataReceived += (_, _) => { };
+            _host.BeginOutputReadLine();
+            _host.BeginErrorReadLine();
+        }
+
+        /// <summary>Plays the actions; returns what the host printed for them (the last screen last).</summary>
+        public string Play(params string[] actions)
+        {
+            foreach (var action in actions.Append("wait 0")) _host.StandardInput.WriteLine(action);
+            var played = new StringBuilder();
+            while (true)
+            {
+                if (!_lines.TryTake(out var line, TimeSpan.FromSeconds(120))) throw new TimeoutException("The app did not answer:\n" + played);
+                if (line == "$ wait 0") return played.ToString();
+                played.AppendLine(line);
+            }
+        }
+
+        public void Dispose()
+        {
+            _host.StandardInput.WriteLine("quit");
+            if (!_host.WaitForExit(TimeSpan.FromSeconds(30))) _host.Kill(true);
+            _host.Dispose();
+        }
+    }
+}

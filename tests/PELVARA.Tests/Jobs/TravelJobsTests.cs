@@ -1,0 +1,142 @@
+using System.Text.RegularExpressions;
+using PELVARA.App.Portable;
+using PELVARA.Tests.App;
+using SQLite;
+using Xunit;
+
+namespace PELVARA.Tests.Jobs;
+
+/// <summary>
+/// A3 to A7 (service notices, stop search and departures, the journey planner, the saved journey
+/// on the live map, favourite journeys with line alerts), run as a new user runs them: the app in
+/// the Android host against the backend stand-in and its timetable data.
+/// </summary>
+[Collection("App")]
+public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
+{
+    private static readonly string[] Intro = { "tap ForwardButton", "tap ForwardButton", "tap ForwardButton", "tap ForwardButton" };
+
+    /// <summary>
+    /// A journey search from the start tab to Slussen, then Odenplan picked as where it starts
+    /// (the first search, from the user's position, has no location permission).
+    /// </summary>
+    private static readonly string[] OdenplanToSlussen =
+    {
+        "tap search_button", "type Search_Text slu", "item stopsList 0", "tap fromTextView", "type Search_Text odenp", "item stopsList 0"
+    };
+
+    private readonly AppHost _app;
+    private readonly string _data = Directory.CreateTempSubdirectory("pelvara-app-").FullName;
+
+    public TravelJobsTests(AppHost app) => _app = app;
+
+    /// <summary>
+    /// Starts the app for the first time, pages through the intro and plays the actions; returns
+    /// the main screen, then the screen after each action.
+    /// </summary>
+    private IReadOnlyList<string> Run(params string[] actions) => _app.Run(_data, Intro.Concat(actions).ToArray()).Skip(Intro.Length).ToList();
+
+    private static string[] Journeys(string screen) =>
+        Regex.Matches(screen, @"#txtJourneyResultTime ""([^""]+)""").Select(m => m.Groups[1].Value).ToArray();
+
+    private static string Vehicle(string screen) => Regex.Match(screen, @"\b9015001\d{9}@[\d.,]+").Value;
+
+    [Fact]
+    public void A3_TheStartTabShowsTheServiceNoticesOfTheBackend()
+    {
+        var main = Run()[0];
+
+        Assert.Matches(@"RecyclerView #ServiceInformation items=1\n\s+TextView #messageTextView ""This is the backend stand-in\.""", main);
+    }
+
+    [Fact]
+    public void A4_StopSearchFindsTheTypedStop_ItsCardShowsDeparturesWithDeviations()
+    {
+        var screens = Run("tap searchbuttons_stop_tab", "tap search_button", "type Search_Text slu", "item stopsList 0");
+
+        Assert.Matches(@"#stopsList items=1\n.*\n\s+TextView #journeyStation ""Slussen""", screens[3]);
+        var stop = screens[4];
+        Assert.Contains("#stop_point_name \"Slussen\"", stop);
+        Assert.Matches(@"#departureRecyclerView items=20", stop);
+        Assert.Matches(@"#departurecard_timeinfotext ""\d+ min""", stop);
+        Assert.Contains("#numberTextRound \"Line 1\"", stop);
+        Assert.Contains("#numberTextRound \"Line 7\"", stop);
+        Assert.Contains("#TextViewTitle \"Roadworks at Slussen\"", stop);
+    }
+
+    [Fact]
+    public void A5_JourneysFollowTheChosenTimeAndTrafficTypes_MoreOnScroll_AndOneJourneysLegs()
+    {
+        var tomorrow = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd");
+        var screens = Run("tap search_button", "type Search_Text slu", "item stopsList 0",
+            "tap fromTextView", "type Search_Text fridhem", "item stopsList 0",
+            "tap timeButton", $"type date_time_picker_date {tomorrow}", "type date_time_picker_time 08:00", "tap android:button1",
+            "tap trafficButton", "item choosingpaymentmodal_payment_types_recycler_view 0", "tap choosingpaymentmodal_ok_button",
+            "scroll pickJourneyCardFragmentRecyclerView 2000", "item pickJourneyCardFragmentRecyclerView 1");
+
+        // From Fridhemsplan the tram runs straight to Slussen.
+        Assert.Contains("#fromTextView \"Fridhemsplan\"", screens[6]);
+        Assert.Contains("#numberTextRound \"Line 7\"", screens[6]);
+        Assert.Equal(10, Journeys(screens[10]).Length);
+        Assert.Contains($"#journey_date_lbl \"{Strings.TimeTomorrow}\"", screens[10]);
+        // By bus only: line 4 to Odenplan, then line 1.
+        Assert.Equal(10, Journeys(screens[13]).Length);
+        Assert.DoesNotContain("\"Line 7\"", screens[13]);
+        Assert.Contains("#numberTextRound \"Line 4\"", screens[13]);
+        var more = Journeys(screens[14]);
+        Assert.Equal(15, more.Length);
+        Assert.Equal(Journeys(screens[13]), more.Take(10));
+        var legs = screens[15];
+        Assert.Matches(@"#departure_time ""[\d:]+""\n\s+TextView #from ""Fridhemsplan""\n.*\n\s+TextView #to ""Odenplan""", legs);
+        Assert.Matches(@"#departure_time ""[\d:]+""\n\s+TextView #from ""Odenplan""\n.*\n\s+TextView #to ""Slussen""", legs);
+        Assert.Contains($"#description_departuretime \"{more[1][..5]}", legs);
+    }
+
+    [Fact]
+    public void A6_TheOpenedJourneyIsSavedOnTheMap_ItsVehicleMoves_ClosingItClearsTheMap()
+    {
+        var screens = Run(OdenplanToSlussen.Concat(new[] { "item pickJourneyCardFragmentRecyclerView 0", "tap btnCloseCard", "wait 3", "tap close_saved_journey_button" }).ToArray());
+
+        var saved = screens[8];
+        Assert.Contains("ShowSavedJourneyButton #tab_travel_show_saved_journey_button", saved);
+        Assert.Contains("#destination_text \"Slussen\"", saved);
+        Assert.Contains("lines=1", saved);
+        // The vehicle of line 1 (journey id 9015001 0001 nnnnn) moves with the positions of the hub.
+        var before = Vehicle(saved);
+        var after = Vehicle(screens[9]);
+        Assert.StartsWith("90150010001", before);
+        Assert.Equal(before.Split('@')[0], after.Split('@')[0]);
+        Assert.NotEqual(before, after);
+        Assert.DoesNotContain("ShowSavedJourneyButton", screens[10]);
+        Assert.Empty(Vehicle(screens[10]));
+    }
+
+    [Fact]
+    public void A7_ASavedFavouriteShowsItsNextDeparture_ItsLineAlertIsRegisteredForPush()
+    {
+        var screens = Run(new[] { "token fcm-token-1" }.Concat(OdenplanToSlussen)
+            .Concat(new[] { "tap favoriteButton", "type txtName Work", "tap btnAddWatcher", "tap btnSave", "tap nav_favorites" }).ToArray());
+
+        var favourites = screens[^1];
+        Assert.Contains("#favouriteName \"Work\"", favourites);
+        Assert.Matches(@"#favouriteDeparture ""(\d+ min|\d\d:\d\d|" + Regex.Escape(Strings.SharedNowText) + @")""", favourites);
+        using var db = new SQLiteConnection(Path.Combine(_data, "pelvara.db3"));
+        Assert.Equal(new[] { 1 }, db.QueryScalars<int>("select LineNumber from WatchedLine"));
+        Assert.Equal(1, db.ExecuteScalar<int>("select count(*) from NotificationRegistration"));
+    }
+
+    [Fact]
+    public void A7_ALineAlertStartingAfterItEndsIsRefused()
+    {
+        var screens = Run(OdenplanToSlussen.Concat(new[]
+        {
+            "tap favoriteButton", "tap btnAddWatcher", "tap lw_start_time_button", "type date_time_picker_time 09:00", "tap android:button1", "tap btnSave"
+        }).ToArray());
+
+        Assert.Contains($"#tvContent \"{Strings.errorStartAfterStop}\"", screens[^1]);
+        using var db = new SQLiteConnection(Path.Combine(_data, "pelvara.db3"));
+        Assert.Equal(0, db.ExecuteScalar<int>("select count(*) from Favorite"));
+    }
+
+    public void Dispose() => Directory.Delete(_data, true);
+}
