@@ -24,6 +24,9 @@ public sealed class CategoryData
     public int ActivationLimitMinutes { get; set; }
     public bool Subscription { get; set; }
     public Dictionary<int, List<int>> Prices { get; set; } = new();
+    /// <summary>The add-ons sold with the category, and their prices per unit in hundredths (a ticked box is one unit).</summary>
+    public List<Addon> Addons { get; set; } = new();
+    public Dictionary<int, int> AddonPrices { get; set; } = new();
 }
 
 /// <summary>A predefined product: a category sold for fixed zones.</summary>
@@ -102,7 +105,7 @@ public sealed class Catalogue
         TravellerCategories = TravellerCategories.Where(t => c.Prices.ContainsKey(t.Id)).ToList(),
         Paymethods = c.Paymethods,
         ActivationTypes = c.ActivationTypes,
-        Addons = new List<Addon>()
+        Addons = c.Addons
     };
 
     public static ProductCategory ToProductCategory(CategoryData c) => new()

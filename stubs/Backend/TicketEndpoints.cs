@@ -150,6 +150,8 @@ public static class TicketEndpoints
             if (sub.Dto.State == SubscriptionState.Unknown)
             {
                 sub.Dto.State = SubscriptionState.Active;
+                // The card the first payment was made with pays the next periods (masked: the billing stand-in sees no digits).
+                sub.Dto.CustomerCreditCard = new CustomerCreditCard { MaskedPan = "**** **** **** ****", Issuer = "Billing stand-in", Type = CreditCardType.NetsRecurringPayment };
                 TicketFor(s, p);
             }
             return sub.Dto;
@@ -235,10 +237,13 @@ public static class TicketEndpoints
             throw Api.Error(BackendErrorCode.InvalidPaymentMethod, "The category is not sold with that payment method.");
         var zoneIds = c.Payload.ZoneIds ?? new List<int>();
         var zones = s.Catalogue.ZonesFor(zoneIds);
-        var offers = (c.Payload.Travellers ?? new List<Travellers>()).Where(t => t.Count > 0).Select(t =>
+        // The chosen add-ons ("true" or a count) are priced once, on the first offer.
+        var addons = (c.Payload.Addons ?? new List<AddonValue>()).Sum(a =>
+            category.AddonPrices.GetValueOrDefault(a.AddonId) * (a.Value == "true" ? 1 : int.TryParse(a.Value, out var n) ? n : 0));
+        var offers = (c.Payload.Travellers ?? new List<Travellers>()).Where(t => t.Count > 0).Select((t, i) =>
         {
             var offer = new Offer(s.NextId(), c.Me.Id, category.Id, t.TravellerCategoryId, t.Count, zoneIds,
-                s.Catalogue.Price(category, t.TravellerCategoryId, zones.Count) * t.Count);
+                s.Catalogue.Price(category, t.TravellerCategoryId, zones.Count) * t.Count + (i == 0 ? addons : 0));
             s.Offers[offer.Id] = offer;
             return new ProductOffer
             {

@@ -329,6 +329,7 @@ namespace PELVARA.App.Droid.Activities
             TravelFundHelper.Instance.FillTravelFundStartEventHandler += OnFillTravelFundStartEventHandler;
             TravelFundHelper.Instance.FillTravelFundDoneEventHandler += OnFillTravelFundDoneEventHandler;
             TravelFundHelper.Instance.FillTravelFundFailedEventHandler += OnFillTravelFundFailedEventHandler;
+            AndroidPaymentHelper.Instance.NetsPaymentPageEventHandler += OnNetsPaymentPage;
         }
 
         private void UnRegisterForBuyEvents()
@@ -342,6 +343,22 @@ namespace PELVARA.App.Droid.Activities
             TravelFundHelper.Instance.FillTravelFundStartEventHandler -= OnFillTravelFundStartEventHandler;
             TravelFundHelper.Instance.FillTravelFundDoneEventHandler -= OnFillTravelFundDoneEventHandler;
             TravelFundHelper.Instance.FillTravelFundFailedEventHandler -= OnFillTravelFundFailedEventHandler;
+            AndroidPaymentHelper.Instance.NetsPaymentPageEventHandler -= OnNetsPaymentPage;
+        }
+
+        // A Nets payment page opens in its web card; when the page returns, the purchase or the fill
+        // is completed as after a return from Swish.
+        private void OnNetsPaymentPage(object sender, (string Url, string Reference, PaymentAction Action) page)
+        {
+            var ticket = page.Action == PaymentAction.BuyTicket;
+            MainThread.BeginInvokeOnMainThread(() => NavigationManager.Show(new BuyWithNetsCardFragment(page.Url, page.Reference,
+                ticket ? Strings.BuyticketcardBuyticketHeader : Strings.TravelfundscardHeader,
+                (s, reference) =>
+                {
+                    NavigationManager.Pop();
+                    (ticket ? BellaTicketHelper.Instance.Buy(reference) : TravelFundHelper.Instance.CompleteSwishPurchase(reference)).FireAndForgetSafeAsync(typeof(MainActivity));
+                },
+                (s, e) => NavigationManager.Pop())));
         }
 
         // Warns when the last stored startup time lies later than the current adjusted UTC time,

@@ -88,6 +88,8 @@ namespace PELVARA.App.Droid.Cards
         async Task GetPredefinedTicketsAsync()
         {
             _predefinedPresentations = await PredefinedProductsHelper.Instance.GetPredefinedAndFavorites(); 
+            // The adapter was built from the list as it was before the load; it gets the loaded one.
+            if (_adapter != null) _adapter.Data = _predefinedPresentations.ToList();
         }
 
         void OnPredefinedClicked(object sender, EventArgs e)

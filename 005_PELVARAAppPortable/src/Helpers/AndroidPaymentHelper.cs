@@ -28,6 +28,12 @@ namespace PELVARA.App.Portable.Helpers
         /// </summary>
         public event EventHandler PaymentFailedEventHandler = delegate { };
 
+        /// <summary>
+        /// A Nets payment page for the app to show in its Nets web card, which watches for the page's
+        /// return: the page, the payment's reference and the flow it belongs to.
+        /// </summary>
+        public event EventHandler<(string Url, string Reference, PaymentAction Action)> NetsPaymentPageEventHandler = delegate { };
+
         private AndroidPaymentHelper()
         {
         }
@@ -52,7 +58,7 @@ namespace PELVARA.App.Portable.Helpers
                 model.CorrelationId = response.CorrelationId;
                 model.NetsTransactionId = response.CorrelationId;
                 BellaTicketHelper.Instance.AddBuyTicketModel(model.Reference, model);
-                await Launcher.OpenAsync(response.TerminalUrl).ConfigureAwait(false);
+                NetsPaymentPageEventHandler.Invoke(this, (response.TerminalUrl, model.Reference, PaymentAction.BuyTicket));
             }).ConfigureAwait(false);
         }
 
@@ -84,7 +90,7 @@ namespace PELVARA.App.Portable.Helpers
                 model.CorrelationId = response.CorrelationId;
                 model.NetsTransactionId = response.CorrelationId;
                 TravelFundHelper.Instance.AddFillTravelFundModel(model.Reference, model);
-                await Launcher.OpenAsync(response.TerminalUrl).ConfigureAwait(false);
+                NetsPaymentPageEventHandler.Invoke(this, (response.TerminalUrl, model.Reference, PaymentAction.FillTravelFund));
             }).ConfigureAwait(false);
         }
 

@@ -553,6 +553,9 @@ namespace AndroidX.Fragment.App
 
         private FragmentTransaction With(Op op, int containerId, Fragment fragment, string? tag)
         {
+            // As on Android, an added fragment knows its manager at once, so it can be removed (a
+            // dialog dismissed) before the transaction has run.
+            if (op is Op.Add or Op.Replace) fragment.FragmentManager = _manager;
             Ops.Add((op, containerId, fragment, tag));
             return this;
         }

@@ -1,5 +1,9 @@
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using PELVARA.App.Portable;
@@ -69,6 +73,46 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
         DateTime.Parse(Regex.Matches(screen, @"\* alarm: set for (\S+ \S+)").Last().Groups[1].Value).ToUniversalTime();
 
     [Fact]
+    public void A15_ASubscriptionIsOffered_StartedOnTheNetsPage_AndItsUnpaidFirstPaymentIsRefused()
+    {
+        var screens = _app.Run(_data, SignUp("0701000015",
+            "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn",
+            "tap ticket_subscription_start_subscription_button", "tap 1", "type emailField rider@example.com", "tap conditionsSwitch",
+            "tap buyButton", "link https://example.com/nets-return?transactionId=t1&responseCode=OK"));
+
+        Assert.Contains($"#ticketSubscriptionStatus \"{Strings.TicketSubscriptionNoActiveSubscriptionTitle}\"", screens[^7]);
+        Assert.Contains("#header \"30-day ticket\"", screens[^5]);
+        Assert.Matches(@"#priceLabel ""970\skr", screens[^5]);
+        Assert.Contains("#buyButton (disabled)", screens[^4]);
+        Assert.Matches($@"WebView #webView url={Regex.Escape(_app.Url)}/billing/\w+", screens[^2]);
+        Assert.Contains("#tvContent \"The subscription's first payment is not paid.\"", screens[^1]);
+    }
+
+    [Fact]
+    public void A15_APaidSubscriptionIsShownInTheOverview_AndIsCancelled()
+    {
+        using var app = new Session(_app, _data);
+        var started = app.Play(SignUp("0702000015",
+            "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn",
+            "tap ticket_subscription_start_subscription_button", "tap 1", "type emailField rider@example.com", "tap conditionsSwitch", "tap buyButton"));
+        using (var http = new HttpClient())
+        {
+            var payment = Regex.Match(started, @"WebView #webView url=\S+/billing/(\w+)").Groups[1].Value;
+            http.PostAsync($"{_app.Url}/test/payments/{payment}/paid", null).Result.EnsureSuccessStatusCode();
+        }
+
+        var overview = app.Play("link https://example.com/nets-return?transactionId=t1&responseCode=OK", "tap btnOk",
+            "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn", "wait 1");
+        Assert.Contains($"#tvContent \"{Strings.CreateTicketSubscriptionPurchaseCompleteModalText}\"", overview);
+        Assert.Contains($"#ticketSubscriptionStatus \"{Strings.TicketSubscriptionHaveActiveSubscriptionTitle}\"", overview);
+        Assert.Matches(@"#priceData ""970\skr", overview);
+        Assert.Contains("#emailInfoData \"rider@example.com\"", overview);
+
+        var cancelled = app.Play("tap cancelSubscription", "tap btnOk");
+        Assert.Contains($"#tvContent \"{Strings.TicketSubscriptionActiveSubscriptionCancelSuccessfulText}\"", cancelled);
+    }
+
+    [Fact]
     public void A16_SpecialTicketsShowByGroup_AndAMedicalCodeBecomesTickets()
     {
         var screens = _app.Run(_data, Intro.Concat(SpecialTickets).Concat(new[]
@@ -97,6 +141,30 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
 
         Assert.Contains($"#tvContent \"{Strings.VouchercardVoucherCodeErrorDescription}\"", screens[^1]);
         Assert.DoesNotContain("#TicketTypeLabel", screens[^1]);
+    }
+
+    [Fact]
+    public void A17_ATicketBoughtForAJourneyIsSaved_BoughtAgain_Renamed_AndDeleted()
+    {
+        var screens = _app.Run(_data, SignUp("0701000017",
+            "tap nav_start", "tap search_button", "type Search_Text Slussen", "item stopsList 0", "tap fromTextView", "type Search_Text Central",
+            "item stopsList 0", "item pickJourneyCardFragmentRecyclerView 1", "tap floater", "item ticketchoicelist 0",
+            "tap travellerCategorySelectorButton", "tap plus", "tap choosingpaymentmodal_ok_button",
+            "tap paymentMethodSelectorButton", "item choosingpaymentmodal_payment_types_recycler_view 2", "wait 1",
+            "tap saveTicketBtn", "type txtSavedTicketName My commute", "tap btnSave", "tap btnCloseCard",
+            "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "item predefined_tickets_list 2", "wait 1",
+            "tap saveTicketBtn", "type txtSavedTicketName Work ticket", "tap btnSave", "tap tab_ticket_buy_ticket_button",
+            "item predefined_tickets_list 2", "tap saveTicketBtn", "tap btnRemove", "tap tab_ticket_buy_ticket_button"));
+
+        Assert.Contains("#popular_ticket_title \"My commute\"", screens[^11]);
+        var again = screens[^9];
+        Assert.Contains("#iconHeaderTitle \"Single ticket\"", again);
+        Assert.Contains("#standard_button_title \"1 Adult\"", again);
+        Assert.Matches($@"#textView ""{Strings.BuyticketcardPayButton} 32\skr""", again);
+        Assert.Contains("#popular_ticket_title \"Work ticket\"", screens[^5]);
+        Assert.DoesNotContain("My commute", screens[^5]);
+        Assert.DoesNotContain("Work ticket", screens[^1]);
+        Assert.Contains("#popular_ticket_title \"Single ticket Zone A\"", screens[^1]);
     }
 
     [Fact]
@@ -192,4 +260,52 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     }
 
     public void Dispose() => Directory.Delete(_data, true);
+
+    /// <summary>
+    /// The app in the Android host against the fixture's backend, played a few actions at a time,
+    /// so that a test can act on what a screen showed (a payment's id) before it goes on.
+    /// </summary>
+    private sealed class Session : IDisposable
+    {
+        private readonly Process _host;
+        private readonly BlockingCollection<string> _lines = new();
+
+        public Session(AppHost app, string data)
+        {
+            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
+            var root = bin.FullName;
+            while (!File.Exists(Path.Combine(root, "PELVARA.sln"))) root = Path.GetDirectoryName(root)!;
+            var dll = Path.Combine(root, "stubs", "AndroidHost", "bin", bin.Parent!.Name, "net10.0", "PELVARA.AndroidHost.dll");
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(dll)! };
+            foreach (var arg in new[] { dll, "--data", data }) start.ArgumentList.Add(arg);
+            // The request-signing secret the fixture's backend was started with.
+            start.Environment["PELVARA_CHECKSUM_SECRET"] = (string)typeof(AppHost).GetField("_secret", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(app)!;
+            start.Environment["PELVARA_API_URL"] = app.Url;
+            _host = Process.Start(start)!;
+            _host.OutputDataReceived += (_, e) => { if (e.Data != null) _lines.Add(e.Data); };
+            _host.ErrorDataReceived += (_, _) => { };
+            _host.BeginOutputReadLine();
+            _host.BeginErrorReadLine();
+        }
+
+        /// <summary>Plays the actions; returns what the host printed for them.</summary>
+        public string Play(params string[] actions)
+        {
+            foreach (var action in actions.Append("wait 0")) _host.StandardInput.WriteLine(action);
+            var played = new StringBuilder();
+            while (_lines.TryTake(out var line, TimeSpan.FromSeconds(120)) ? line != "$ wait 0" : throw new TimeoutException("The app did not answer:\n" + played))
+            {
+                played.AppendLine(line);
+            }
+
+            return played.ToString();
+        }
+
+        public void Dispose()
+        {
+            _host.StandardInput.WriteLine("quit");
+            if (!_host.WaitForExit(TimeSpan.FromSeconds(30))) _host.Kill(true);
+            _host.Dispose();
+        }
+    }
 }

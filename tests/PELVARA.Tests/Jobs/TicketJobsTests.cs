@@ -97,19 +97,23 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     }
 
     [Fact]
-    public void A9_ATicketIsPricedForItsTravellers_AndItsSwishPaymentStaysUnpaid()
+    public void A9_ATicketIsPricedForItsTravellersZonesAndAddOns_AndItsSwishPaymentStaysUnpaid()
     {
-        var screens = _app.Run(_data, SignUp("0701000009").Concat(SingleTicketForOneAdult).Concat(new[]
+        var screens = _app.Run(_data, SignUp("0701000009").Concat(new[]
         {
-            "item choosingpaymentmodal_payment_types_recycler_view 2", "tap payButton", "tap btnOk", "return", "wait 5"
+            "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "item predefined_tickets_list 1", "tap travellerCategorySelectorButton", "tap plus",
+            "tap choosingpaymentmodal_ok_button", "tap paymentMethodSelectorButton", "item choosingpaymentmodal_payment_types_recycler_view 2",
+            "tap addon_selectable_checkbox", "tap payButton", "tap btnOk", "return", "wait 5"
         }).ToArray());
 
-        var priced = screens[^5];
-        Assert.Contains("#iconHeaderTitle \"Single ticket\"", priced);
+        var priced = screens[^6];
+        Assert.Contains("#iconHeaderTitle \"24-hour ticket\"", priced);
         Assert.Contains("#standard_button_title \"1 Adult\"", priced);
-        Assert.Contains($"#validityLabel \"{string.Format(Strings.SharedTicketdescriptionText, "A", "1 h")}\"", priced);
-        Assert.Contains("#payButton\n", priced);
-        Assert.Contains("#textView \"" + $"{Strings.BuyticketcardPayButton} 32 kr" + "\"", priced);
+        Assert.Contains("#validityLabel \"" + string.Format(Strings.SharedTicketdescriptionText, "A, B", string.Format(Strings.TimeUnitDays, 1)) + "\"", priced);
+        Assert.Contains($"#textView \"{Strings.BuyticketcardPayButton} 220 kr\"", priced);
+        Assert.Contains("#addon_selectable_name \"Bicycle\"", priced);
+        Assert.Contains("#payButton\n", screens[^5]);
+        Assert.Contains($"#textView \"{Strings.BuyticketcardPayButton} 240 kr\"", screens[^5]);
         Assert.Contains("* app: swish://paymentrequest/?token=swish-", screens[^3]);
         Assert.Contains("#tvContent \"The payment is not paid.\"", screens[^1]);
     }
@@ -166,7 +170,7 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     }
 
     [Fact]
-    public void A13_ATopUpStartedWithSwishFillsTheFundOncePaid_ATicketIsPaidFromIt_AndANetsTopUpOpensItsPage()
+    public void A13_ATopUpStartedWithSwishFillsTheFundOncePaid_ATicketIsPaidFromIt_AndANetsTopUpStaysUnpaid()
     {
         using var app = new Session(_app, _data);
         app.Play(SignUp("0701000013"));
@@ -192,11 +196,15 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
 
         var withNets = app.Play("tap nav_settings", "tap company_travelfund", "tap btn_paymentmethod",
             "item choosingpaymentmodal_payment_types_recycler_view 0", "tap btn_buyTravelfundCredit");
-        Assert.Contains($"* browser: {_app.Url}/billing/", withNets);
+        var netsPage = Regex.Match(Last(withNets), $@"#webViewNets url=({Regex.Escape(_app.Url)}/billing/(\w+))");
+        Assert.True(netsPage.Success, withNets);
+        // The page returns, but the stand-in's payment stays unpaid: the fund is not filled.
+        var unpaid = Last(app.Play($"link {netsPage.Groups[1].Value}?transactionId={netsPage.Groups[2].Value}&responseCode=OK", "wait 1"));
+        Assert.Contains($"\"{Strings.purchaseErrorTitle}\"", unpaid);
     }
 
     [Fact]
-    public void A14_ACardIsRegisteredOnTheNetsPage_ThenRemoved_AndNeedsAnAccount()
+    public void A14_ACardIsRegisteredOnTheNetsPage_ShownWithThePaymentDetails_ThenRemoved_AndNeedsAnAccount()
     {
         using var app = new Session(_app, _data);
         // Without an account the card asks for one, and the new account goes on to the card's registration.
@@ -211,8 +219,10 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
         Assert.Contains($"#tvContent \"{Strings.popupThanksForCreditcardContent}\"", Last(registered));
         Assert.Contains($"#titleView \"{Strings.SettingscardRemovecreditcardTextlink}\"", Last(app.Play("tap btnOk", "tap company_settings")));
 
-        var removed = app.Play("tap button_registerCreditCard", "tap btnOk", "wait 1", "tap company_settings");
-        Assert.Contains($"#titleView \"{Strings.SettingscardAddcreditcardTextlink}\"", Last(removed));
+        Assert.Contains("#ccInfo \"Billing stand-in **** **** **** ****", Last(app.Play("tap button_paymentInfo")));
+        var removed = Last(app.Play("tap paymentInfoCardRemoveButton", "tap btnOk", "wait 1"));
+        Assert.Contains($"#noCCText \"{Strings.PaymentInfoCardUserNoCCText}\"", removed);
+        Assert.DoesNotContain("#ccInfo ", removed);
     }
 
     /// <summary>The screen after the last action played.</summary>

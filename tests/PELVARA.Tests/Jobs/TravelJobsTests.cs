@@ -93,6 +93,16 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
+    public void A5_ASearchFromTheUsersPositionWithoutLocationPermissionSaysSo()
+    {
+        var screens = Run("tap search_button", "type Search_Text slu", "item stopsList 0");
+
+        Assert.Contains("#fromTextView \"" + Strings.fromHere + "\"", screens[3]);
+        Assert.Contains("#messageLabel \"" + Strings.errorNoAppPermissionLocation + "\"", screens[3]);
+        Assert.Empty(Journeys(screens[3]));
+    }
+
+    [Fact]
     public void A6_TheOpenedJourneyIsSavedOnTheMap_ItsVehicleMoves_ClosingItClearsTheMap()
     {
         var screens = Run(OdenplanToSlussen.Concat(new[] { "item pickJourneyCardFragmentRecyclerView 0", "tap btnCloseCard", "wait 3", "tap close_saved_journey_button" }).ToArray());

@@ -149,7 +149,7 @@ namespace PELVARA.App.Portable.Business.Entities
                 Sort = 1,
                 Subtitle = " ",
                 Title = Name,
-                Type = Bob.DTO.PredefinedProduct.PredefinedType.FavoriteTicket
+                Type = Bob.DTO.PredefinedProduct.PredefinedType.Favorite
             };
         }
     }
