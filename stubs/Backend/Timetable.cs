@@ -32,6 +32,8 @@ public sealed class LineData
     public int FirstMinute { get; set; }
     public int LastMinute { get; set; }
     public int Headway { get; set; }
+    /// <summary>A call trip: it runs only when the rider has booked it by phone.</summary>
+    public bool CallTrip { get; set; }
 }
 
 /// <summary>One direction of a line (1 as listed, 2 reversed); its key is the route link key.</summary>
@@ -224,6 +226,7 @@ public sealed class Timetable
             RouteLinks = legs.Select(l => new RouteLinkV4
             {
                 RouteLinkKey = l.Trip.V.Key,
+                IsCallTrip = l.Trip.V.Line.CallTrip,
                 Line = ToLine(l.Trip),
                 From = ToStopPoint(l.Trip.V.Stops[l.From]),
                 To = ToStopPoint(l.Trip.V.Stops[l.To]),

@@ -132,6 +132,20 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     }
 
     [Fact]
+    public void A16_ACallTripIsBookedByPhoneBeforeItsTicketIsChosen()
+    {
+        var screens = _app.Run(_data, SignUp("0701000016",
+            "tap nav_start", "tap search_button", "type Search_Text Stenhamra", "item stopsList 0", "tap fromTextView", "type Search_Text Eker",
+            "item stopsList 0", "item pickJourneyCardFragmentRecyclerView 0", "tap floater", "tap callButton", "tap pickTicketButton",
+            "tap confirmationbox", "tap pickTicketButton"));
+
+        Assert.Contains("#pickTicketButton (disabled)", screens[^5]);
+        Assert.Contains($"* dialer: tel:{Strings.OrdercalltripcardPhonenumberTextlink}", screens[^4]);
+        Assert.Contains("#pickTicketButton (disabled)", screens[^3]);
+        Assert.Contains("#tickettype_name \"Single ticket\"", screens[^1]);
+    }
+
+    [Fact]
     public void A16_AnUnknownVoucherCodeShowsAnError()
     {
         var screens = _app.Run(_data, Intro.Concat(SpecialTickets).Concat(new[]
