@@ -1,9 +1,5 @@
-using System.Collections.Concurrent;
-using System.Diagnostics;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using PELVARA.App.Portable;
@@ -14,57 +10,18 @@ using Xunit;
 namespace PELVARA.Tests.Jobs;
 
 /// <summary>
-/// The app host as the start script runs it for these jobs: the backend's test hooks on (a test
-/// chooses the SMS code it then reads, or marks a payment paid) and a cloud project number for the
-/// Play Integrity stand-in (the device certificate's attestation is off without one).
-/// </summary>
-public sealed class ServiceAppHost : IDisposable
-{
-    public ServiceAppHost()
-    {
-        Environment.SetEnvironmentVariable("PELVARA_BACKEND_TEST_HOOKS", "1");
-        Environment.SetEnvironmentVariable("PELVARA_GOOGLE_PROJECT", "1");
-        App = new AppHost();
-    }
-
-    public AppHost App { get; }
-
-    public void Dispose() => App.Dispose();
-}
-
-/// <summary>
 /// A15 to A22 (subscriptions, special tickets and vouchers, favourite tickets, the company menu,
 /// push messages, ticket expiry notifications, the device certificate, deep links), run as a new
 /// user runs them: the app in the Android host against the backend stand-in.
 /// </summary>
 [Collection("App")]
-public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
+public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
 {
-    private static readonly string[] Intro = { "tap ForwardButton", "tap ForwardButton", "tap ForwardButton", "tap ForwardButton" };
     private static readonly string[] SpecialTickets = { "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "tap btn_predefined" };
     private readonly AppHost _app;
     private readonly string _data = Directory.CreateTempSubdirectory("pelvara-app-").FullName;
 
-    public ServiceJobsTests(ServiceAppHost host) => _app = host.App;
-
-    /// <summary>
-    /// The first start, then a new account made on the app's own screens; the SMS the backend
-    /// sends carries the code this test chose for it.
-    /// </summary>
-    private string[] SignUp(string phone, params string[] then)
-    {
-        using (var http = new HttpClient())
-        {
-            http.PostAsync($"{_app.Url}/test/sms/{phone}/code/1234", null).Result.EnsureSuccessStatusCode();
-        }
-
-        return Intro.Concat(new[]
-        {
-            "tap nav_settings", "tap company_settings", "tap button_createAccount", $"type phoneNumberEdit {phone}", "wait 2",
-            "tap termsCheckbox", "tap gdprCheckbox", "tap Next", "type digit1 1", "type digit2 2", "type digit3 3", "type digit4 4",
-            "tap codecardButton", "tap btnOk"
-        }).Concat(then).ToArray();
-    }
+    public ServiceJobsTests(AppHost app) => _app = app;
 
     private Dictionary<string, string> SecureStorage() =>
         JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(_data, "securestorage.json")))!;
@@ -75,7 +32,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A15_ASubscriptionIsOffered_StartedOnTheNetsPage_AndItsUnpaidFirstPaymentIsRefused()
     {
-        var screens = _app.Run(_data, SignUp("0701000015",
+        var screens = _app.Run(_data, _app.SignUp("0701000015",
             "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn",
             "tap ticket_subscription_start_subscription_button", "tap 1", "type emailField rider@example.com", "tap conditionsSwitch",
             "tap buyButton", "link https://example.com/nets-return?transactionId=t1&responseCode=OK"));
@@ -91,15 +48,12 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A15_APaidSubscriptionIsShownInTheOverview_AndIsCancelled()
     {
-        using var app = new Session(_app, _data);
-        var started = app.Play(SignUp("0702000015",
+        using var app = _app.Start(_data);
+        var started = app.Play(_app.SignUp("0702000015",
             "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn",
             "tap ticket_subscription_start_subscription_button", "tap 1", "type emailField rider@example.com", "tap conditionsSwitch", "tap buyButton"));
-        using (var http = new HttpClient())
-        {
-            var payment = Regex.Match(started, @"WebView #webView url=\S+/billing/(\w+)").Groups[1].Value;
-            http.PostAsync($"{_app.Url}/test/payments/{payment}/paid", null).Result.EnsureSuccessStatusCode();
-        }
+        var payment = Regex.Match(started, @"WebView #webView url=\S+/billing/(\w+)").Groups[1].Value;
+        _app.Hook($"payments/{payment}/paid");
 
         var overview = app.Play("link https://example.com/nets-return?transactionId=t1&responseCode=OK", "tap btnOk",
             "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn", "wait 1");
@@ -115,7 +69,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A16_SpecialTicketsShowByGroup_AndAMedicalCodeBecomesTickets()
     {
-        var screens = _app.Run(_data, Intro.Concat(SpecialTickets).Concat(new[]
+        var screens = _app.Run(_data, AppHost.Intro.Concat(SpecialTickets).Concat(new[]
         {
             "item cardPredefined_listView 0", "back",
             "tap tab_ticket_buy_ticket_button", "tap btn_predefined", "item cardPredefined_listView 2",
@@ -134,7 +88,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A16_ACallTripIsBookedByPhoneBeforeItsTicketIsChosen()
     {
-        var screens = _app.Run(_data, SignUp("0701000016",
+        var screens = _app.Run(_data, _app.SignUp("0701000016",
             "tap nav_start", "tap search_button", "type Search_Text Stenhamra", "item stopsList 0", "tap fromTextView", "type Search_Text Eker",
             "item stopsList 0", "item pickJourneyCardFragmentRecyclerView 0", "tap floater", "tap callButton", "tap pickTicketButton",
             "tap confirmationbox", "tap pickTicketButton"));
@@ -148,7 +102,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A16_AnUnknownVoucherCodeShowsAnError()
     {
-        var screens = _app.Run(_data, Intro.Concat(SpecialTickets).Concat(new[]
+        var screens = _app.Run(_data, AppHost.Intro.Concat(SpecialTickets).Concat(new[]
         {
             "item cardPredefined_listView 3", "type redeemVoucher_input NOSUCHCODE", "tap redeemVoucher_confirmButton"
         }).ToArray());
@@ -160,7 +114,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A17_ATicketBoughtForAJourneyIsSaved_BoughtAgain_Renamed_AndDeleted()
     {
-        var screens = _app.Run(_data, SignUp("0701000017",
+        var screens = _app.Run(_data, _app.SignUp("0701000017",
             "tap nav_start", "tap search_button", "type Search_Text Slussen", "item stopsList 0", "tap fromTextView", "type Search_Text Central",
             "item stopsList 0", "item pickJourneyCardFragmentRecyclerView 1", "tap floater", "item ticketchoicelist 0",
             "tap travellerCategorySelectorButton", "tap plus", "tap choosingpaymentmodal_ok_button",
@@ -184,7 +138,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A18_CompanyMenuDialsAndBrowsesCustomerService_AndShowsTheInformationPages()
     {
-        var screens = _app.Run(_data, Intro.Concat(new[]
+        var screens = _app.Run(_data, AppHost.Intro.Concat(new[]
         {
             "tap nav_settings", "tap company_customer_service", "tap customerServicePhoneBtn", "tap customerServiceWebBtn", "tap btnCloseCard",
             "tap company_ticketterms", "tap pickinfgdprbtn", "back", "tap company_ticketterms", "tap pickinfactiontermsbtn", "back",
@@ -201,7 +155,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A19_ANewPushTokenIsRegistered_AndADisturbanceMessageOpensTheFavouritesTab()
     {
-        var screens = _app.Run(_data, Intro.Concat(new[]
+        var screens = _app.Run(_data, AppHost.Intro.Concat(new[]
         {
             "token push-token-1",
             "tap search_button", "type Search_Text Slussen", "item stopsList 0", "tap fromTextView", "type Search_Text Central", "item stopsList 0",
@@ -223,7 +177,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A20_AnActiveTicketGetsANotification_AndTheNextAlarmIsSetForItsEnd()
     {
-        var screens = _app.Run(_data, SignUp("0701000020", SpecialTickets.Concat(new[]
+        var screens = _app.Run(_data, _app.SignUp("0701000020", SpecialTickets.Concat(new[]
         {
             "item cardPredefined_listView 3", "type redeemVoucher_input WELCOME24", "tap redeemVoucher_confirmButton", "wait 2",
             "alarm", "tap nav_start", "tap nav_ticket", "tap activate_ticket_button", "tap btnOk", "wait 2"
@@ -266,7 +220,7 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A22_SwishReturnOfATravelFundTopUpIsCheckedWithTheBackend_AndShownUnpaid()
     {
-        var screens = _app.Run(_data, SignUp("0701000022", "tap nav_settings", "tap company_travelfund", "tap btn_paymentmethod",
+        var screens = _app.Run(_data, _app.SignUp("0701000022", "tap nav_settings", "tap company_travelfund", "tap btn_paymentmethod",
             "item choosingpaymentmodal_payment_types_recycler_view 1", "wait 1", "tap btn_buyTravelfundCredit", "return"));
 
         Assert.Matches(@"\* app: swish://paymentrequest/\?token=swish-\w+&callbackurl=valrilioapp%3A%2F%2Ffilltravelfund%3Freference%3D[\w-]+", screens[^2]);
@@ -274,52 +228,4 @@ public class ServiceJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     }
 
     public void Dispose() => Directory.Delete(_data, true);
-
-    /// <summary>
-    /// The app in the Android host against the fixture's backend, played a few actions at a time,
-    /// so that a test can act on what a screen showed (a payment's id) before it goes on.
-    /// </summary>
-    private sealed class Session : IDisposable
-    {
-        private readonly Process _host;
-        private readonly BlockingCollection<string> _lines = new();
-
-        public Session(AppHost app, string data)
-        {
-            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
-            var root = bin.FullName;
-            while (!File.Exists(Path.Combine(root, "PELVARA.sln"))) root = Path.GetDirectoryName(root)!;
-            var dll = Path.Combine(root, "stubs", "AndroidHost", "bin", bin.Parent!.Name, "net10.0", "PELVARA.AndroidHost.dll");
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(dll)! };
-            foreach (var arg in new[] { dll, "--data", data }) start.ArgumentList.Add(arg);
-            // The request-signing secret the fixture's backend was started with.
-            start.Environment["PELVARA_CHECKSUM_SECRET"] = (string)typeof(AppHost).GetField("_secret", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(app)!;
-            start.Environment["PELVARA_API_URL"] = app.Url;
-            _host = Process.Start(start)!;
-            _host.OutputDataReceived += (_, e) => { if (e.Data != null) _lines.Add(e.Data); };
-            _host.ErrorDataReceived += (_, _) => { };
-            _host.BeginOutputReadLine();
-            _host.BeginErrorReadLine();
-        }
-
-        /// <summary>Plays the actions; returns what the host printed for them.</summary>
-        public string Play(params string[] actions)
-        {
-            foreach (var action in actions.Append("wait 0")) _host.StandardInput.WriteLine(action);
-            var played = new StringBuilder();
-            while (_lines.TryTake(out var line, TimeSpan.FromSeconds(120)) ? line != "$ wait 0" : throw new TimeoutException("The app did not answer:\n" + played))
-            {
-                played.AppendLine(line);
-            }
-
-            return played.ToString();
-        }
-
-        public void Dispose()
-        {
-            _host.StandardInput.WriteLine("quit");
-            if (!_host.WaitForExit(TimeSpan.FromSeconds(30))) _host.Kill(true);
-            _host.Dispose();
-        }
-    }
 }

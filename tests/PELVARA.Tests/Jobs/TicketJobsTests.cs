@@ -1,7 +1,3 @@
-using System.Collections.Concurrent;
-using System.Diagnostics;
-using System.Reflection;
-using System.Text;
 using System.Text.RegularExpressions;
 using PELVARA.App.Portable;
 using PELVARA.Tests.App;
@@ -15,9 +11,8 @@ namespace PELVARA.Tests.Jobs;
 /// backend stand-in, with its test hooks on (a test chooses the SMS code, or marks a payment paid).
 /// </summary>
 [Collection("App")]
-public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
+public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
 {
-    private static readonly string[] Intro = { "tap ForwardButton", "tap ForwardButton", "tap ForwardButton", "tap ForwardButton" };
     private static readonly string[] Voucher = { "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "tap btn_predefined", "item cardPredefined_listView 3" };
     private static readonly string[] SingleTicketForOneAdult =
     {
@@ -28,45 +23,20 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     private readonly AppHost _app;
     private readonly string _data = Directory.CreateTempSubdirectory("pelvara-app-").FullName;
 
-    public TicketJobsTests(ServiceAppHost host) => _app = host.App;
-
-    /// <summary>
-    /// The first start, then a new account made on the app's own screens with the SMS code this
-    /// test chose for the phone (typed as <paramref name="typed"/>).
-    /// </summary>
-    private string[] SignUp(string phone, string typed = "1234")
-    {
-        using (var http = new HttpClient())
-        {
-            http.PostAsync($"{_app.Url}/test/sms/{phone}/code/1234", null).Result.EnsureSuccessStatusCode();
-        }
-
-        return Intro.Concat(new[]
-        {
-            "tap nav_settings", "tap company_settings", "tap button_createAccount", $"type phoneNumberEdit {phone}", "wait 2",
-            "tap termsCheckbox", "tap gdprCheckbox", "tap Next", $"type digit1 {typed[0]}", $"type digit2 {typed[1]}",
-            $"type digit3 {typed[2]}", $"type digit4 {typed[3]}", "tap codecardButton", "tap btnOk"
-        }).ToArray();
-    }
+    public TicketJobsTests(AppHost app) => _app = app;
 
     /// <summary>A verified user on another phone, to send tickets to.</summary>
     private void Recipient(string phone)
     {
         var data = Directory.CreateTempSubdirectory("pelvara-app-").FullName;
-        _app.Run(data, SignUp(phone));
+        _app.Run(data, _app.SignUp(phone));
         Directory.Delete(data, true);
-    }
-
-    private void MarkPaid(string correlationId)
-    {
-        using var http = new HttpClient();
-        http.PostAsync($"{_app.Url}/test/payments/{correlationId}/paid", null).Result.EnsureSuccessStatusCode();
     }
 
     [Fact]
     public void A8_TheSmsCodeVerifiesTheAccount_ItsSettingsChange_AndTheUserSignsOut()
     {
-        var screens = _app.Run(_data, SignUp("0701000008").Concat(new[]
+        var screens = _app.Run(_data, _app.SignUp("0701000008").Concat(new[]
         {
             "tap company_settings", "tap button_createAccount", "type emailEdit new@example.se", "tap autoReceiptCheckbox", "tap Next", "tap btnOk",
             "tap company_settings", "tap button_createAccount", "back",
@@ -89,7 +59,9 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A8_AWrongSmsCodeIsRefused()
     {
-        var screens = _app.Run(_data, SignUp("0702000008", "9999"));
+        var signUp = _app.SignUp("0702000008");
+        _app.Hook("sms/0702000008/code/9999");
+        var screens = _app.Run(_data, signUp);
 
         Assert.Contains($"#tvTitle \"{Strings.ErrorverifyusermodalUnsuccessfulverificationHeader}\"", screens[^2]);
         Assert.Contains("#tvContent \"The code is wrong.\"", screens[^2]);
@@ -99,7 +71,7 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A9_ATicketIsPricedForItsTravellersZonesAndAddOns_AndItsSwishPaymentStaysUnpaid()
     {
-        var screens = _app.Run(_data, SignUp("0701000009").Concat(new[]
+        var screens = _app.Run(_data, _app.SignUp("0701000009").Concat(new[]
         {
             "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "item predefined_tickets_list 1", "tap travellerCategorySelectorButton", "tap plus",
             "tap choosingpaymentmodal_ok_button", "tap paymentMethodSelectorButton", "item choosingpaymentmodal_payment_types_recycler_view 2",
@@ -121,7 +93,7 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A9_ATicketCostingMoreThanTheTravelFundIsRefused()
     {
-        var screens = _app.Run(_data, SignUp("0702000009").Concat(SingleTicketForOneAdult).Concat(new[]
+        var screens = _app.Run(_data, _app.SignUp("0702000009").Concat(SingleTicketForOneAdult).Concat(new[]
         {
             "item choosingpaymentmodal_payment_types_recycler_view 0", "tap payButton", "tap btnOk"
         }).ToArray());
@@ -133,7 +105,7 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A10_AnOwnedTicketIsActivated_AndThenShowsItsTimeLeftAndAztecCode()
     {
-        var screens = _app.Run(_data, SignUp("0701000010").Concat(Voucher).Concat(new[]
+        var screens = _app.Run(_data, _app.SignUp("0701000010").Concat(Voucher).Concat(new[]
         {
             "type redeemVoucher_input WELCOME24", "tap redeemVoucher_confirmButton", "tap activate_ticket_button", "tap btnOk"
         }).ToArray());
@@ -151,7 +123,7 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     public void A11_A12_ATicketShowsItsInformation_IsSentToAnotherUsersPhone_AndIsThenListedWithTheUsedTickets()
     {
         Recipient("0702000011");
-        var screens = _app.Run(_data, SignUp("0701000011").Concat(Voucher).Concat(new[]
+        var screens = _app.Run(_data, _app.SignUp("0701000011").Concat(Voucher).Concat(new[]
         {
             "type redeemVoucher_input WELCOME75", "tap redeemVoucher_confirmButton", "tap ticket_info_button", "back",
             "tap TicketSendButton", "type cardTicketSendTextfield 0703000011", "wait 2", "tap cardSendTicketSendButton", "tap btnOk", "tap btnOk",
@@ -172,15 +144,16 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A13_ATopUpStartedWithSwishFillsTheFundOncePaid_ATicketIsPaidFromIt_AndANetsTopUpStaysUnpaid()
     {
-        using var app = new Session(_app, _data);
-        app.Play(SignUp("0701000013"));
+        using var app = _app.Start(_data);
+        app.Play(_app.SignUp("0701000013"));
         var started = app.Play("tap nav_settings", "tap company_travelfund", "type value_number_edit_text 50", "tap btn_paymentmethod",
             "item choosingpaymentmodal_payment_types_recycler_view 1", "tap btn_buyTravelfundCredit", "tap btnOk",
             "type value_number_edit_text 100", "tap btn_buyTravelfundCredit");
         Assert.Contains($"#tvContent \"{Strings.TravelFundBadInputMessage}\"", started);
         Assert.Contains("#txt_label_credits \"0\u00a0kr\"", started);
 
-        MarkPaid(Regex.Match(started, @"\* app: swish://paymentrequest/\?token=swish-(\w+)&callbackurl=valrilioapp%3A%2F%2Ffilltravelfund").Groups[1].Value);
+        var swish = Regex.Match(started, @"\* app: swish://paymentrequest/\?token=swish-(\w+)&callbackurl=valrilioapp%3A%2F%2Ffilltravelfund").Groups[1].Value;
+        _app.Hook($"payments/{swish}/paid");
         var filled = app.Play("return", "wait 1", "tap btnOk", "tap nav_start");
         Assert.Contains("#text_travelfund_balance \"100\u00a0kr\"", filled);
 
@@ -206,15 +179,15 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     [Fact]
     public void A14_ACardIsRegisteredOnTheNetsPage_ShownWithThePaymentDetails_ThenRemoved_AndNeedsAnAccount()
     {
-        using var app = new Session(_app, _data);
+        using var app = _app.Start(_data);
         // Without an account the card asks for one, and the new account goes on to the card's registration.
-        var page = app.Play(Intro.Concat(new[] { "tap nav_settings", "tap company_settings", "tap button_registerCreditCard", "tap btnOk" })
-            .Concat(SignUp("0701000014").Skip(Intro.Length + 3).SkipLast(1)).ToArray());
+        var page = app.Play(AppHost.Intro.Concat(new[] { "tap nav_settings", "tap company_settings", "tap button_registerCreditCard", "tap btnOk" })
+            .Concat(_app.SignUp("0701000014").Skip(AppHost.Intro.Length + 3).SkipLast(1)).ToArray());
         Assert.Contains($"#tvContent \"{Strings.NoaccountcreditcardmodalNoaccountText}\"", page);
         var registration = Regex.Match(Last(page), $@"WebView #webView url=({Regex.Escape(_app.Url)}/billing/(\w+))");
         Assert.True(registration.Success, page);
 
-        MarkPaid(registration.Groups[2].Value);
+        _app.Hook($"payments/{registration.Groups[2].Value}/paid");
         var registered = app.Play($"link {registration.Groups[1].Value}?transactionId={registration.Groups[2].Value}&responseCode=OK", "wait 1");
         Assert.Contains($"#tvContent \"{Strings.popupThanksForCreditcardContent}\"", Last(registered));
         Assert.Contains($"#titleView \"{Strings.SettingscardRemovecreditcardTextlink}\"", Last(app.Play("tap btnOk", "tap company_settings")));
@@ -229,53 +202,4 @@ public class TicketJobsTests : IClassFixture<ServiceAppHost>, IDisposable
     private static string Last(string played) => Regex.Split(played, @"^\$ .*\n", RegexOptions.Multiline)[^1];
 
     public void Dispose() => Directory.Delete(_data, true);
-
-
-    /// <summary>
-    /// The app in the Android host against the fixture's backend, played a few actions at a time,
-    /// so that a test can act on what a screen showed (a payment's id) before it goes on.
-    /// </summary>
-    private sealed class Session : IDisposable
-    {
-        private readonly Process _host;
-        private readonly BlockingCollection<string> _lines = new();
-
-        public Session(AppHost app, string data)
-        {
-            var configuration = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\')).Parent!.Name;
-            var root = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "PELVARA.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/', '\\'))!;
-            var dll = Path.Combine(root, "stubs", "AndroidHost", "bin", configuration, "net10.0", "PELVARA.AndroidHost.dll");
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(dll)! };
-            foreach (var arg in new[] { dll, "--data", data }) start.ArgumentList.Add(arg);
-            // The request-signing secret the fixture's backend was started with.
-            start.Environment["PELVARA_CHECKSUM_SECRET"] = (string)typeof(AppHost).GetField("_secret", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(app)!;
-            start.Environment["PELVARA_API_URL"] = app.Url;
-            _host = Process.Start(start)!;
-            _host.OutputDataReceived += (_, e) => { if (e.Data != null) _lines.Add(e.Data); };
-            _host.ErrorDataReceived += (_, _) => { };
-            _host.BeginOutputReadLine();
-            _host.BeginErrorReadLine();
-        }
-
-        /// <summary>Plays the actions; returns what the host printed for them (the last screen last).</summary>
-        public string Play(params string[] actions)
-        {
-            foreach (var action in actions.Append("wait 0")) _host.StandardInput.WriteLine(action);
-            var played = new StringBuilder();
-            while (true)
-            {
-                if (!_lines.TryTake(out var line, TimeSpan.FromSeconds(120))) throw new TimeoutException("The app did not answer:\n" + played);
-                if (line == "$ wait 0") return played.ToString();
-                played.AppendLine(line);
-            }
-        }
-
-        public void Dispose()
-        {
-            _host.StandardInput.WriteLine("quit");
-            if (!_host.WaitForExit(TimeSpan.FromSeconds(30))) _host.Kill(true);
-            _host.Dispose();
-        }
-    }
 }

@@ -14,8 +14,6 @@ namespace PELVARA.Tests.Jobs;
 [Collection("App")]
 public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
 {
-    private static readonly string[] Intro = { "tap ForwardButton", "tap ForwardButton", "tap ForwardButton", "tap ForwardButton" };
-
     /// <summary>
     /// A journey search from the start tab to Slussen, then Odenplan picked as where it starts
     /// (the first search, from the user's position, has no location permission).
@@ -34,7 +32,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     /// Starts the app for the first time, pages through the intro and plays the actions; returns
     /// the main screen, then the screen after each action.
     /// </summary>
-    private IReadOnlyList<string> Run(params string[] actions) => _app.Run(_data, Intro.Concat(actions).ToArray()).Skip(Intro.Length).ToList();
+    private IReadOnlyList<string> Run(params string[] actions) => _app.Run(_data, AppHost.Intro.Concat(actions).ToArray()).Skip(AppHost.Intro.Length).ToList();
 
     private static string[] Journeys(string screen) =>
         Regex.Matches(screen, @"#txtJourneyResultTime ""([^""]+)""").Select(m => m.Groups[1].Value).ToArray();
