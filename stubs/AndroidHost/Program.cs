@@ -5,17 +5,19 @@ using System.Globalization;
 using System.Reflection;
 using Android.OS;
 using Android.Stub;
+using Microsoft.Maui.ApplicationModel;
 
 namespace PELVARA.AndroidHost
 {
     /// <summary>
     /// The host. Arguments: <c>--data &lt;folder&gt;</c> (the app's data folder; a new folder is a
-    /// first start), <c>--log</c> (the app's log to standard error). Standard input takes one action
+    /// first start), <c>--log</c> (the app's log to standard error), <c>--deny-location</c> (the
+    /// user refuses the app's location request). Standard input takes one action
     /// a line; see <see cref="Usage"/>.
     /// </summary>
     public static class Program
     {
-        private const string Usage = "tap <id> | type <id> <text> | item <recycler id> <n> | scroll <recycler id> <pixels> | back | open <deep link> | push key=value ... | return | link <url in the web page> | token <push token> | tap notification <n> | alarm | wait <seconds> | quit";
+        private const string Usage = "tap <id> [n] | type <id> <text> | item <recycler id> <n> | scroll <recycler id> <pixels> | back | open <deep link> | push key=value ... | return | link <url in the web page> | token <push token> | tap notification <n> | alarm | wait <seconds> | quit";
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
         private static readonly TimeSpan MaxStep = TimeSpan.FromSeconds(15);
         private static int _requestsInFlight;
@@ -29,6 +31,7 @@ namespace PELVARA.AndroidHost
             }
 
             Device.LogToConsole = args.Contains("--log");
+            if (args.Contains("--deny-location")) Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Denied);
             Device.OutputWritten += (_, line) => Console.WriteLine("* " + line);
             DiagnosticListener.AllListeners.Subscribe(new HttpRequestCounter());
 
@@ -106,6 +109,9 @@ namespace PELVARA.AndroidHost
                     break;
                 case "tap" when words.Length == 3 && arg == "notification" && int.TryParse(words[2], out var notification):
                     Device.TapNotification(notification);
+                    break;
+                case "tap" when words.Length == 3 && int.TryParse(words[2], out var n):
+                    Device.Tap(arg, n);
                     break;
                 case "link" when words.Length == 2:
                     Device.FollowLink(arg);

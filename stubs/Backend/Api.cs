@@ -15,9 +15,10 @@ namespace PELVARA.Backend;
 public enum Auth { Plain, Signed, User }
 
 /// <summary>
-/// One call as read from its envelope: the payload and the user the request is bound to.
+/// One call as read from its envelope: the payload, the user the request is bound to and the
+/// device its header names (empty for a bare DTO).
 /// </summary>
-public sealed record Call<T>(T Payload, UserAccount? User, HttpContext Http)
+public sealed record Call<T>(T Payload, UserAccount? User, HttpContext Http, Guid Device = default)
 {
     /// <summary>The user of a user-bound call (never null for Auth.User).</summary>
     public UserAccount Me => User!;
@@ -137,7 +138,7 @@ public static class Api
                 throw Error(BackendErrorCode.InvalidChecksum, "The checksum does not match.", 401);
         }
 
-        return new Call<T>(As<T>(payload), user, http);
+        return new Call<T>(As<T>(payload), user, http, header.DeviceId);
     }
 
     private static T As<T>(JToken token)

@@ -1,9 +1,8 @@
-// Backend stand-in: the server's state, kept in memory: users, bearers, offers, payments, tickets, funds, subscriptions.
+// Backend stand-in: the server's state, kept in memory: users, bearers, offers, payments, tickets, funds.
 using System.Security.Cryptography;
 using Microsoft.IdentityModel.Tokens;
 using PELVARA.Api.DTO.Notification;
 using PELVARA.Bob.DTO.BellaProduct;
-using PELVARA.Bob.DTO.Subscription;
 using PELVARA.Bob.DTO.Ticket;
 
 namespace PELVARA.Backend;
@@ -33,13 +32,15 @@ public sealed class Bearer
     /// <summary>Attestation challenges handed out and not answered yet.</summary>
     public HashSet<Guid> Nonces { get; } = new();
     public int AttestationErrors { get; set; }
+    /// <summary>The device that redeemed a code under this bearer, so its tickets issued to no user are that device's.</summary>
+    public Guid? Device { get; set; }
 }
 
 /// <summary>A priced offer handed out by api/v2/product; payments name offers by id.</summary>
 public sealed record Offer(int Id, int UserId, int CategoryId, int TravellerCategoryId, int Count, IList<int> ZoneIds, int Amount100);
 
 /// <summary>What a payment is for.</summary>
-public enum PaymentKind { Tickets, FundFill, CardRegistration, Subscription }
+public enum PaymentKind { Tickets, FundFill, CardRegistration }
 
 /// <summary>
 /// A payment at the billing service stand-in: created unpaid and kept unpaid, except a travel fund
@@ -65,9 +66,6 @@ public sealed class Payment
 /// <summary>A movement on a user's travel fund (positive fills, negative purchases).</summary>
 public sealed record FundTransaction(int Id, int UserId, int Amount100, DateTime Time, string Text);
 
-/// <summary>A subscription and who owns it.</summary>
-public sealed record SubscriptionRecord(int UserId, string BearerToken, Subscription Dto, IList<int> OfferIds);
-
 /// <summary>
 /// Everything the server knows. Handlers lock this object, so plain collections are enough.
 /// </summary>
@@ -92,7 +90,6 @@ public sealed class State
     public Dictionary<string, Payment> Payments { get; } = new();
     public Dictionary<int, TicketV2> Tickets { get; } = new();
     public List<FundTransaction> FundTransactions { get; } = new();
-    public List<SubscriptionRecord> Subscriptions { get; } = new();
     public Dictionary<string, RegisterBearerRequest> PushRegistrations { get; } = new();
     public Dictionary<string, int> ReceiptLinks { get; } = new();
     /// <summary>Voucher or hospital code to the tickets it gave.</summary>

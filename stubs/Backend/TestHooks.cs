@@ -3,7 +3,7 @@ namespace PELVARA.Backend;
 
 /// <summary>
 /// What only a test may do to the billing stand-in: mark a payment (ticket purchase, travel fund fill,
-/// card registration or subscription) paid, as the payment provider would after the user paid.
+/// or card registration) paid, as the payment provider would after the user paid.
 /// </summary>
 public static class TestHooks
 {

@@ -1,4 +1,4 @@
-// Backend stand-in: products and offers, payments (billing stand-in), tickets, vouchers, subscriptions, cards and receipts.
+// Backend stand-in: products and offers, payments (billing stand-in), tickets, vouchers, cards and receipts.
 using System.Text;
 using PELVARA.Api.DTO.Error;
 using PELVARA.Bob.DTO;
@@ -8,7 +8,6 @@ using PELVARA.Bob.DTO.CreditCard;
 using PELVARA.Bob.DTO.Nets;
 using PELVARA.Bob.DTO.PredefinedProduct;
 using PELVARA.Bob.DTO.Receipt;
-using PELVARA.Bob.DTO.Subscription;
 using PELVARA.Bob.DTO.Swish;
 using PELVARA.Bob.DTO.Ticket;
 using PELVARA.Bob.DTO.Transaction;
@@ -18,8 +17,8 @@ using PELVARA.Bob.DTO.Zones;
 namespace PELVARA.Backend;
 
 /// <summary>
-/// The paths of 005's ProductOperations, PaymentOperations, TicketOperations, VoucherOperations and
-/// SubscriptionOperations. Payments other than the travel fund stay unpaid unless a test marks them paid.
+/// The paths of 005's ProductOperations, PaymentOperations, TicketOperations and VoucherOperations
+/// that the app calls. Payments other than the travel fund stay unpaid unless a test marks them paid.
 /// </summary>
 public static class TicketEndpoints
 {
@@ -84,7 +83,7 @@ public static class TicketEndpoints
         });
         app.Post<ActivateTicketRequestV3>("/api/v2/ticketcollection/activate", Auth.User, c =>
         {
-            var t = OwnTicket(s, c.Me, c.Payload.Id);
+            var t = OwnTicket(s, c.Me, c.Device, c.Payload.Id);
             var now = DateTime.UtcNow;
             var active = t.ActivationStartOfValidity is { } st && st.AddSeconds(t.ActivationValidInSeconds) > now;
             if (active || t.RemainingActivations <= 0 || t.CanBeActivatedTo < now)
@@ -116,57 +115,11 @@ public static class TicketEndpoints
 
         // Vouchers.
         app.Post<VoucherTicketsRequestV3>("/api/v2/ticketcollection/issuehospital", Auth.Signed,
-            c => Redeem(s, c.Payload.Code, true, null, c.Payload.BearerToken));
+            c => Redeem(s, c.Payload.Code, true, null, c.Payload.BearerToken, c.Device));
         app.Post<VoucherTicketsRequestV3>("/api/v3/ticketcollection/issuevoucher", Auth.Signed,
-            c => Redeem(s, c.Payload.Code, false, null, c.Payload.BearerToken).First());
+            c => Redeem(s, c.Payload.Code, false, null, c.Payload.BearerToken, c.Device).First());
         app.Post<IssueVoucherTicketRequestV3>("/api/v3/ticketcollection/issuevoucherforuser", Auth.User,
-            c => Redeem(s, c.Payload.Code, false, c.Me.Id, c.Payload.BearerToken).First());
-
-        // Subscriptions.
-        app.Post<InitiateSubscriptionCreationRequest>("/api/v1/subscription/initiate", Auth.User, c =>
-        {
-            var p = NewPayment(s, c.Me, c.Payload.Paymethod, c.Payload.Amount100, c.Payload.ProductOfferIds, c.Payload.Reference,
-                null, true, c.Payload.BearerToken, PaymentKind.Subscription);
-            var offer = s.Offers[p.OfferIds[0]];
-            var category = s.Catalogue.Category(offer.CategoryId);
-            var now = DateTime.UtcNow;
-            var sub = new Subscription
-            {
-                CorrelationId = p.CorrelationId, Paymethod = p.Method, CustomerEmail = c.Payload.CustomerEmail, State = SubscriptionState.Unknown,
-                Amount100 = p.Amount100, ValidityInSeconds = category.ValidSeconds, Created = now, PlannedStartOfValidity = now,
-                ExpireDate = c.Payload.ExpireDate ?? now.AddYears(1), NextScheduledOrderDate = now.AddSeconds(category.ValidSeconds),
-                ProductCategory = Catalogue.ToProductCategory(category), Zones = s.Catalogue.ZonesFor(offer.ZoneIds),
-                Travellers = p.OfferIds.Select(id => s.Offers[id]).Select(o => Presentation(s, o.TravellerCategoryId, o.Count)).ToList()
-            };
-            s.Subscriptions.Add(new SubscriptionRecord(c.Me.Id, c.Payload.BearerToken, sub, p.OfferIds));
-            return new InitiateSubscriptionCreationResponse(PayPage(c.Http, p), p.CorrelationId, s.Subscriptions.Count);
-        });
-        app.Post<CompleteSubscriptionCreationRequest>("/api/v1/subscription/complete", Auth.User, c =>
-        {
-            var p = s.Payments.GetValueOrDefault(c.Payload.CorrelationId ?? "");
-            var sub = OwnSubscription(s, c.Me, c.Payload.CorrelationId);
-            if (p == null || !p.Paid)
-                throw Api.Error(BackendErrorCode.CompleteSubscriptionCreationNotAllowed, "The subscription's first payment is not paid.", 402);
-            if (sub.Dto.State == SubscriptionState.Unknown)
-            {
-                sub.Dto.State = SubscriptionState.Active;
-                // The card the first payment was made with pays the next periods (masked: the billing stand-in sees no digits).
-                sub.Dto.CustomerCreditCard = new CustomerCreditCard { MaskedPan = "**** **** **** ****", Issuer = "Billing stand-in", Type = CreditCardType.NetsRecurringPayment };
-                TicketFor(s, p);
-            }
-            return sub.Dto;
-        });
-        app.Post<CancelSubscriptionRequest>("/api/v1/subscription/cancel", Auth.User, c =>
-        {
-            var sub = OwnSubscription(s, c.Me, c.Payload.CorrelationId);
-            if (sub.Dto.State != SubscriptionState.Active)
-                throw Api.Error(BackendErrorCode.CancelSubscriptionNotAllowed, "Only an active subscription can be cancelled.");
-            sub.Dto.State = SubscriptionState.Cancelled;
-            sub.Dto.EndDate = sub.Dto.NextScheduledOrderDate;
-            return new CancelSubscriptionResponse { CorrelationId = sub.Dto.CorrelationId, Cancelled = true };
-        });
-        app.Post<GetSubscriptionsRequest>("/api/v1/subscription", Auth.User,
-            c => s.Subscriptions.Where(x => x.UserId == c.Me.Id && x.Dto.State != SubscriptionState.Unknown).Select(x => x.Dto).ToList());
+            c => Redeem(s, c.Payload.Code, false, c.Me.Id, c.Payload.BearerToken, c.Device).First());
 
         // Card registration: a billing step like a payment, so it stays unregistered unless a test marks it paid.
         app.Post<CreditCardRegRequest>("/api/v1/creditcard/register", Auth.User, c =>
@@ -182,15 +135,6 @@ public static class TicketEndpoints
             if (p.Paid) c.Me.HasCreditCard = true;
             return new CreditCardConfirmResponse { Status = p.Paid ? CreditCardStatus.Ok : CreditCardStatus.NotRegistered };
         });
-        app.Post<BellaVoid>("/api/v1/creditcard/get", Auth.User, c =>
-        {
-            // The billing stand-in never sees card numbers, so a registered card is shown masked without its digits.
-            var cards = new List<CustomerCreditCard>();
-            if (c.Me.HasCreditCard) cards.Add(new CustomerCreditCard { MaskedPan = "**** **** **** ****", Issuer = "Billing stand-in", Type = CreditCardType.NetsEasyPayment });
-            if (s.Subscriptions.Any(x => x.UserId == c.Me.Id && x.Dto.State == SubscriptionState.Active))
-                cards.Add(new CustomerCreditCard { MaskedPan = "**** **** **** ****", Issuer = "Billing stand-in", Type = CreditCardType.NetsRecurringPayment });
-            return cards;
-        });
         app.Post<CreditCardCancelationRequest>("/api/bella/cc/cancel", Auth.User, c =>
         {
             var had = c.Me.HasCreditCard;
@@ -201,7 +145,7 @@ public static class TicketEndpoints
         // Receipts and transaction data.
         app.Post<SendReceiptRequestV2>("/api/receipt/ticket/downloadlink", Auth.User, c =>
         {
-            var t = OwnTicket(s, c.Me, c.Payload.TicketPurchaseId);
+            var t = OwnTicket(s, c.Me, c.Device, c.Payload.TicketPurchaseId);
             var token = State.NewToken();
             s.ReceiptLinks[token] = t.Id;
             return $"{c.Http.Request.Scheme}://{c.Http.Request.Host}/api/receipt/ticket/{token}";
@@ -267,8 +211,6 @@ public static class TicketEndpoints
         var offers = offerIds.Select(id => s.Offers.GetValueOrDefault(id)).ToList();
         if (offers.Any(o => o == null || o.UserId != user.Id) || offers.Select(o => o!.CategoryId).Distinct().Count() > 1)
             throw Api.Error(BackendErrorCode.BobCatNoMatchingProduct, "Unknown product offer.");
-        if (kind == PaymentKind.Subscription && !offers.Any())
-            throw Api.Error(BackendErrorCode.CreateSubscriptionFailed, "A subscription needs an offer.");
         if (offers.Any() ? offers.Sum(o => o!.Amount100) != amount100 : amount100 < 0 || (kind == null && amount100 == 0))
             throw Api.Error(BackendErrorCode.IllegalAmountProvided, "The amount does not match the offers.");
         if (offers.Any() && !s.Catalogue.Category(offers[0]!.CategoryId).Paymethods.Contains(method))
@@ -324,7 +266,9 @@ public static class TicketEndpoints
         {
             Id = s.NextId(), CorrelationId = correlationId, UserId = userId, Reference = reference, TotalPrice = amount100,
             TimeOfIssue = now, ActivationValidInSeconds = category.ValidSeconds,
-            TicketStartOfValidity = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMinute, DateTimeKind.Utc), TicketValidInSeconds = category.ActivationLimitMinutes * 60,
+            // The ticket's own validity: a single activation's, or the period several activations must fall in.
+            TicketStartOfValidity = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMinute, DateTimeKind.Utc),
+            TicketValidInSeconds = category.Activations > 1 ? category.ActivationLimitMinutes * 60 : category.ValidSeconds,
             CanBeActivatedTo = now.AddMinutes(category.ActivationLimitMinutes), CanBeTransferred = userId != null,
             ProductCategory = new TicketProductCategoryV2 { Id = category.Id, Name = category.Name, IconId = category.IconId },
             Zones = zones, Travellers = travellers.Select(x => Presentation(s, x.Traveller, x.Count)).ToList(),
@@ -345,6 +289,8 @@ public static class TicketEndpoints
         var unit = t.ActivationStartMode switch { ActivationStartMode.Hour => TimeSpan.TicksPerHour, ActivationStartMode.Minute => TimeSpan.TicksPerMinute, _ => TimeSpan.TicksPerSecond };
         start = new DateTime(start.Ticks - start.Ticks % unit, DateTimeKind.Utc);
         t.ActivationStartOfValidity = start;
+        // A single-activation ticket is valid from its activation.
+        if (t.NumberOfActivations == 1) t.TicketStartOfValidity = start;
         t.RemainingActivations--;
         t.CanBeTransferred = false;
         t.Mtb = s.Issuer.MakeMtb(t, start);
@@ -356,15 +302,13 @@ public static class TicketEndpoints
         return new TravellerPresentationV2 { Id = tc.Id, Name = tc.Name, Count = count, IconId = tc.IconId };
     }
 
-    private static TicketV2 OwnTicket(State s, UserAccount user, int id) =>
-        s.Tickets.GetValueOrDefault(id) is { } t && t.UserId == user.Id ? t : throw Api.Error(BackendErrorCode.TicketNotFound, "No such ticket of yours.", 404);
-
-    private static SubscriptionRecord OwnSubscription(State s, UserAccount user, string? correlationId) =>
-        s.Subscriptions.FirstOrDefault(x => x.UserId == user.Id && x.Dto.CorrelationId == correlationId)
-        ?? throw Api.Error(BackendErrorCode.SubscriptionNotFound, "No such subscription.", 404);
+    /// <summary>A ticket of the user's, or one issued to no user under a bearer of the calling device.</summary>
+    private static TicketV2 OwnTicket(State s, UserAccount user, Guid device, int id) =>
+        s.Tickets.GetValueOrDefault(id) is { } t && (t.UserId == user.Id || t.UserId == null && s.Bearers.GetValueOrDefault(t.BearerToken ?? "")?.Device == device)
+            ? t : throw Api.Error(BackendErrorCode.TicketNotFound, "No such ticket of yours.", 404);
 
     /// <summary>The tickets of a voucher or hospital code; a used code gives its tickets again only to the same bearer.</summary>
-    private static List<TicketV2> Redeem(State s, string? code, bool hospital, int? userId, string? bearerToken)
+    private static List<TicketV2> Redeem(State s, string? code, bool hospital, int? userId, string? bearerToken, Guid device)
     {
         code = code?.Trim().ToUpperInvariant();
         var voucher = s.Catalogue.Vouchers.FirstOrDefault(v => v.Code == code && v.Hospital == hospital)
@@ -378,12 +322,13 @@ public static class TicketEndpoints
         var issued = Enumerable.Range(0, voucher.Tickets).Select(_ => Issue(s, userId, bearerToken, category,
             new[] { (voucher.TravellerCategoryId, 1) }, voucher.ZoneIds, 0, Paymethod.Voucher, Guid.NewGuid().ToString("N"), voucher.Code)).ToList();
         s.UsedCodes[voucher.Code] = issued.Select(t => t.Id).ToList();
+        if (userId == null && bearerToken != null) s.BearerFor(bearerToken).Device = device;
         return issued;
     }
 
     private static List<string> History(State s, UserAccount user) =>
         new[] { $"Transactions of {user.Phone}" }
-            .Concat(s.Tickets.Values.Where(t => t.UserId == user.Id)
+            .Concat(s.Tickets.Values.Where(t => (t.OriginalUserId ?? t.UserId) == user.Id)
                 .Select(t => $"{t.TimeOfIssue:u} ticket {t.Id} {t.ProductCategory.Name} {t.TotalPrice / 100m:0.00} SEK ({t.Paymethod})"))
             .Concat(s.FundTransactions.Where(f => f.UserId == user.Id).Select(f => $"{f.Time:u} {f.Text} {f.Amount100 / 100m:0.00} SEK"))
             .ToList();

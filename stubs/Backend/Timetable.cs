@@ -1,4 +1,5 @@
 // Backend stand-in: stops, lines, trips, departures and journeys computed from Data/timetable.json.
+using System.Globalization;
 using Newtonsoft.Json;
 using PELVARA.Api.DTO;
 using PELVARA.Api.DTO.Deviation;
@@ -81,9 +82,18 @@ public sealed class Timetable
     public StopData Stop(int id) => Stops.FirstOrDefault(s => s.Id == id)
         ?? throw Api.Error(BackendErrorCode.InvalidStopPointId, $"No stop {id}.", 404);
 
-    public StopData StopFromId(string? id) =>
-        int.TryParse(id, out var n) && Stops.FirstOrDefault(s => s.Id == n) is { } stop
-            ? stop : throw Api.Error(BackendErrorCode.InvalidFromOrTo, $"No stop '{id}'.");
+    public StopData StopFromId(string? id) => FindStop(id) ?? throw Api.Error(BackendErrorCode.InvalidFromOrTo, $"No stop '{id}'.");
+
+    /// <summary>A journey point: a stop by id, or for a position ("latitude_longitude": the user's or a map point) the nearest stop.</summary>
+    public StopData? FindStop(string? id)
+    {
+        if (int.TryParse(id, out var n)) return Stops.FirstOrDefault(s => s.Id == n);
+        var position = (id ?? "").Split('_');
+        if (position.Length != 2 || !double.TryParse(position[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var lat)
+            || !double.TryParse(position[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var lng)) return null;
+        var east = Math.Cos(lat * Math.PI / 180);
+        return Stops.MinBy(s => Math.Pow(s.Lat - lat, 2) + Math.Pow((s.Lng - lng) * east, 2));
+    }
 
     public TrafficTypeV2 TrafficType(LineData line) => TrafficTypes.First(t => t.Id == line.TrafficTypeId);
 

@@ -46,14 +46,15 @@ public static class TravelEndpoints
         app.Get("/api/v1/traffictypes", _ => t.TrafficTypes);
         app.Get("/api/v2/deviations/app", _ => t.Deviations.Where(d => d.Scopes.Any(x => x.ToDateTime >= DateTime.UtcNow)).ToList());
 
-        // Each favourite between two known stops gets its next journey; others are left out.
+        // Each favourite between two known stops (a position counts as its nearest stop) gets its next journey; others are left out.
         app.Post<FavoriteInfoRequestWrapperV4>("/api/v5/favoriteinfo", Auth.Plain, c =>
             (c.Payload.FavoriteInfoRequests ?? new List<FavoriteInfoRequestV4>()).Select(r =>
             {
                 var when = r.JourneyDateTime < DateTime.UtcNow ? DateTime.UtcNow : r.JourneyDateTime.ToUniversalTime();
-                if (!int.TryParse(r.FromId, out var from) || !int.TryParse(r.ToId, out var to) || from == to
-                    || !t.Stops.Any(x => x.Id == from) || !t.Stops.Any(x => x.Id == to)) return null;
-                var legs = t.Search(from, to, when, false, 1, 0).FirstOrDefault();
+                var from = t.FindStop(r.FromId);
+                var to = t.FindStop(r.ToId);
+                if (from == null || to == null || from == to) return null;
+                var legs = t.Search(from.Id, to.Id, when, false, 1, 0).FirstOrDefault();
                 if (legs == null) return null;
                 var deviations = legs.Any(l => t.DeviationsFor(l.Trip.V.Line.LineNo, legs[0].Departure).Any());
                 return new FavoriteInfoV3

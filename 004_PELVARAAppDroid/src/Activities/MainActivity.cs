@@ -266,6 +266,8 @@ namespace PELVARA.App.Droid.Activities
 
             var backPressedCallback = new MyOnBackPressedCallback(NavigationManager, this, true);
             OnBackPressedDispatcher.AddCallback(backPressedCallback);
+
+            ActivityCompat.RequestPermissions(this, new[] { Android.Manifest.Permission.AccessFineLocation, Android.Manifest.Permission.AccessCoarseLocation }, LocationPermissionRequestCode);
         }
 
         // The ticket tab is shown at full brightness with the screen kept on; any other tab

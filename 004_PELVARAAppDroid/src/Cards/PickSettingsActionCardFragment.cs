@@ -81,12 +81,6 @@ namespace PELVARA.App.Droid.Cards
                 ? ViewStates.Visible
                 : ViewStates.Gone;
 
-            // A user's payment details (the cards for purchases and subscriptions) open from here.
-            var paymentInfoButton = view.FindViewById<ListButton>(Resource.Id.button_paymentInfo);
-            paymentInfoButton.Text = Strings.PaymentInfoCardHeader;
-            paymentInfoButton.Visibility = userExists ? ViewStates.Visible : ViewStates.Gone;
-            paymentInfoButton.Click += (s, e) => NavigationManager.Show(new PaymentInfoCardFragment());
-
             return view;
         }
 

@@ -24,7 +24,8 @@ namespace PELVARA.App.Portable.Helpers
         public static AndroidPaymentHelper Instance => _instance.Value;
 
         /// <summary>
-        /// Raised when a payment could not be started, so the pay button can be used again.
+        /// Raised when a payment could not be started or its purchase failed, so the pay button can
+        /// be used again.
         /// </summary>
         public event EventHandler PaymentFailedEventHandler = delegate { };
 
@@ -36,6 +37,8 @@ namespace PELVARA.App.Portable.Helpers
 
         private AndroidPaymentHelper()
         {
+            // A purchase that fails when it is completed frees the pay button as well.
+            BellaTicketHelper.Instance.BuyTicketFailedEventHandler += (sender, args) => PaymentFailedEventHandler.Invoke(this, EventArgs.Empty);
         }
 
         public async Task BuyTicketWithSwish(BuyTicketModel model)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using PELVARA.App.Portable.Business.Entities;
+using PELVARA.App.Portable.Extensions;
 
 namespace PELVARA.App.Portable.Models
 {
@@ -10,8 +11,6 @@ namespace PELVARA.App.Portable.Models
     /// </summary>
     public class SaveFavoriteModel
     {
-        public const int MaxNameLength = 20;
-
         public SaveFavoriteModel(Favorite favorite)
         {
             Favorite = favorite;
@@ -34,9 +33,9 @@ namespace PELVARA.App.Portable.Models
             || LineWatchers.Zip(Favorite.LineWatchers, (edited, stored) => edited.HasChanges(stored)).Any(changed => changed);
 
         /// <summary>
-        /// A name is required and fits the stored column.
+        /// Each line watcher's time range starts before it ends.
         /// </summary>
-        public bool IsValid => !string.IsNullOrWhiteSpace(Name) && Name.Trim().Length <= MaxNameLength;
+        public bool IsValid => LineWatchers.All(w => w.IsValid());
 
         /// <summary>
         /// Line watchers need fixed points: a search from "my position" or a map point finds other

@@ -1,4 +1,4 @@
-// Stand-in for Android.App: the application, activities with their lifecycle, dialogs, services, alarms, notifications and pending intents; what the app shows the user outside its views is kept as output.
+// Stand-in for Android.App (and Android.Manifest's permission names): the application, activities with their lifecycle, dialogs, services, alarms, notifications and pending intents; what the app shows the user outside its views is kept as output.
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -511,6 +511,18 @@ namespace Android.App
             bool removed;
             lock (Active) removed = Active.Remove(id);
             if (removed) Device.Output("notification", $"#{id} cancelled");
+        }
+    }
+}
+
+namespace Android
+{
+    public static class Manifest
+    {
+        public static class Permission
+        {
+            public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
+            public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
         }
     }
 }

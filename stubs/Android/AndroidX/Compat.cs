@@ -7,6 +7,7 @@ using Android.Graphics.Drawables;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
+using Microsoft.Maui.ApplicationModel;
 
 namespace AndroidX.Core.Content
 {
@@ -52,6 +53,18 @@ namespace AndroidX.Core.App
         public interface IOnRequestPermissionsResultCallback
         {
             void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults);
+        }
+
+        /// <summary>
+        /// Asks the user for location permissions: the user answers as the host says (allows unless
+        /// told otherwise), the answer is kept where Essentials' Permissions reads it, and the
+        /// activity gets the result on the UI thread afterwards, as on Android.
+        /// </summary>
+        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode)
+        {
+            var results = permissions.Select(p => p is Android.Manifest.Permission.AccessFineLocation or Android.Manifest.Permission.AccessCoarseLocation
+                && Permissions.RequestAsync<Permissions.LocationWhenInUse>().Result == PermissionStatus.Granted ? Permission.Granted : Permission.Denied).ToArray();
+            Android.Stub.Device.Post(() => activity.OnRequestPermissionsResult(requestCode, permissions, results));
         }
     }
 

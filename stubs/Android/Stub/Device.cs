@@ -453,19 +453,12 @@ namespace Android.Stub
         // ---- the user's actions ----
 
         /// <summary>
-        /// The visible view with this id name (the top dialog first), or null.
+        /// The n-th visible view with this id name (0 first; the top dialog first), or null.
         /// </summary>
-        public static View? FindView(string idName)
+        public static View? FindView(string idName, int n = 0)
         {
             var id = IdOf(idName);
-            if (id == 0) return null;
-            foreach (var root in Enumerable.Reverse(Roots()))
-            {
-                var found = FindVisible(root, id);
-                if (found != null) return found;
-            }
-
-            return null;
+            return id == 0 ? null : Enumerable.Reverse(Roots()).SelectMany(root => FindVisible(root, id)).Skip(n).FirstOrDefault();
         }
 
         /// <summary>
@@ -489,29 +482,20 @@ namespace Android.Stub
             return field != null ? "android:" + field.Name.ToLowerInvariant() : ResourceTable.IdName(id) ?? (id > 0 ? id.ToString() : null);
         }
 
-        private static View? FindVisible(View view, int id)
+        private static IEnumerable<View> FindVisible(View view, int id)
         {
-            if (view.Visibility != ViewStates.Visible || view.HiddenByBehavior) return null;
-            if (view.Id == id) return view;
-            if (view is ViewGroup group)
-            {
-                foreach (var child in group.Children)
-                {
-                    var found = FindVisible(child, id);
-                    if (found != null) return found;
-                }
-            }
-
-            return null;
+            if (view.Visibility != ViewStates.Visible || view.HiddenByBehavior) return Enumerable.Empty<View>();
+            if (view.Id == id) return new[] { view };
+            return view is ViewGroup group ? group.Children.SelectMany(child => FindVisible(child, id)) : Enumerable.Empty<View>();
         }
 
-        private static View Require(string idName) => FindView(idName) ?? throw new ArgumentException($"No visible view '{idName}'.");
+        private static View Require(string idName, int n = 0) => FindView(idName, n) ?? throw new ArgumentException($"No visible view '{idName}'" + (n > 0 ? $" number {n}." : "."));
 
         /// <summary>
         /// Taps a view: a touch (down, up) to the view and the recycler views it sits in, then a
         /// click on it or its nearest clickable parent. Disabled views ignore the tap.
         /// </summary>
-        public static void Tap(string idName) => Tap(Require(idName));
+        public static void Tap(string idName, int n = 0) => Tap(Require(idName, n));
 
         public static void Tap(View view)
         {

@@ -44,9 +44,23 @@ public sealed class AppHost : IDisposable
     /// Starts the app on the data folder, plays the actions and quits; returns the screen after
     /// the start, then after each action.
     /// </summary>
-    public IReadOnlyList<string> Run(string dataFolder, params string[] actions)
+    public IReadOnlyList<string> Run(string dataFolder, params string[] actions) => Run(Launch("AndroidHost", "PELVARA.AndroidHost", "--data", dataFolder), actions);
+
+    /// <summary>
+    /// As Run, on a device at a position ("latitude,longitude"), or, with none, on one whose user
+    /// refuses the app's location request.
+    /// </summary>
+    public IReadOnlyList<string> RunAt(string? location, string dataFolder, params string[] actions)
     {
-        using var host = Launch("AndroidHost", "PELVARA.AndroidHost", "--data", dataFolder);
+        var host = location == null
+            ? Launch("AndroidHost", "PELVARA.AndroidHost", "--data", dataFolder, "--deny-location")
+            : Launch("AndroidHost", "PELVARA.AndroidHost", new Dictionary<string, string> { ["PELVARA_LOCATION"] = location }, "--data", dataFolder);
+        return Run(host, actions);
+    }
+
+    private static IReadOnlyList<string> Run(Process started, string[] actions)
+    {
+        using var host = started;
         var errors = host.StandardError.ReadToEndAsync();
         host.StandardInput.Write(string.Concat(actions.Append("quit").Select(a => a + "\n")));
         host.StandardInput.Close();
@@ -89,7 +103,9 @@ public sealed class AppHost : IDisposable
         }).Concat(then).ToArray();
     }
 
-    private Process Launch(string folder, string name, params string[] args)
+    private Process Launch(string folder, string name, params string[] args) => Launch(folder, name, new Dictionary<string, string>(), args);
+
+    private Process Launch(string folder, string name, Dictionary<string, string> environment, params string[] args)
     {
         var dll = Path.Combine(Root, "stubs", folder, "bin", Configuration, "net10.0", name + ".dll");
         if (!File.Exists(dll)) throw new FileNotFoundException($"Build stubs/{folder} in {Configuration} first.", dll);
@@ -100,6 +116,7 @@ public sealed class AppHost : IDisposable
         start.Environment["PELVARA_BACKEND_TEST_HOOKS"] = "1";
         start.Environment["PELVARA_GOOGLE_PROJECT"] = "1";
         if (Url != null) start.Environment["PELVARA_API_URL"] = Url;
+        foreach (var (key, value) in environment) start.Environment[key] = value;
         return Process.Start(start)!;
     }
 

@@ -10,7 +10,7 @@ using Xunit;
 namespace PELVARA.Tests.Jobs;
 
 /// <summary>
-/// A15 to A22 (subscriptions, special tickets and vouchers, favourite tickets, the company menu,
+/// A16 to A22 (special tickets and vouchers, favourite tickets, the company menu,
 /// push messages, ticket expiry notifications, the device certificate, deep links), run as a new
 /// user runs them: the app in the Android host against the backend stand-in.
 /// </summary>
@@ -30,59 +30,25 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
         DateTime.Parse(Regex.Matches(screen, @"\* alarm: set for (\S+ \S+)").Last().Groups[1].Value).ToUniversalTime();
 
     [Fact]
-    public void A15_ASubscriptionIsOffered_StartedOnTheNetsPage_AndItsUnpaidFirstPaymentIsRefused()
+    public void A16_SpecialTicketsShowByGroup_AndAMedicalCodeBecomesTicketsThatASignedInUserActivates()
     {
-        var screens = _app.Run(_data, _app.SignUp("0701000015",
-            "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn",
-            "tap ticket_subscription_start_subscription_button", "tap 1", "type emailField rider@example.com", "tap conditionsSwitch",
-            "tap buyButton", "link https://example.com/nets-return?transactionId=t1&responseCode=OK"));
-
-        Assert.Contains($"#ticketSubscriptionStatus \"{Strings.TicketSubscriptionNoActiveSubscriptionTitle}\"", screens[^7]);
-        Assert.Contains("#header \"30-day ticket\"", screens[^5]);
-        Assert.Matches(@"#priceLabel ""970\skr", screens[^5]);
-        Assert.Contains("#buyButton (disabled)", screens[^4]);
-        Assert.Matches($@"WebView #webView url={Regex.Escape(_app.Url)}/billing/\w+", screens[^2]);
-        Assert.Contains("#tvContent \"The subscription's first payment is not paid.\"", screens[^1]);
-    }
-
-    [Fact]
-    public void A15_APaidSubscriptionIsShownInTheOverview_AndIsCancelled()
-    {
-        using var app = _app.Start(_data);
-        var started = app.Play(_app.SignUp("0702000015",
-            "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn",
-            "tap ticket_subscription_start_subscription_button", "tap 1", "type emailField rider@example.com", "tap conditionsSwitch", "tap buyButton"));
-        var payment = Regex.Match(started, @"WebView #webView url=\S+/billing/(\w+)").Groups[1].Value;
-        _app.Hook($"payments/{payment}/paid");
-
-        var overview = app.Play("link https://example.com/nets-return?transactionId=t1&responseCode=OK", "tap btnOk",
-            "tap nav_settings", "tap company_settings", "tap button_paymentInfo", "tap subscriptionBtn", "wait 1");
-        Assert.Contains($"#tvContent \"{Strings.CreateTicketSubscriptionPurchaseCompleteModalText}\"", overview);
-        Assert.Contains($"#ticketSubscriptionStatus \"{Strings.TicketSubscriptionHaveActiveSubscriptionTitle}\"", overview);
-        Assert.Matches(@"#priceData ""970\skr", overview);
-        Assert.Contains("#emailInfoData \"rider@example.com\"", overview);
-
-        var cancelled = app.Play("tap cancelSubscription", "tap btnOk");
-        Assert.Contains($"#tvContent \"{Strings.TicketSubscriptionActiveSubscriptionCancelSuccessfulText}\"", cancelled);
-    }
-
-    [Fact]
-    public void A16_SpecialTicketsShowByGroup_AndAMedicalCodeBecomesTickets()
-    {
-        var screens = _app.Run(_data, AppHost.Intro.Concat(SpecialTickets).Concat(new[]
+        var screens = _app.Run(_data, _app.SignUp("0703000016", SpecialTickets.Concat(new[]
         {
             "item cardPredefined_listView 0", "back",
             "tap tab_ticket_buy_ticket_button", "tap btn_predefined", "item cardPredefined_listView 2",
-            "type redeemVoucher_input 197001011233", "tap redeemVoucher_confirmButton"
-        }).ToArray());
+            "type redeemVoucher_input 197001011233", "tap redeemVoucher_confirmButton", "tap activate_ticket_button", "tap btnOk"
+        }).ToArray()));
 
-        var specialTickets = screens[7];
+        var specialTickets = screens[^10];
         Assert.Contains("#popular_ticket_title \"Event tickets\"", specialTickets);
         Assert.Contains("#popular_ticket_title \"Day ticket Zone C\"", specialTickets);
-        Assert.Contains("#cardpanel_title \"Event tickets\"", screens[8]);
-        Assert.Contains("#popular_ticket_title \"Arena event ticket\"", screens[8]);
-        Assert.Contains("#popular_ticket_title \"Festival single ticket\"", screens[8]);
-        Assert.Equal(2, Regex.Matches(screens[^1], "#TicketTypeLabel \"Single ticket\"").Count);
+        Assert.Contains("#cardpanel_title \"Event tickets\"", screens[^9]);
+        Assert.Contains("#popular_ticket_title \"Arena event ticket\"", screens[^9]);
+        Assert.Contains("#popular_ticket_title \"Festival single ticket\"", screens[^9]);
+        Assert.Equal(2, Regex.Matches(screens[^3], "#TicketTypeLabel \"Single ticket\"").Count);
+        // Redeemed under the device's anonymous bearer, the ticket is still the device's to activate.
+        Assert.Contains($"#ValidityLabel \"{Strings.TickettabTimeleftHeader}\"", screens[^1]);
+        Assert.Matches(@"#AztecImageView bitmap \d+x\d+", screens[^1]);
     }
 
     [Fact]
@@ -186,14 +152,15 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
         var alarm = screens[^6];
         Assert.Contains("* alarm: fired -> Intent { cmp=TicketNotificationAlarmReceiver }", alarm);
         var activated = screens[^2] + screens[^1];
-        Assert.Matches(@"\* notification: #\d+ 24-hour ticket", activated);
+        // The ticket is valid for its activation's 24 hours (not its 90 days to be activated in).
+        Assert.Matches(@"\* notification: #\d+ 24-hour ticket\W+" + Regex.Escape(string.Format(Strings.SharedTicketdescriptionText, "A", string.Format(Strings.TimeUnitDays, 1))), activated);
         Assert.InRange(AlarmTime(activated), DateTime.UtcNow.AddHours(23), DateTime.UtcNow.AddHours(25));
     }
 
     [Fact]
     public void A21_TheDeviceCertificateIsCreatedAtTheStart_AndRefreshedWhenItRunsOut()
     {
-        _app.Run(_data, "wait 1");
+        _app.Run(_data, AppHost.Intro.Append("wait 1").ToArray());
         var stored = SecureStorage();
         using var key = ECDsa.Create();
         key.ImportPkcs8PrivateKey(Convert.FromBase64String(stored["DeviceCertificateKey"]), out _);
@@ -215,6 +182,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
         using var refreshed = X509CertificateLoader.LoadCertificate(Convert.FromBase64String(SecureStorage()["DeviceCertificate"]));
         Assert.Contains("stand-in device CA", refreshed.Issuer);
         Assert.True(refreshed.NotAfter.ToUniversalTime() > DateTime.UtcNow.AddDays(300));
+        Assert.Equal(key.ExportSubjectPublicKeyInfo(), refreshed.GetECDsaPublicKey()!.ExportSubjectPublicKeyInfo());
     }
 
     [Fact]

@@ -69,25 +69,32 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A9_ATicketIsPricedForItsTravellersZonesAndAddOns_AndItsSwishPaymentStaysUnpaid()
+    public void A9_ATicketIsPricedForItsTravellersZonesAndAddOns_AndItsUnpaidSwishPaymentCanBePaidAgain()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000009").Concat(new[]
         {
             "tap nav_ticket", "tap tab_ticket_buy_ticket_button", "item predefined_tickets_list 1", "tap travellerCategorySelectorButton", "tap plus",
-            "tap choosingpaymentmodal_ok_button", "tap paymentMethodSelectorButton", "item choosingpaymentmodal_payment_types_recycler_view 2",
-            "tap addon_selectable_checkbox", "tap payButton", "tap btnOk", "return", "wait 5"
+            "tap plus 1", "tap choosingpaymentmodal_ok_button", "tap paymentMethodSelectorButton", "item choosingpaymentmodal_payment_types_recycler_view 2",
+            "tap addon_selectable_checkbox", "tap payButton", "tap btnOk", "return", "wait 5", "tap btnOk", "tap payButton", "tap btnOk"
         }).ToArray());
 
-        var priced = screens[^6];
+        // One adult (220 kr) and one youth (145 kr) over zones A and B.
+        var priced = screens[^9];
         Assert.Contains("#iconHeaderTitle \"24-hour ticket\"", priced);
-        Assert.Contains("#standard_button_title \"1 Adult\"", priced);
+        Assert.Contains("#standard_button_title \"1 Adult, 1 Youth\"", priced);
         Assert.Contains("#validityLabel \"" + string.Format(Strings.SharedTicketdescriptionText, "A, B", string.Format(Strings.TimeUnitDays, 1)) + "\"", priced);
-        Assert.Contains($"#textView \"{Strings.BuyticketcardPayButton} 220 kr\"", priced);
+        Assert.Contains($"#textView \"{Strings.BuyticketcardPayButton} 365 kr\"", priced);
         Assert.Contains("#addon_selectable_name \"Bicycle\"", priced);
-        Assert.Contains("#payButton\n", screens[^5]);
-        Assert.Contains($"#textView \"{Strings.BuyticketcardPayButton} 240 kr\"", screens[^5]);
-        Assert.Contains("* app: swish://paymentrequest/?token=swish-", screens[^3]);
-        Assert.Contains("#tvContent \"The payment is not paid.\"", screens[^1]);
+        Assert.Contains("#payButton\n", screens[^8]);
+        Assert.Contains($"#textView \"{Strings.BuyticketcardPayButton} 385 kr\"", screens[^8]);
+        var first = Regex.Match(screens[^6], @"\* app: swish://paymentrequest/\?token=(swish-\w+)");
+        Assert.True(first.Success, screens[^6]);
+        Assert.Contains("#tvContent \"The payment is not paid.\"", screens[^4]);
+        // The unpaid purchase frees Pay on the same card, and a second Pay starts a new payment.
+        Assert.Contains("#payButton\n", screens[^3]);
+        var second = Regex.Match(screens[^1], @"\* app: swish://paymentrequest/\?token=(swish-\w+)");
+        Assert.True(second.Success, screens[^1]);
+        Assert.NotEqual(first.Groups[1].Value, second.Groups[1].Value);
     }
 
     [Fact]
@@ -137,8 +144,10 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
         Assert.DoesNotContain("#TicketTypeLabel", screens[^5]);
         Assert.Contains("#receipt_line_label \"Sent: Single ticket\"", screens[^2]);
         Assert.Contains("#ReceiptSentTo \"Sent to 0702000011\"", screens[^2]);
-        var saved = Regex.Match(screens[^1], @"\* share: \S+: (\S+\.pdf)").Groups[1].Value;
-        Assert.StartsWith("%PDF", File.ReadAllText(saved));
+        // The purchase history lists the ticket the user sent on.
+        var saved = File.ReadAllText(Regex.Match(screens[^1], @"\* share: \S+: (\S+\.pdf)").Groups[1].Value);
+        Assert.StartsWith("%PDF", saved);
+        Assert.Contains(" Single ticket 0.00 SEK \\(Voucher\\)", saved);
     }
 
     [Fact]
@@ -177,7 +186,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A14_ACardIsRegisteredOnTheNetsPage_ShownWithThePaymentDetails_ThenRemoved_AndNeedsAnAccount()
+    public void A14_ACardIsRegisteredOnTheNetsPage_ThenRemovedFromTheSettingsCard_AndNeedsAnAccount()
     {
         using var app = _app.Start(_data);
         // Without an account the card asks for one, and the new account goes on to the card's registration.
@@ -192,10 +201,8 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
         Assert.Contains($"#tvContent \"{Strings.popupThanksForCreditcardContent}\"", Last(registered));
         Assert.Contains($"#titleView \"{Strings.SettingscardRemovecreditcardTextlink}\"", Last(app.Play("tap btnOk", "tap company_settings")));
 
-        Assert.Contains("#ccInfo \"Billing stand-in **** **** **** ****", Last(app.Play("tap button_paymentInfo")));
-        var removed = Last(app.Play("tap paymentInfoCardRemoveButton", "tap btnOk", "wait 1"));
-        Assert.Contains($"#noCCText \"{Strings.PaymentInfoCardUserNoCCText}\"", removed);
-        Assert.DoesNotContain("#ccInfo ", removed);
+        var removed = Last(app.Play("tap button_registerCreditCard", "tap btnOk", "wait 1", "tap company_settings"));
+        Assert.Contains($"#titleView \"{Strings.SettingscardAddcreditcardTextlink}\"", removed);
     }
 
     /// <summary>The screen after the last action played.</summary>

@@ -16,7 +16,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
 {
     /// <summary>
     /// A journey search from the start tab to Slussen, then Odenplan picked as where it starts
-    /// (the first search, from the user's position, has no location permission).
+    /// (the first search, from the user's position, has no position: the device has none).
     /// </summary>
     private static readonly string[] OdenplanToSlussen =
     {
@@ -91,13 +91,28 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
+    public void A5_ASearchFromTheUsersPositionStartsAtTheNearestStop_AndTheMapCentresOnIt()
+    {
+        var screens = _app.RunAt("59.3325,18.0295", _data, AppHost.Intro.Concat(new[]
+        {
+            "tap nav_travel", "tap nav_start", "tap search_button", "type Search_Text slu", "item stopsList 0", "item pickJourneyCardFragmentRecyclerView 0"
+        }).ToArray());
+
+        Assert.Contains("camera=59.3325,18.0295 ", screens[^6]);
+        // Fridhemsplan is the stop nearest to the user: the tram runs from it straight to Slussen.
+        Assert.Contains("#fromTextView \"" + Strings.fromHere + "\"", screens[^2]);
+        Assert.Contains("#numberTextRound \"Line 7\"", screens[^2]);
+        Assert.Matches(@"#from ""Fridhemsplan""\n.*\n\s+TextView #to ""Slussen""", screens[^1]);
+    }
+
+    [Fact]
     public void A5_ASearchFromTheUsersPositionWithoutLocationPermissionSaysSo()
     {
-        var screens = Run("tap search_button", "type Search_Text slu", "item stopsList 0");
+        var screens = _app.RunAt(null, _data, AppHost.Intro.Concat(new[] { "tap search_button", "type Search_Text slu", "item stopsList 0" }).ToArray());
 
-        Assert.Contains("#fromTextView \"" + Strings.fromHere + "\"", screens[3]);
-        Assert.Contains("#messageLabel \"" + Strings.errorNoAppPermissionLocation + "\"", screens[3]);
-        Assert.Empty(Journeys(screens[3]));
+        Assert.Contains("#fromTextView \"" + Strings.fromHere + "\"", screens[^1]);
+        Assert.Contains("#messageLabel \"" + Strings.errorNoAppPermissionLocation + "\"", screens[^1]);
+        Assert.Empty(Journeys(screens[^1]));
     }
 
     [Fact]
@@ -138,7 +153,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     {
         var screens = Run(OdenplanToSlussen.Concat(new[]
         {
-            "tap favoriteButton", "tap btnAddWatcher", "tap lw_start_time_button", "type date_time_picker_time 09:00", "tap android:button1", "tap btnSave"
+            "tap favoriteButton", "type txtName Work", "tap btnAddWatcher", "tap lw_start_time_button", "type date_time_picker_time 09:00", "tap android:button1", "tap btnSave"
         }).ToArray());
 
         Assert.Contains($"#tvContent \"{Strings.errorStartAfterStop}\"", screens[^1]);
