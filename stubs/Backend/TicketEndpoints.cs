@@ -266,8 +266,8 @@ public static class TicketEndpoints
         {
             Id = s.NextId(), CorrelationId = correlationId, UserId = userId, Reference = reference, TotalPrice = amount100,
             TimeOfIssue = now, ActivationValidInSeconds = category.ValidSeconds,
-            // The ticket's own validity: a single activation's, or the period several activations must fall in.
-            TicketStartOfValidity = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMinute, DateTimeKind.Utc),
+            // The ticket's own validity: a single activation's (from its activation; none before), or the period several activations must fall in.
+            TicketStartOfValidity = category.Activations > 1 ? new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMinute, DateTimeKind.Utc) : null,
             TicketValidInSeconds = category.Activations > 1 ? category.ActivationLimitMinutes * 60 : category.ValidSeconds,
             CanBeActivatedTo = now.AddMinutes(category.ActivationLimitMinutes), CanBeTransferred = userId != null,
             ProductCategory = new TicketProductCategoryV2 { Id = category.Id, Name = category.Name, IconId = category.IconId },

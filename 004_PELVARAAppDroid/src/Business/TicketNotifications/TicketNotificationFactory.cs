@@ -108,10 +108,9 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
                 var refreshOn = TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted.AddSeconds(refreshInSec);
                 SetRefreshAlarm(refreshOn);
             }
-            else if (willActivate.Any())
+            else if (willActivate.Any(a => a.StartOfValidity != null))
             {
-                // Only tickets with a start time count; if every waiting ticket lacks one, Min
-                // throws on the empty sequence.
+                // Only tickets with a start time count; with none, no refresh alarm is set.
                 var refreshOn = willActivate.Where(a => a.StartOfValidity != null).Min(a => (DateTime)a.StartOfValidity);
                 SetRefreshAlarm(refreshOn);
             }
