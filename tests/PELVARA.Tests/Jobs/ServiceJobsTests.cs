@@ -149,8 +149,8 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
             "alarm", "tap nav_start", "tap nav_ticket", "tap activate_ticket_button", "tap btnOk", "wait 2"
         }).ToArray()));
 
-        var alarm = screens[^6];
-        Assert.Contains("* alarm: fired -> Intent { cmp=TicketNotificationAlarmReceiver }", alarm);
+        // A ticket not yet activated has no start of validity, so no alarm is set for it.
+        Assert.Contains("! No alarm is due.", screens[^6]);
         var activated = screens[^2] + screens[^1];
         // The ticket is valid for its activation's 24 hours (not its 90 days to be activated in).
         Assert.Matches(@"\* notification: #\d+ 24-hour ticket\W+" + Regex.Escape(string.Format(Strings.SharedTicketdescriptionText, "A", string.Format(Strings.TimeUnitDays, 1))), activated);
