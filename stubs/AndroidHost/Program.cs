@@ -11,13 +11,13 @@ namespace PELVARA.AndroidHost
 {
     /// <summary>
     /// The host. Arguments: <c>--data &lt;folder&gt;</c> (the app's data folder; a new folder is a
-    /// first start), <c>--log</c> (the app's log to standard error), <c>--deny-location</c> (the
-    /// user refuses the app's location request). Standard input takes one action
+    /// first start), <c>--log</c> (the app's log to standard error), <c>--deny-location</c>, <c>--deny-contacts</c> (the
+    /// user refuses the app's location or contacts request). Standard input takes one action
     /// a line; see <see cref="Usage"/>.
     /// </summary>
     public static class Program
     {
-        private const string Usage = "tap <id> [n] | type <id> <text> | item <recycler id> <n> | scroll <recycler id> <pixels> | back | open <deep link> | push key=value ... | return | link <url in the web page> | token <push token> | tap notification <n> | alarm | wait <seconds> | quit";
+        private const string Usage = "tap <id> [n] | type <id> <text> | item <recycler id> <n> | scroll <recycler id> <pixels> | back | open <deep link> | push key=value ... | return | link <url in the web page> | token <push token> | tap notification <n> | contact <phone> | pick <n> | done <id> | marker <map id> <title> | alarm | wait <seconds> | quit";
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
         private static readonly TimeSpan MaxStep = TimeSpan.FromSeconds(15);
         private static int _requestsInFlight;
@@ -32,6 +32,7 @@ namespace PELVARA.AndroidHost
 
             Device.LogToConsole = args.Contains("--log");
             if (args.Contains("--deny-location")) Permissions.SetAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Denied);
+            if (args.Contains("--deny-contacts")) Permissions.SetAnswer<Permissions.ContactsRead>(PermissionStatus.Denied);
             Device.OutputWritten += (_, line) => Console.WriteLine("* " + line);
             DiagnosticListener.AllListeners.Subscribe(new HttpRequestCounter());
 
@@ -129,6 +130,18 @@ namespace PELVARA.AndroidHost
                 case "push":
                     Device.DeliverPush(line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1)
                         .Select(p => p.Split('=', 2)).ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : string.Empty));
+                    break;
+                case "contact" when words.Length == 2:
+                    Device.Contacts[(Device.Contacts.Count + 1).ToString(CultureInfo.InvariantCulture)] = arg;
+                    break;
+                case "pick" when words.Length == 2 && int.TryParse(arg, out var contact):
+                    Device.PickContact(contact);
+                    break;
+                case "done" when words.Length == 2:
+                    Device.PressImeAction(arg, Android.Views.InputMethods.ImeAction.Done);
+                    break;
+                case "marker" when words.Length == 3:
+                    Device.TapMarker(arg, words[2]);
                     break;
                 case "alarm":
                     if (Device.FireDueAlarms() == 0) Console.WriteLine("! No alarm is due.");

@@ -57,10 +57,10 @@ namespace PELVARA.App.Portable.Models
         /// </summary>
         public async Task DefaultResultAsync()
         {
-            Result.Clear();
-            Result.Add(new JourneyPoint { Id = 0, Name = Strings.fromHere, Type = JourneyPointType.MyPosition});
+            var result = new List<JourneyPoint> { new JourneyPoint { Id = 0, Name = Strings.fromHere, Type = JourneyPointType.MyPosition} };
             var dbHistory = await StorageManager.Instance.Points.AllAsync();
-            Result.AddRange(dbHistory.OrderByDescending(x => x.Created).Select(db => new JourneyPoint { Id = db.Id, Name = db.Name, Type = db.Type, Latitude = db.Latitude, Longitude = db.Longitude }).ToList());
+            result.AddRange(dbHistory.OrderByDescending(x => x.Created).Select(db => new JourneyPoint { Id = db.Id, Name = db.Name, Type = db.Type, Latitude = db.Latitude, Longitude = db.Longitude }).ToList());
+            Result = result;
             if (StopsOnly)
             {
                 // Filtering also drops the current-position entry, since its type is MyPosition.

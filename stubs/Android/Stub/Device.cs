@@ -585,6 +585,15 @@ namespace Android.Stub
         }
 
         /// <summary>
+        /// Taps the visible marker with the given title on a map.
+        /// </summary>
+        public static void TapMarker(string idName, string title)
+        {
+            var map = (Require(idName) as Android.Gms.Maps.MapView ?? throw new ArgumentException($"'{idName}' is no map.")).Map;
+            map.ClickMarker(map.Markers.FirstOrDefault(m => m.Visible && m.Title == title) ?? throw new ArgumentException($"No marker '{title}' on the map."));
+        }
+
+        /// <summary>
         /// The back key: closes the top dialog, else goes back in the top activity.
         /// </summary>
         public static void Back()
@@ -625,11 +634,12 @@ namespace Android.Stub
         }
 
         /// <summary>
-        /// Picks a contact in the contact picker the app opened.
+        /// Picks the n-th contact (from 0, as put on the device) in the contact picker the app opened.
         /// </summary>
-        public static void PickContact(string contactId)
+        public static void PickContact(int n)
         {
             if (_pendingPick is not { } pick) throw new InvalidOperationException("No contact picker is open.");
+            var contactId = Contacts.Keys.ElementAtOrDefault(n) ?? throw new ArgumentException($"No contact number {n}.");
             _pendingPick = null;
             var data = new Intent().SetData(Android.Net.Uri.Parse("content://com.android.contacts/data/phones/" + contactId));
             Post(() => pick.Activity.OnActivityResult(pick.RequestCode, Result.Ok, data));

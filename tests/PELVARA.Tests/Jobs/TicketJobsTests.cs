@@ -134,12 +134,12 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
         {
             "type redeemVoucher_input WELCOME75", "tap redeemVoucher_confirmButton", "tap ticket_info_button", "back",
             "tap TicketSendButton", "type cardTicketSendTextfield 0703000011", "wait 2", "tap cardSendTicketSendButton", "tap btnOk", "tap btnOk",
-            "type cardTicketSendTextfield 0702000011", "wait 2", "tap cardSendTicketSendButton", "tap btnOk",
+            "contact 0702000011", "tap cardSendTicketContactsButton", "pick 0", "wait 2", "tap cardSendTicketSendButton", "tap btnOk",
             "tap btnOk", "tap nav_settings", "tap company_shows_receipts", "tap btn_savetransactions"
         }).ToArray());
 
-        Assert.Contains("#ticketinfo_text \"Zone A, Zone B\"", screens[^16]);
-        Assert.Contains("#tvContent \"No user with that phone number.\"", screens[^10]);
+        Assert.Contains("#ticketinfo_text \"Zone A, Zone B\"", screens[^18]);
+        Assert.Contains("#tvContent \"No user with that phone number.\"", screens[^12]);
         Assert.Contains($"#tvContent \"{Strings.TicketsentmodalTicketsentText}\"", screens[^5]);
         Assert.DoesNotContain("#TicketTypeLabel", screens[^5]);
         Assert.Contains("#receipt_line_label \"Sent: Single ticket\"", screens[^2]);

@@ -50,7 +50,8 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     [Fact]
     public void A4_StopSearchFindsTheTypedStop_ItsCardShowsDeparturesWithDeviations()
     {
-        var screens = Run("tap searchbuttons_stop_tab", "tap search_button", "type Search_Text slu", "item stopsList 0");
+        var screens = Run("tap searchbuttons_stop_tab", "tap search_button", "type Search_Text slu", "done Search_Text",
+            "tap btnCloseCard", "tap search_button", "tap btnCloseCard", "marker travel_tab_mapview_id Odenplan");
 
         Assert.Matches(@"#stopsList items=1\n.*\n\s+TextView #journeyStation ""Slussen""", screens[3]);
         var stop = screens[4];
@@ -60,6 +61,10 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
         Assert.Contains("#numberTextRound \"Line 1\"", stop);
         Assert.Contains("#numberTextRound \"Line 7\"", stop);
         Assert.Contains("#TextViewTitle \"Roadworks at Slussen\"", stop);
+        // A stop picked once is listed once among the recent stops; a stop's marker opens its departures.
+        Assert.Matches(@"#stopsList items=1\n.*\n\s+TextView #journeyStation ""Slussen""", screens[6]);
+        Assert.Contains("#stop_point_name \"Odenplan\"", screens[8]);
+        Assert.Matches(@"#departureRecyclerView items=20", screens[8]);
     }
 
     [Fact]
@@ -75,6 +80,9 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
         // From Fridhemsplan the tram runs straight to Slussen.
         Assert.Contains("#fromTextView \"Fridhemsplan\"", screens[6]);
         Assert.Contains("#numberTextRound \"Line 7\"", screens[6]);
+        // A journey that no deviation touches shows neither label; line 1 through Slussen does.
+        Assert.Matches(@"#txtjourneytravelresulttime ""[^""]+""\n\s+TextView #txtJourneyNextStopsFrom", screens[6]);
+        Assert.Contains($"#txttrafficInfoMessage \"{Strings.PickjoureycardTrafficinformationText}\"", screens[13]);
         Assert.Equal(10, Journeys(screens[10]).Length);
         Assert.Contains($"#journey_date_lbl \"{Strings.TimeTomorrow}\"", screens[10]);
         // By bus only: line 4 to Odenplan, then line 1.
