@@ -108,10 +108,9 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
                 var refreshOn = TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted.AddSeconds(refreshInSec);
                 SetRefreshAlarm(refreshOn);
             }
-            else if (willActivate.Any(a => a.StartOfValidity != null))
+            else if (willActivate.Min(a => a.StartOfValidity) is DateTime refreshOn)
             {
-                // Only tickets with a start time count; with none, no refresh alarm is set.
-                var refreshOn = willActivate.Where(a => a.StartOfValidity != null).Min(a => (DateTime)a.StartOfValidity);
+                // Only tickets with a start time count (Min skips nulls); with none, no refresh alarm is set.
                 SetRefreshAlarm(refreshOn);
             }
         }
