@@ -1,15 +1,16 @@
 using Microsoft.Maui.ApplicationModel;
-using PELVARA.App.Portable.Helpers;
+using Microsoft.Maui.Storage;
 
 namespace PELVARA.App.Portable.Services;
 
 /// <summary>
-/// The device's identity for the backend: a device id made once and kept in secure storage, and
-/// the app version.
+/// The device's identity for the backend: a device id made once per install and kept in a file in
+/// the app's data folder (secure storage is cleared on the first launch, after the first syncs have
+/// sent the id), and the app version.
 /// </summary>
 public class DeviceMetaDataService
 {
-    private const string DeviceIdKey = "DeviceId";
+    private static string DeviceIdPath => Path.Combine(FileSystem.AppDataDirectory, "deviceid");
 
     private static DeviceMetaDataService _instance;
     public static DeviceMetaDataService Instance
@@ -42,11 +43,11 @@ public class DeviceMetaDataService
         {
             if (_deviceId.HasValue) return _deviceId.Value;
 
-            var stored = await SecureStorageHelper.GetAsync(DeviceIdKey, true).ConfigureAwait(false);
+            var stored = File.Exists(DeviceIdPath) ? await File.ReadAllTextAsync(DeviceIdPath).ConfigureAwait(false) : null;
             if (!Guid.TryParse(stored, out var deviceId))
             {
                 deviceId = Guid.NewGuid();
-                await SecureStorageHelper.SetAsync(DeviceIdKey, deviceId.ToString(), true).ConfigureAwait(false);
+                await File.WriteAllTextAsync(DeviceIdPath, deviceId.ToString()).ConfigureAwait(false);
             }
 
             _deviceId = deviceId;

@@ -36,17 +36,19 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
         {
             "item cardPredefined_listView 0", "back",
             "tap tab_ticket_buy_ticket_button", "tap btn_predefined", "item cardPredefined_listView 2",
-            "type redeemVoucher_input 197001011233", "tap redeemVoucher_confirmButton", "tap activate_ticket_button", "tap btnOk"
+            "type redeemVoucher_input 197001011233", "tap redeemVoucher_confirmButton"
         }).ToArray()));
 
-        var specialTickets = screens[^10];
+        var specialTickets = screens[^8];
         Assert.Contains("#popular_ticket_title \"Event tickets\"", specialTickets);
         Assert.Contains("#popular_ticket_title \"Day ticket Zone C\"", specialTickets);
-        Assert.Contains("#cardpanel_title \"Event tickets\"", screens[^9]);
-        Assert.Contains("#popular_ticket_title \"Arena event ticket\"", screens[^9]);
-        Assert.Contains("#popular_ticket_title \"Festival single ticket\"", screens[^9]);
-        Assert.Equal(2, Regex.Matches(screens[^3], "#TicketTypeLabel \"Single ticket\"").Count);
-        // Redeemed under the device's anonymous bearer, the ticket is still the device's to activate.
+        Assert.Contains("#cardpanel_title \"Event tickets\"", screens[^7]);
+        Assert.Contains("#popular_ticket_title \"Arena event ticket\"", screens[^7]);
+        Assert.Contains("#popular_ticket_title \"Festival single ticket\"", screens[^7]);
+        Assert.Equal(2, Regex.Matches(screens[^1], "#TicketTypeLabel \"Single ticket\"").Count);
+
+        // Redeemed under the device's anonymous bearer, the ticket is still the device's to activate after a restart.
+        screens = _app.Run(_data, "tap nav_ticket", "tap activate_ticket_button", "tap btnOk");
         Assert.Contains($"#ValidityLabel \"{Strings.TickettabTimeleftHeader}\"", screens[^1]);
         Assert.Matches(@"#AztecImageView bitmap \d+x\d+", screens[^1]);
     }
