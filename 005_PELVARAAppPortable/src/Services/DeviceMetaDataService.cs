@@ -10,7 +10,7 @@ namespace PELVARA.App.Portable.Services;
 /// </summary>
 public class DeviceMetaDataService
 {
-    private static string DeviceIdPath => Path.Combine(FileSystem.AppDataDirectory, "deviceid");
+    private const string DeviceIdFileName = "deviceid";
 
     private static DeviceMetaDataService _instance;
     public static DeviceMetaDataService Instance
@@ -43,11 +43,12 @@ public class DeviceMetaDataService
         {
             if (_deviceId.HasValue) return _deviceId.Value;
 
-            var stored = File.Exists(DeviceIdPath) ? await File.ReadAllTextAsync(DeviceIdPath).ConfigureAwait(false) : null;
+            var path = Path.Combine(FileSystem.AppDataDirectory, DeviceIdFileName);
+            var stored = File.Exists(path) ? await File.ReadAllTextAsync(path).ConfigureAwait(false) : null;
             if (!Guid.TryParse(stored, out var deviceId))
             {
                 deviceId = Guid.NewGuid();
-                await File.WriteAllTextAsync(DeviceIdPath, deviceId.ToString()).ConfigureAwait(false);
+                await File.WriteAllTextAsync(path, deviceId.ToString()).ConfigureAwait(false);
             }
 
             _deviceId = deviceId;
