@@ -63,7 +63,7 @@ public class DisturbanceInfo
 
     public override int GetHashCode()
     {
-        // Subject and Text must be non-null here, or GetHashCode throws.
-        return Subject.GetHashCode() + Text.GetHashCode();
+        // Uses the same fields as Equals: Id and VersionIndex.
+        return HashCode.Combine(Id, VersionIndex);
     }
 }
