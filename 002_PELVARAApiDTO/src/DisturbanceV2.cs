@@ -75,7 +75,7 @@ public class DisturbanceV2 : IEquatable<DisturbanceV2>
 
     public override int GetHashCode()
     {
-        // Title and Text must be non-null here, or GetHashCode throws.
-        return Title.GetHashCode() + Text.GetHashCode();
+        // Built from Id and Version, the same members Equals compares.
+        return Id.GetHashCode() + Version.GetHashCode();
     }
 }
