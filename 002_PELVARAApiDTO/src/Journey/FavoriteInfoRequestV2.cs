@@ -12,7 +12,7 @@ namespace PELVARA.Api.DTO.Journey
   /// </summary>
   [Obsolete("This has been deprecated.")]
   [DataContract]
-  public class FavoriteInfoRequestV2
+  public class FavoriteInfoRequestV2 : IValidatableObject
   {
     [DataMember(Name = "favoriteId")]
     [JsonPropertyName("favoriteId")]
@@ -43,10 +43,9 @@ namespace PELVARA.Api.DTO.Journey
     public DateTime JourneyDateTime { get; set; }
 
     /// <summary>
-    /// EnumDataType here applies to a list, so per-item checking depends on how the validator
-    /// treats collections.
+    /// Each item is checked against TrafficTypeEnum in Validate, since EnumDataType does not
+    /// accept a list.
     /// </summary>
-    [EnumDataType(typeof(TrafficTypeEnum))]
     [DataMember(Name = "trafficTypes")]
     [JsonPropertyName("trafficTypes")]
     public IList<TrafficTypeEnum> TrafficTypes { get; set; }
@@ -58,6 +57,23 @@ namespace PELVARA.Api.DTO.Journey
     public FavoriteInfoRequestV2()
     {
       TrafficTypes = new List<TrafficTypeEnum>();
+    }
+
+    IEnumerable<ValidationResult> IValidatableObject.Validate(ValidationContext validationContext)
+    {
+      if (TrafficTypes == null)
+        yield break;
+      var check = new EnumDataTypeAttribute(typeof(TrafficTypeEnum));
+      foreach (var trafficType in TrafficTypes)
+      {
+        if (!check.IsValid(trafficType))
+        {
+          yield return new ValidationResult(
+            "The field TrafficTypes contains an invalid value.",
+            new[] { nameof(TrafficTypes) });
+          yield break;
+        }
+      }
     }
   }
 }
