@@ -43,7 +43,7 @@ namespace PELVARA.Api.DTO.Journey
     [JsonPropertyName("dateTime")]
     public DateTime JourneyDateTime { get; set; }
 
-    [EnumDataType(typeof(TrafficTypeEnum))]
+    [EnumListDataType(typeof(TrafficTypeEnum))]
     [DataMember(Name = "trafficTypes")]
     [JsonPropertyName("trafficTypes")]
     public IList<TrafficTypeEnum> TrafficTypes { get; set; }
@@ -54,6 +54,35 @@ namespace PELVARA.Api.DTO.Journey
     public FavoriteInfoRequestV3()
     {
       TrafficTypes = new List<TrafficTypeEnum>();
+    }
+
+    /// <summary>
+    /// Applies the enum data type check to each element of a list.
+    /// </summary>
+    private sealed class EnumListDataTypeAttribute : ValidationAttribute
+    {
+      private readonly EnumDataTypeAttribute _itemAttribute;
+
+      public EnumListDataTypeAttribute(Type enumType)
+      {
+        _itemAttribute = new EnumDataTypeAttribute(enumType);
+      }
+
+      public override bool IsValid(object value)
+      {
+        if (!(value is System.Collections.IEnumerable items))
+        {
+          return _itemAttribute.IsValid(value);
+        }
+        foreach (var item in items)
+        {
+          if (!_itemAttribute.IsValid(item))
+          {
+            return false;
+          }
+        }
+        return true;
+      }
     }
   }
 }
