@@ -17,10 +17,9 @@ namespace PELVARA.Api.DTO.Ticket
         /// </summary>
         public TicketTypeV3()
         {
-            // PriceClasses starts as a growable list, while Zones starts as a fixed-size array
-            // whose Add throws.
+            // PriceClasses and Zones both start as growable lists.
             PriceClasses = new List<PriceClassV2>();
-            Zones = Array.Empty<ZoneV3>();
+            Zones = new List<ZoneV3>();
         }
 
         [DataMember(Name = "code")]
