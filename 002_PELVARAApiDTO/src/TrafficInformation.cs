@@ -105,7 +105,7 @@ public class TrafficInformation : IEquatable<TrafficInformation>
 
     public override int GetHashCode()
     {
-        // Title and Text must be non-null here, or GetHashCode throws.
-        return Title.GetHashCode() + Text.GetHashCode();
+        // Uses Id and Version, the same fields that Equals compares.
+        return HashCode.Combine(Id, Version);
     }
 }
