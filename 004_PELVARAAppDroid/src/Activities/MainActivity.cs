@@ -225,7 +225,7 @@ namespace PELVARA.App.Droid.Activities
 
             // The system brightness is read once at creation; ToggleBrightness uses this value to
             // leave the ticket tab.
-            _brightness = Settings.System.GetInt(ContentResolver, "screen_brightness");
+            _brightness = Settings.System.GetInt(ContentResolver, "screen_brightness") / 255f;
 
             SetContentView(Resource.Layout.Main);
 
