@@ -161,7 +161,7 @@ namespace PELVARA.App.Droid.Adapters
 
             // One drawable is shared by the four connector views and by any layered note
             // connectors, so its layer colours apply to all of them together.
-            LayerDrawable drawable = (LayerDrawable) Platform.CurrentActivity.GetDrawable(Resource.Drawable.route_link_point_color);
+            LayerDrawable drawable = (LayerDrawable) Platform.CurrentActivity.GetDrawable(Resource.Drawable.route_link_point_color).Mutate();
 
             if (routeLink.Line.TrafficType.RouteLinkLineDotted)
             {
@@ -184,13 +184,20 @@ namespace PELVARA.App.Droid.Adapters
                     //Color not valid, use default instead
                 }
                 
-                // A non-empty ShadowColor selects the layered style. Unlike FillColor it is parsed
-                // outside any try, so an unparseable shadow value throws out of GetView.
+                // A non-empty ShadowColor selects the layered style. Like FillColor it is parsed
+                // inside a try, so an unparseable shadow value keeps the black default.
                 if (!string.IsNullOrEmpty(routeLink.Line.GetLineBackgroundColorCode().ShadowColor))
                 {
                     _type = RoutLinkType.Layered;
 
-                    shadowColor = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().ShadowColor);
+                    try
+                    {
+                        shadowColor = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().ShadowColor);
+                    }
+                    catch (Java.Lang.IllegalArgumentException)
+                    {
+                        //Color not valid, use default instead
+                    }
                     var back = (GradientDrawable)drawable.FindDrawableByLayerId(Resource.Id.shadowView);
                     var front = (GradientDrawable)drawable.FindDrawableByLayerId(Resource.Id.frontView);
 
@@ -341,7 +348,7 @@ namespace PELVARA.App.Droid.Adapters
                 Color white2 = Color.Black;
                 Color shadowColor2 = Color.Black;
 
-                LayerDrawable pointDrawable = (LayerDrawable)Platform.CurrentActivity.GetDrawable(Resource.Drawable.route_link_point_color);
+                LayerDrawable pointDrawable = (LayerDrawable)Platform.CurrentActivity.GetDrawable(Resource.Drawable.route_link_point_color).Mutate();
 
                 try
                 {
@@ -381,7 +388,7 @@ namespace PELVARA.App.Droid.Adapters
 
                         var semiCircleDrawableBackground =
                             (GradientDrawable)ContextCompat.GetDrawable(Platform.CurrentActivity,
-                                Resource.Drawable.has_pointsonroute_backgound);
+                                Resource.Drawable.has_pointsonroute_backgound).Mutate();
                         semiCircleDrawableBackground.SetStroke(2, shadowColor2);
                         semiCircleDrawableBackground.SetColor(white2);
                     }
