@@ -49,9 +49,11 @@ namespace PELVARA.App.Droid.Adapters.ViewHolders
 
             StartTimer();
 
-            // Without Mtb data no code can be generated, so the image is left unchanged.
+            // Without Mtb data no code can be generated, so the image is cleared.
             if (Ticket.Mtb != null)
                 RefreshAztecCode();
+            else
+                _aztecImage.SetImageDrawable(null);
 
             // Runs one tick straight away so the card is current before the timer's first tick.
             UpdateTicketOnTimeout();
@@ -110,6 +112,8 @@ namespace PELVARA.App.Droid.Adapters.ViewHolders
                 // may resume on another thread.
                 _aztecImage.Post(() =>
                 {
+                    if (Ticket == null || Ticket.Mtb != mtb || Ticket.BearerToken != bearerToken)
+                        return;
                     var rendered = Render(aztecMatrix);
                     _aztecImage.SetImageBitmap(rendered);
                 });
