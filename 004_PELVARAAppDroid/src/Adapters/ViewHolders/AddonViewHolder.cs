@@ -81,6 +81,9 @@ namespace PELVARA.App.Droid.Adapters.ViewHolders
             AddonSelectedCheckBox.Visibility = ViewStates.Gone;
             PlusMinusCounter.Visibility = ViewStates.Gone;
 
+            Name.ImportantForAccessibility = ImportantForAccessibility.Auto;
+            Description.ContentDescription = null;
+
             switch (_addon.Type)
             {
                 case AddonType.Boolean:
