@@ -111,10 +111,12 @@ namespace PELVARA.App.Droid.Adapters.ViewHolders
             // A real-time departure is preferred when one exists.
             _departureTimeInfo.Text = departure.RealTimeDepartureIfExistsOrElseDefaultDeparture().ToDepartureCountdown();
 
-            // The strikethrough is only ever set, never cleared here. A recycled row may keep it
-            // after binding a departure that is not cancelled.
+            // The strikethrough is set for cancelled departures and cleared otherwise, so a recycled
+            // row does not keep it.
             if (departure.Line.IsCancelled)
                 _departureTimeInfo.SetBackgroundResource(Resource.Drawable.backgroundstrikethrough);
+            else
+                _departureTimeInfo.SetBackgroundResource(0);
 
             _departureStopInfo.Text = departure.GetStopLocationName();
 
