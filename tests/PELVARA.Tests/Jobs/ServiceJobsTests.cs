@@ -137,7 +137,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
             Assert.Matches("^[0-9a-f]{32}$", db.ExecuteScalar<string>("select RegistrationId from NotificationRegistration"));
         }
 
-        Assert.Contains($"* notification: #2000 {Strings.notificationDeviationText}", screens[^2]);
+        Assert.Contains($"* notification: #2000 {Strings.notificationDeviationTitle}: {Strings.notificationDeviationText}", screens[^2]);
         Assert.Matches(@"#nav_favorites .*\(selected\)", screens[^1]);
         Assert.Contains("#favouriteName \"Work\"", screens[^1]);
     }

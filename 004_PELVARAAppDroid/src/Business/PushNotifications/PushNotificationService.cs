@@ -56,9 +56,9 @@ namespace PELVARA.App.Droid.Business.PushNotifications
             var intent = new Intent(Application.Context, typeof(Activities.MainActivity));
             var tPendingIntent = PendingIntentFactory.CreatePendingIntent(intent, 0);
 
-            // This builder gets no channel id; from API 26 on a notification without a channel is
-            // not shown.
-            var builder = new NotificationCompat.Builder(Application.Context)
+            // From API 26 on a notification needs a channel to be shown, so the existing channel is used.
+            SetupDeviationNotificationChannel();
+            var builder = new NotificationCompat.Builder(Application.Context, Constants.Instance.NoficationDeviationChannelId)
                 .SetContentTitle(title)
                 .SetSmallIcon(smallIconResourceId)
                 .SetContentText(message)
@@ -79,9 +79,8 @@ namespace PELVARA.App.Droid.Business.PushNotifications
             if (activeDeviations.Any())
             {
                 var deviationMessages = activeDeviations.Select(d => d.Title).ToList();
-                // The title and summary strings are passed as the (title, summary) pair, and the
-                // deviation titles are not passed on, so the inbox has no lines.
-                CreateDisturbanceNotification(Strings.notificationDeviationText, Strings.notificationDeviationTitle);
+                // The deviation titles are shown as the lines of the inbox.
+                CreateDisturbanceNotification(Strings.notificationDeviationTitle, Strings.notificationDeviationText, deviationMessages);
             }
             else
             {
@@ -137,6 +136,7 @@ namespace PELVARA.App.Droid.Business.PushNotifications
 
         private void SetupDeviationNotificationChannel()
         {
+            if (Build.VERSION.SdkInt < BuildVersionCodes.O) return;
             // Max importance makes it a heads-up alert; once a channel exists, its importance
             // cannot be changed from code.
             var channel = new NotificationChannel(
