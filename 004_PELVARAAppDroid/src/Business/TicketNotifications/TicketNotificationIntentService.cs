@@ -33,19 +33,21 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
         }
 
         /// <summary>
-        /// async void: an exception thrown again here cannot be caught by the caller, and the job
-        /// is treated as finished at the first await.
+        /// Runs on a background thread and waits for the update, so the job is only treated as
+        /// finished once the work is done.
         /// </summary>
-        protected override async void OnHandleWork(Intent p0)
+        protected override void OnHandleWork(Intent p0)
         {
             try
             {
-                await TicketNotificationFactory.UpdateTicketNotificationsAsync();
+                TicketNotificationFactory.UpdateTicketNotificationsAsync().GetAwaiter().GetResult();
             }
             catch (Exception e)
             {
                 Console.WriteLine(e);
-                throw;
+                AnalyticsHelper.Instance.SendException(typeof(TicketNotificationIntentService),
+                    "Failed to update ticket notifications in TicketNotificationIntentService", e,
+                    isFatal: false, extraInfo: "OnHandleWork");
             }
         }
     }
