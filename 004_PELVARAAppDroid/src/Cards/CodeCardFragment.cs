@@ -200,7 +200,10 @@ namespace PELVARA.App.Droid.Cards
             base.OnCardHide();
 
             // Clearing the digits on hide means a reopened card always starts empty.
-            ResetCard();
+            _digit1.Text = string.Empty;
+            _digit2.Text = string.Empty;
+            _digit3.Text = string.Empty;
+            _digit4.Text = string.Empty;
             HideKeyboard(current.Value);
         }
 
