@@ -363,6 +363,12 @@ namespace PELVARA.App.Droid.Cards
                             });
                     }
                 }
+                else
+                {
+                    NavigationManager.HideLoaderModal();
+                    NavigationManager.ShowMessageModal(Strings.ErrorverifyusermodalUnsuccessfulverificationHeader,
+                        Strings.ErrorverifyusermodalUnsuccessfulverificationText);
+                }
             }
             catch (BellaUserRegisterException e)
             {
@@ -389,8 +395,8 @@ namespace PELVARA.App.Droid.Cards
         }
 
         /// <summary>
-        /// async void handler. In settings mode the ChangeEmailAsync call has no try/catch, so an
-        /// exception thrown there is not caught in this method.
+        /// async void handler. In settings mode service and backend failures of the ChangeEmailAsync
+        /// call are caught in this method.
         /// </summary>
         private async void OnSaveClicked(object sender, EventArgs ea)
         {
@@ -398,13 +404,33 @@ namespace PELVARA.App.Droid.Cards
             {
                 NavigationManager.ShowLoaderModal(Strings.UpdateusermodalUpdateuserHeader,
                     Strings.UpdateusermodalUpdateuserText);
-                await BellaUserHelper.Instance.ChangeEmailAsync(_emailEditView.Text, _receiptCheckBox.Checked);
-                MainThread.BeginInvokeOnMainThread(() =>
+                try
+                {
+                    await BellaUserHelper.Instance.ChangeEmailAsync(_emailEditView.Text, _receiptCheckBox.Checked);
+                    MainThread.BeginInvokeOnMainThread(() =>
+                    {
+                        NavigationManager.HideLoaderModal();
+                        NavigationManager.Pop();
+                        NavigationManager.ShowMessageModal(string.Empty, Strings.popupUpdatedUserSettingsTitle);
+                    });
+                }
+                catch (ServiceCallFailedException)
                 {
                     NavigationManager.HideLoaderModal();
-                    NavigationManager.Pop();
-                    NavigationManager.ShowMessageModal(string.Empty, Strings.popupUpdatedUserSettingsTitle);
-                });
+                    NavigationManager.ShowMessageModal(string.Empty, Strings.errorServiceCallFailedMessage);
+                }
+                catch (BackendErrorException bex)
+                {
+                    NavigationManager.HideLoaderModal();
+                    NavigationManager.ShowMessageModal(string.Empty, bex.Message);
+                }
+                catch (Exception e)
+                {
+                    AnalyticsHelper.Instance.SendException(typeof(CreateAccountCardFragment),
+                        "Unknown error occured updating user", e, true, nameof(OnSaveClicked));
+                    NavigationManager.HideLoaderModal();
+                    NavigationManager.ShowErrorModal();
+                }
             }
             else
             {
@@ -413,8 +439,8 @@ namespace PELVARA.App.Droid.Cards
 
                 try
                 {
-                    // Only a true result opens the code card. A false result leaves the loader
-                    // modal showing, because no branch hides it.
+                    // Only a true result opens the code card. A false result hides the loader
+                    // modal and shows an error message.
                     if (await BellaUserHelper.Instance.RegisterUserAsync(_createAccountModel.ToBellaUser()).ConfigureAwait(false))
                     {
                         NavigationManager.HideLoaderModal();
@@ -423,6 +449,12 @@ namespace PELVARA.App.Droid.Cards
                         codeCardFragment.PopCallback += VerifyUser;
 
                         MainThread.BeginInvokeOnMainThread(() => { NavigationManager.Show(codeCardFragment); });
+                    }
+                    else
+                    {
+                        NavigationManager.HideLoaderModal();
+                        NavigationManager.ShowMessageModal(Strings.ErrorregisterusermodalErrorregisteruserHeader,
+                            Strings.ErrorregisterusermodalErrorregisteruserText);
                     }
                 }
                 catch (ServiceCallFailedException)
