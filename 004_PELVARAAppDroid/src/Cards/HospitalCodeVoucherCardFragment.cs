@@ -78,8 +78,8 @@ namespace PELVARA.App.Droid.Cards
 		}
 
 		/// <summary>
-		/// Exceptions from issuing are not caught here. If the call throws, the loader stays shown
-		/// and the async void rethrows on the UI context.
+		/// Exceptions from issuing are caught here. The loader is hidden whether or not the call
+		/// throws, and nothing escapes the async void handler.
 		/// </summary>
 		private async void ConfirmButtonClick(object sender, EventArgs e)
 		{
@@ -88,9 +88,19 @@ namespace PELVARA.App.Droid.Cards
 			string card = _editDOBInput.Text;
 			string passed = _editCodeInput.Text;
 
-			await BellaTicketHelper.Instance.IssueHospitalTicketWithDoB(card, passed);
-
-			NavigationManager.HideLoaderModal();
+			try
+			{
+				await BellaTicketHelper.Instance.IssueHospitalTicketWithDoB(card, passed);
+			}
+			catch (Exception ex)
+			{
+				AnalyticsHelper.Instance.SendException(typeof(HospitalCodeVoucherCardFragment), "Issuing hospital ticket failed", ex, false);
+				NavigationManager.ShowErrorModal();
+			}
+			finally
+			{
+				NavigationManager.HideLoaderModal();
+			}
 		}
         
 		public override void OnCardShow()
