@@ -278,8 +278,14 @@ namespace PELVARA.App.Droid.Cards
             {
                 // Fetch price
                 SetPriceLoaderVisibility(true);
+                var requestedCategory = _model.SelectedTravellerCategory;
                 var currentTraveller = _model.TravellerCategories.Where(x => x.TravellerCategory.Id == _model.SelectedTravellerCategory).First();
                 var priceList = await SubscriptionService.Instance.GetProductOffersSubscriptionNetsAsync(currentTraveller, _model.ProductCategory, _model.ZonePresentations!.Select(x => x.ZoneId));
+                // A reply for a category that is no longer selected is dropped.
+                if (requestedCategory != _model.SelectedTravellerCategory)
+                {
+                    return;
+                }
                 _model.Offers = priceList.ProductOffers.ToList();
                 _model.TotalAmount100 = priceList.TotalAmount100;
                 _model.ValidityInSeconds = priceList.ValidityPeriodInSeconds;
