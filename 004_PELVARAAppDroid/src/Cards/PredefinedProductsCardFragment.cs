@@ -142,7 +142,7 @@ namespace PELVARA.App.Droid.Cards
             if (e.IsHospital || e.IsVoucher)
                 NavigationManager.Show(new RedeemVoucherCardFragment(e.IsHospital));
             else if (e.IsGroup)
-                NavigationManager.Show(new PredefinedProductsCardFragment(_predefinedPresentations.FirstOrDefault(t => t.Id == e.Id) as PredefinedGroup));
+                NavigationManager.Show(new PredefinedProductsCardFragment(_predefinedPresentations.FirstOrDefault(t => t.Id == e.Id && t is PredefinedGroup) as PredefinedGroup));
             else
             {
                 // Buying requires an account; without one the user is offered registration
