@@ -48,7 +48,7 @@ namespace PELVARA.App.Droid.Cards
             if (_hospitalJourney)
             {
                 // Forces upper-case entry for medical codes.
-                _editbox.InputType = InputTypes.TextFlagCapCharacters;
+                _editbox.InputType = InputTypes.ClassText | InputTypes.TextFlagCapCharacters;
                 _editbox.Hint = Strings.VouchercardMedicalPlaceholder;
                 _editbox.AfterTextChanged += OnSSNnumberEditingChanged;
 
