@@ -195,7 +195,7 @@ namespace PELVARA.App.Droid.Cards {
                     try {
                         // If the full sync fails, the transfer has still succeeded; the local
                         // cache is instead updated for this ticket and the receiving customer.
-                        await BellaTicketHelper.Instance.SyncTicketsAsync(true).ConfigureAwait(false);
+                        await BellaTicketHelper.Instance.SyncTicketsAsync(true);
                     }
                     catch
                     {
