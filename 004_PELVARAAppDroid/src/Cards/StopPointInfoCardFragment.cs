@@ -148,15 +148,15 @@ namespace PELVARA.App.Droid.Cards
         }
 
         /// <summary>
-        /// Rebuilds both lists in place from the backend. The lists are cleared before the await,
-        /// so for the duration of the fetch readers on other threads see them empty.
+        /// Rebuilds both lists from the backend and swaps them in on the main thread, so readers
+        /// never see a list while it is being filled.
         /// </summary>
         async Task GetDeparturesAsync()
         {
             try
             {
-                _departures.Clear();
-                _linesForSubscribe.Clear();
+                var departuresToShow = new List<StopPointDepartureV4>();
+                var linesToSubscribe = new List<LineWithDepartureDataModel>();
 
                 var point = await StopPointHelper.Instance.GetStopPointAsync(_point.Id);
 
@@ -177,16 +177,22 @@ namespace PELVARA.App.Droid.Cards
                     if (_lineFilter.HasValue && departure.Line.LineNo != _lineFilter)
                         continue;
 
-                    _departures.Add(departure);
-                    _linesForSubscribe.Add(new LineWithDepartureDataModel(departure.Line, departure.DepartureDateTime, departure.HasRealTimeDepartureDeviation, departure.RealTimeDepartureDateTime));
+                    departuresToShow.Add(departure);
+                    linesToSubscribe.Add(new LineWithDepartureDataModel(departure.Line, departure.DepartureDateTime, departure.HasRealTimeDepartureDeviation, departure.RealTimeDepartureDateTime));
                 }
+
+                await MainThread.InvokeOnMainThreadAsync(() =>
+                {
+                    _departures = departuresToShow;
+                    _linesForSubscribe = linesToSubscribe;
+                });
             }
             catch (Exception ex)
             {
                 AnalyticsHelper.Instance.SendException(GetType(), "Unknown error occured when trying to get stop points", ex, false);
                 NavigationManager.ShowErrorModal();
-                // On failure the spinner stays visible and the list is left empty until the next
-                // timer tick.
+                // On failure the spinner stays visible and the previous list is kept until the
+                // next timer tick.
                 return;
             }
 
@@ -201,7 +207,7 @@ namespace PELVARA.App.Droid.Cards
 
         private void OnDepartureClick(object sender, int position)
         {
-            // The list can be empty between a refresh clearing it and refilling it.
+            // The list is empty when no departures were returned.
             if (!_departures.Any())
                 return;
 
