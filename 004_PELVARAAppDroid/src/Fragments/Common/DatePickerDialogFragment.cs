@@ -18,6 +18,7 @@ namespace PELVARA.App.Droid.Fragments.Common
     {
         DateTime _minDate;
         DateTime _maxDate;
+        DateTime? _confirmedDate;
 
         public event EventHandler<DateTime> ConfirmSelectionEventHandler = delegate { };
 
@@ -35,6 +36,10 @@ namespace PELVARA.App.Droid.Fragments.Common
             _datePicker.MinDate = _minDate.ToTotalMilliSeconds();
             _datePicker.MaxDate = _maxDate.ToTotalMilliSeconds();
 
+            // Show the stored search date (months are zero-based in the DatePicker).
+            var searchDate = _searchDate.ToLocalTime();
+            _datePicker.UpdateDate(searchDate.Year, searchDate.Month - 1, searchDate.Day);
+
             // The base class hides both pickers, so this one must be shown again here.
             _datePicker.Visibility = ViewStates.Visible;
         }
@@ -42,22 +47,24 @@ namespace PELVARA.App.Droid.Fragments.Common
         public override void OnDismiss(IDialogInterface dialog)
         {
             base.OnDismiss(dialog);
-            // Reports the selected day as local midnight in UTC, so the time picker's value does
-            // not leak into the result.
-            ConfirmSelectionEventHandler?.Invoke(this, SelectedDateTime.LocalMidnightAsUtcDate());
+            // Reports the confirmed day as local midnight in UTC, so the time picker's value does
+            // not leak into the result. A cancelled dialog reports nothing.
+            if (_confirmedDate.HasValue)
+                ConfirmSelectionEventHandler?.Invoke(this, _confirmedDate.Value);
+            _confirmedDate = null;
         }
 
         protected override void OnNowClick()
         {
-            Dismiss();
             // "Now" uses the adjusted current time, reduced to local midnight like a normal pick.
-            ConfirmSelectionEventHandler?.Invoke(this, TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted.LocalMidnightAsUtcDate());
+            _confirmedDate = TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted.LocalMidnightAsUtcDate();
+            Dismiss();
         }
 
         protected override void OnSelectedTimeClick()
         {
+            _confirmedDate = SelectedDateTime.LocalMidnightAsUtcDate();
             Dismiss();
-            ConfirmSelectionEventHandler?.Invoke(this, SelectedDateTime.LocalMidnightAsUtcDate());
         }
     }
 }
