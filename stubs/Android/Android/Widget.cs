@@ -664,6 +664,10 @@ namespace Android.Widget
 
         public int Minute { get; set; } = DateTime.Now.Minute;
 
+        public Java.Lang.Integer CurrentHour { get => new Java.Lang.Integer(Hour); set => Hour = value.IntValue(); }
+
+        public Java.Lang.Integer CurrentMinute { get => new Java.Lang.Integer(Minute); set => Minute = value.IntValue(); }
+
         public bool Is24HourView { get; private set; }
 
         public void SetIs24HourView(Java.Lang.Boolean? is24HourView) => Is24HourView = is24HourView?.Value ?? false;

@@ -50,6 +50,8 @@ namespace Java.Lang
         public int Value { get; }
 
         public int IntValue() => Value;
+
+        public static Integer ValueOf(int value) => new Integer(value);
     }
 
     public class Exception : System.Exception

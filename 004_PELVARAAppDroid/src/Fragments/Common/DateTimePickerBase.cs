@@ -85,8 +85,8 @@ namespace PELVARA.App.Droid.Fragments.Common
                         _datePicker.Year, 
                         _datePicker.Month + 1, 
                         _datePicker.DayOfMonth, 
-                        _timePicker.Hour, 
-                        _timePicker.Minute, 0, DateTimeKind.Local);
+                        _timePicker.CurrentHour.IntValue(), 
+                        _timePicker.CurrentMinute.IntValue(), 0, DateTimeKind.Local);
                 }
                 else
                 {
@@ -110,8 +110,8 @@ namespace PELVARA.App.Droid.Fragments.Common
                     var values = value.ToLocalTime();
                     if ((int) Build.VERSION.SdkInt < 23)
                     {
-                        _timePicker.Hour = values.TimeOfDay.Hours;
-                        _timePicker.Minute = values.TimeOfDay.Minutes;
+                        _timePicker.CurrentHour = Java.Lang.Integer.ValueOf(values.TimeOfDay.Hours);
+                        _timePicker.CurrentMinute = Java.Lang.Integer.ValueOf(values.TimeOfDay.Minutes);
                     }
                     else
                     {
