@@ -23,9 +23,20 @@ namespace PELVARA.App.Droid.Fragments
             _resourceid = resourceId;
             _header = header;
             _text = text;
+            Bundle args = new Bundle();
+            args.PutInt("resourceid", resourceId);
+            args.PutString("header", header);
+            args.PutString("text", text);
+            Arguments = args;
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (Arguments != null)
+            {
+                _resourceid = Arguments.GetInt("resourceid");
+                _header = Arguments.GetString("header");
+                _text = Arguments.GetString("text");
+            }
             // The layout is inflated without a parent, so no layout parameters from a container
             // are applied.
             View view = inflater.Inflate(2131427403, null);
