@@ -452,13 +452,13 @@ namespace PELVARA.App.Droid.Framework
         /// </summary>
         public void PopToFlaggedCard(CloseCardEventArgs args)
         {
-            // Trim entries between the flagged card and the top card, always keeping the top
-            // entry, so the Pop below shows the flagged card. Example: with five visited cards and
-            // the flag at 1, entries 3 and 2 are removed, leaving indexes 0, 1 and 4, and popping
-            // 4 shows 1.
+            // Trim entries above the flagged card, which sits at the index after the flag
+            // position, so the Pop below shows the flagged card. Example: with five visited cards
+            // and the flag at 1, entries 4 and 3 are removed, leaving indexes 0, 1 and 2, and
+            // popping 2 shows the flagged card.
             while (VisitedStack.Count - 2 > _flaggedCardPos)
             {
-                VisitedStack.RemoveAt(VisitedStack.Count - 2);
+                VisitedStack.RemoveAt(VisitedStack.Count - 1);
             }
 
             //Pop to flagged card (which is now the last card in the stack)
@@ -644,28 +644,25 @@ namespace PELVARA.App.Droid.Framework
         /// </summary>
         public void HideLoaderModal()
         {
-            // The null check runs on the calling thread, but the close happens later on the main
-            // thread, which checks _loader again.
-            if (_loader != null)
+            // The null check runs on the main thread, after any loader creation posted before it.
+            MainThread.BeginInvokeOnMainThread(() =>
             {
-                MainThread.BeginInvokeOnMainThread(() =>
+                if (_loader == null) return;
+                try
                 {
-                    try
-                    {
-                        _loader?.Close();
-                    }
-                    catch (Exception exc)
-                    {
-                        AnalyticsHelper.Instance.SendException(typeof(NavigationHelper), "Could not close loader", exc, false, "HideLoaderModal");
-                    }
-                    finally
-                    {
-                        // Cleared even when Close throws, so later calls do not try to close the
-                        // same dialog again.
-                        _loader = null;
-                    }
-                });
-            }
+                    _loader?.Close();
+                }
+                catch (Exception exc)
+                {
+                    AnalyticsHelper.Instance.SendException(typeof(NavigationHelper), "Could not close loader", exc, false, "HideLoaderModal");
+                }
+                finally
+                {
+                    // Cleared even when Close throws, so later calls do not try to close the
+                    // same dialog again.
+                    _loader = null;
+                }
+            });
         }
 
         /// <summary>
