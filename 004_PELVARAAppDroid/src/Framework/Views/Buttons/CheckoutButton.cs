@@ -91,6 +91,7 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
 				_iconView.SetImageResource(_iconResource);
 
 			_textView.SetTextAppearance(_textAppearance);
+			_textView.Text = _text;
 
 
 			Clickable = true;
@@ -103,8 +104,8 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
             get => _text;
             set
             {
-                // The text from attributes is not applied at construction; only this setter writes
-                // it to the view.
+                // The text from attributes is applied at construction; this setter writes later
+                // values to the view.
                 _text = value;
                 if (_textView != null)
                     _textView.Text = _text;
