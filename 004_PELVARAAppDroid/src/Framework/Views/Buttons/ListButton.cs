@@ -67,6 +67,7 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
             _linkIconView.Visibility = ViewStates.Gone;
 
             _iconView.SetImageResource (_iconResource);
+            _titleView.Text = _text;
         }
     }
 }
