@@ -127,13 +127,14 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
 				_iconView.SetImageResource(_iconResource);
 			}
             _textView.SetTextAppearance(_textAppearance);
+			_textView.Text = _text;
 
 			Clickable = true;
 			Focusable = true;
 		}
 
 		/// <summary>
-		/// Text from XML is stored but not pushed to _textView in the constructor. Only assigning
+		/// Text from XML is stored and pushed to _textView in the constructor. Assigning
 		/// this property updates the visible text.
 		/// </summary>
 		public string Text
