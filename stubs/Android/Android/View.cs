@@ -293,6 +293,26 @@ namespace Android.Views
         {
         }
 
+        protected virtual void OnAttachedToWindow()
+        {
+        }
+
+        protected virtual void OnDetachedFromWindow()
+        {
+        }
+
+        /// <summary>
+        /// Tells this view and those inside it that they joined (or left) the window.
+        /// </summary>
+        internal void DispatchWindowAttachment(bool attached)
+        {
+            if (attached) OnAttachedToWindow(); else OnDetachedFromWindow();
+            if (this is ViewGroup group)
+            {
+                foreach (var child in group.Children.ToList()) child.DispatchWindowAttachment(attached);
+            }
+        }
+
         protected virtual IParcelable? OnSaveInstanceState() => null;
 
         protected virtual void OnRestoreInstanceState(IParcelable? state)

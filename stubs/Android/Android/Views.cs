@@ -209,6 +209,7 @@ namespace Android.Views
             else
                 _children.Insert(index, child);
             child.Parent = this;
+            if (IsAttachedToWindow) child.DispatchWindowAttachment(true);
             Device.RequestLayout();
         }
 
@@ -228,6 +229,7 @@ namespace Android.Views
         {
             if (child != null && _children.Remove(child))
             {
+                if (IsAttachedToWindow) child.DispatchWindowAttachment(false);
                 child.Parent = null;
                 Device.RequestLayout();
             }
@@ -237,6 +239,7 @@ namespace Android.Views
         {
             foreach (var child in _children)
             {
+                if (IsAttachedToWindow) child.DispatchWindowAttachment(false);
                 child.Parent = null;
             }
 

@@ -67,6 +67,25 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
             JourneyHelper.Instance.SavedJourneyLostJourneyKeyEventHandler += OnSavedJourneyLostJourneyKey;
         }
 
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            JourneyHelper.Instance.SavedJourneyArrivedEventHandler -= OnSavedJourneyArrived;
+            JourneyHelper.Instance.SavedJourneyArrivedEventHandler += OnSavedJourneyArrived;
+            JourneyHelper.Instance.ExpirationTimerElapsedEventHandler -= OnSavedJourneyExpired;
+            JourneyHelper.Instance.ExpirationTimerElapsedEventHandler += OnSavedJourneyExpired;
+            JourneyHelper.Instance.SavedJourneyLostJourneyKeyEventHandler -= OnSavedJourneyLostJourneyKey;
+            JourneyHelper.Instance.SavedJourneyLostJourneyKeyEventHandler += OnSavedJourneyLostJourneyKey;
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            JourneyHelper.Instance.SavedJourneyArrivedEventHandler -= OnSavedJourneyArrived;
+            JourneyHelper.Instance.ExpirationTimerElapsedEventHandler -= OnSavedJourneyExpired;
+            JourneyHelper.Instance.SavedJourneyLostJourneyKeyEventHandler -= OnSavedJourneyLostJourneyKey;
+            base.OnDetachedFromWindow();
+        }
+
         /// <summary>
         /// May be raised off the main thread; the flag is set at once, while the view changes are
         /// posted to the main thread.
