@@ -33,6 +33,20 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
             ImportantForAccessibility = ImportantForAccessibility.NoHideDescendants; // unreachable actions
         }
 
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            ((IObservableContentHelper)TravelFundHelper.Instance).ContentUpdatedEventHandler -= OnUpdateBalance;
+            ((IObservableContentHelper)TravelFundHelper.Instance).ContentUpdatedEventHandler += OnUpdateBalance;
+            _balanceTextView.Text = TravelFundHelper.Instance.TravelFundBalance.ToString();
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            ((IObservableContentHelper)TravelFundHelper.Instance).ContentUpdatedEventHandler -= OnUpdateBalance;
+            base.OnDetachedFromWindow();
+        }
+
         private void OnUpdateBalance(object sender, System.EventArgs e)
         {
             // Content updates may arrive off the main thread, so the text change is posted to the
