@@ -38,8 +38,9 @@ namespace PELVARA.App.Droid.Framework.Views.Static
 
             _titleView = FindViewById<TextView> (Resource.Id.titleView);
             _iconView = FindViewById<ImageView> (Resource.Id.iconView);
-            // The text read from attributes is stored but never put into the title view here; only
-            // the Text setter shows it.
+            // The text read from attributes is stored and put into the title view here; the Text
+            // setter updates it later.
+            _titleView.Text = _text;
             _iconView.SetImageResource (_iconResource);
         }
 
