@@ -105,15 +105,21 @@ namespace PELVARA.App.Droid.Framework.Views.Travel
                     if (string.IsNullOrEmpty(line.GetLineBackgroundColorCode().ShadowColor))
                     {
                         iconBackground.SetImageDrawable (ContextCompat.GetDrawable(context, Resource.Drawable.white_circle_no_border));
-                        // This parses the fill colour again without the fallback used above.
-                        iconBackground.SetColorFilter(Color.ParseColor(line.GetLineBackgroundColorCode().FillColor));
+                        // This reuses the fill colour parsed above, including its fallback.
+                        iconBackground.SetColorFilter(backgroundColor);
                     }    
                     else
                     {
 
-                        var drawable = (GradientDrawable)ContextCompat.GetDrawable (context, Resource.Drawable.white_circle_border);
+                        var drawable = (GradientDrawable)ContextCompat.GetDrawable (context, Resource.Drawable.white_circle_border).Mutate();
                         // A shadow colour becomes a 2-pixel outline around the circle.
-                        drawable.SetStroke (2, Color.ParseColor(line.GetLineBackgroundColorCode().ShadowColor));
+                        try
+                        {
+                            drawable.SetStroke (2, Color.ParseColor(line.GetLineBackgroundColorCode().ShadowColor));
+                        }
+                        catch (IllegalArgumentException)
+                        {
+                        }
                         drawable.SetColor (Android.Content.Res.ColorStateList.ValueOf (backgroundColor));
 
                         iconBackground.SetImageDrawable (drawable);
