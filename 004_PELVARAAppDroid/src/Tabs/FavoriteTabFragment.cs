@@ -70,8 +70,8 @@ namespace PELVARA.App.Droid.Tabs
 
             LoadFavorites();
 
-            // Subscribes to the singleton helper without ever unsubscribing in this class, so each
-            // created view adds another handler.
+            // Subscribes to the singleton helper; the handler is removed again when the view is
+            // destroyed.
             FavoriteHelper.Instance.ContentUpdatedEventHandler += OnFavoritesUpdated;
 
             return root;
@@ -124,6 +124,12 @@ namespace PELVARA.App.Droid.Tabs
         {
             base.OnStop();
             this._adapter.ViewActive = false;
+        }
+
+        public override void OnDestroyView()
+        {
+            FavoriteHelper.Instance.ContentUpdatedEventHandler -= OnFavoritesUpdated;
+            base.OnDestroyView();
         }
     }
 }
