@@ -82,7 +82,7 @@ namespace PELVARA.App.Droid.Tabs
             // Both tasks are started without awaiting, so the buttons update right away.
             RealtimeMapHelper.Instance.UnsubscribeFromAllJourneysAsync().FireAndForgetSafeAsync(typeof(TravelTabFragment));
             ClearMapAndJourney().FireAndForgetSafeAsync(typeof(TravelTabFragment));
-            View.AnnounceForAccessibility(Strings.accessibilitySavedJourneyClosed);
+            View?.AnnounceForAccessibility(Strings.accessibilitySavedJourneyClosed);
             SetSearchOrShowSavedJourney();
         }
 
@@ -196,6 +196,8 @@ namespace PELVARA.App.Droid.Tabs
             // Cleared so later realtime data or load calls skip the destroyed map.
             _mapHolder = null;
             _showSavedJourneyButton?.DestroyTimer();
+            JourneyHelper.Instance.JourneySearchSaveEventHandler -= OnJourneySaved;
+            JourneyHelper.Instance.ExpirationTimerElapsedEventHandler -= OnSavedJourneyClosedOrExpired;
             
             base.OnDestroy();
         }
