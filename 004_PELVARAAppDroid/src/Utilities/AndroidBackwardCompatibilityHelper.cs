@@ -18,7 +18,7 @@ public static class AndroidBackwardCompatibilityHelper
         // creation throws.
         if (OperatingSystem.IsAndroidVersionAtLeast(31))
         {
-            pendingIntent = PendingIntent.GetActivity(global::Android.App.Application.Context, requestCode, intent, PendingIntentFlags.Mutable);
+            pendingIntent = PendingIntent.GetActivity(global::Android.App.Application.Context, requestCode, intent, PendingIntentFlags.Mutable | PendingIntentFlags.UpdateCurrent);
         }
         else
         {
