@@ -56,8 +56,9 @@ public class AttestationService : Java.Lang.Object, IOnSuccessListener, IOnFailu
         catch (Exception ex)
         {
             // On failure the method returns without requesting a token, so the handler's
-            // completion source is never completed by this path.
+            // completion source is failed here.
             DiagnosticManager.Instance.SendException(typeof(AttestationService), "Could not prepare IntegrityTokenProvider", ex, false);
+            attestationActionHandler.GetCompletionSource().TrySetException(ex);
             DiagnosticManager.Instance.SendEvent(new PELVARA.App.Portable.CustomEventArgs.AnalyticsEventArgs(Portable.Utilities.AnalyticsConstants.EventName.AttestationStatus));
             return;
         }
@@ -141,8 +142,8 @@ public class AttestationService : Java.Lang.Object, IOnSuccessListener, IOnFailu
                 throw new AttestException("IntegrityTokenProvider was null");
             }
 
-            // The await expression throws on a null bearer. The outer catch only reports it, so
-            // the handler's source stays incomplete.
+            // The await expression throws on a null bearer. The outer catch reports it and fails
+            // the handler's source.
             var bearerToken = await handler.GetAffectedBearer()
                 ?? throw new AttestException("Bearer token is null for attestation");
             
@@ -165,13 +166,14 @@ public class AttestationService : Java.Lang.Object, IOnSuccessListener, IOnFailu
                 _ = await task;
 
                 // Waits at most 30 seconds for the handler to finish. A timeout or a handler
-                // exception is caught and only reported.
+                // exception is caught and reported.
                 await taskCompletionSource.Task.WaitAsync(TimeSpan.FromSeconds(30));
             }
         }
         catch (Exception ex)
         {
             DiagnosticManager.Instance.SendException(typeof(AttestationService), "Exception during itegrity token request", ex, false);
+            taskCompletionSource.TrySetException(ex);
         }
     }
 }
