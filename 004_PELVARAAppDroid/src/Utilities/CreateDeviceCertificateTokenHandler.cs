@@ -98,6 +98,13 @@ public class CreateDeviceCertificateTokenHandler : AbstractCreateDeviceCertifica
         DiagnosticManager.Instance.SendException(typeof(CreateDeviceCertificateTokenHandler), "Failure on itegrity token", new ItegrationTokenFailureException("Failure on itegrity token", ex), false);
         // The bearer is fetched after the source has already failed, so a fault here happens after
         // the waiting caller has been released.
-        FireAndForget.FireAndForgetSafeAsync(AttestationsOperations.ReportAttestationErrorCounter(await GetAffectedBearer(), ex.Message), typeof(CreateDeviceCertificateTokenHandler));
+        try
+        {
+            FireAndForget.FireAndForgetSafeAsync(AttestationsOperations.ReportAttestationErrorCounter(await GetAffectedBearer(), ex.Message), typeof(CreateDeviceCertificateTokenHandler));
+        }
+        catch (System.Exception bearerEx)
+        {
+            DiagnosticManager.Instance.SendException(typeof(CreateDeviceCertificateTokenHandler), "Failure on itegrity token", new ItegrationTokenFailureException("Failure on itegrity token", bearerEx), false);
+        }
     }
 }
