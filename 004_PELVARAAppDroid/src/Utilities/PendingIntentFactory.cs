@@ -18,7 +18,7 @@ namespace PELVARA.App.Droid.Utilities
             // one is needed here for remote input.
             if (Build.VERSION.SdkInt >= BuildVersionCodes.S)
             {
-                resultPendingIntent = PendingIntent.GetActivity(global::Android.App.Application.Context, requestCode, intent, PendingIntentFlags.Mutable);
+                resultPendingIntent = PendingIntent.GetActivity(global::Android.App.Application.Context, requestCode, intent, PendingIntentFlags.Mutable | PendingIntentFlags.UpdateCurrent);
             }
             else
             {
