@@ -83,7 +83,14 @@ internal class RefreshDeviceCertificateTokenHandler : AbstractRefreshDeviceCerti
         _taskCompletionSource.TrySetException(ex);
         DiagnosticManager.Instance.SendEvent(AnalyticsBuilder.Events.AttestationStatus(AttestationAction.Verification, State.Failure));
         DiagnosticManager.Instance.SendException(typeof(RefreshDeviceCertificateTokenHandler), "Failure on itegrity token", new ItegrationTokenFailureException("Failure on itegrity token", ex), false);
-        FireAndForget.FireAndForgetSafeAsync(AttestationsOperations.ReportAttestationErrorCounter(await GetAffectedBearer(), ex.Message), typeof(RefreshDeviceCertificateTokenHandler));
+        try
+        {
+            FireAndForget.FireAndForgetSafeAsync(AttestationsOperations.ReportAttestationErrorCounter(await GetAffectedBearer(), ex.Message), typeof(RefreshDeviceCertificateTokenHandler));
+        }
+        catch (System.Exception bearerEx)
+        {
+            DiagnosticManager.Instance.SendException(typeof(RefreshDeviceCertificateTokenHandler), "Failure on itegrity token", new ItegrationTokenFailureException("Failure on itegrity token", bearerEx), false);
+        }
     }
 
     /// <summary>
