@@ -49,8 +49,8 @@ namespace PELVARA.App.Portable.Business.Entities
             };
             // The converted scopes and links get no DeviationId here, so it must be set before
             // they are saved.
-            c.Scopes = json?.Scopes.Select(s => (DeviationScope)s).ToList() ?? new List<DeviationScope>();
-            c.Links = json?.Links.Select(s => (DeviationLink)s).ToList() ?? new List<DeviationLink>();
+            c.Scopes = json.Scopes?.Select(s => (DeviationScope)s).ToList() ?? new List<DeviationScope>();
+            c.Links = json.Links?.Select(s => (DeviationLink)s).ToList() ?? new List<DeviationLink>();
             return c;
         }
     }
