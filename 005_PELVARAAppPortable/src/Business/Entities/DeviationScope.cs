@@ -40,8 +40,8 @@ namespace PELVARA.App.Portable.Business.Entities
             };
             // The conversion covers the whole tree, so stops and lines come back already
             // converted.
-            c.Stops = json?.Stops.Select(s => (DeviationScopeStop)s).ToList() ?? new List<DeviationScopeStop>();
-            c.Lines = json?.Lines.Select(l => (DeviationScopeLine)l).ToList() ?? new List<DeviationScopeLine>();
+            c.Stops = json?.Stops?.Select(s => (DeviationScopeStop)s).ToList() ?? new List<DeviationScopeStop>();
+            c.Lines = json?.Lines?.Select(l => (DeviationScopeLine)l).ToList() ?? new List<DeviationScopeLine>();
             return c;
         }
     }
