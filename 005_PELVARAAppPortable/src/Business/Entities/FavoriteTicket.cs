@@ -90,13 +90,16 @@ namespace PELVARA.App.Portable.Business.Entities
             }
         }
         /// <summary>
-        /// Only categories present in both lists are compared, by traveller count. The inner loop
+        /// Both lists must hold the same categories, compared by traveller count. The inner loop
         /// stops at the first entry with the same category id.
         /// </summary>
         private bool AllTravellersFoundWithSameValue(IList<FavoriteTicketSelectedTraveller> otherTravellers)
         {
+            if (SelectedTravellerCategories.Count != otherTravellers.Count)
+                return false;
             foreach (var t in SelectedTravellerCategories)
             {
+                var found = false;
                 foreach (var item in otherTravellers)
                 {
                     if (t.TravellerCategoryId == item.TravellerCategoryId)
@@ -105,21 +108,27 @@ namespace PELVARA.App.Portable.Business.Entities
                         {
                             return false;
                         }
+                        found = true;
                         break;
                     }
                 }
+                if (!found)
+                    return false;
             }
             return true;
         }
 
         /// <summary>
-        /// Only addons present in both lists are compared, by Value. The inner loop stops at the
+        /// Both lists must hold the same addons, compared by Value. The inner loop stops at the
         /// first entry with the same Id.
         /// </summary>
         private bool AllAddonsAreFoundAndWithSameValue(IList<Addon> otherAddons)
         {
+            if (TicketAddons.Count != otherAddons.Count)
+                return false;
             foreach (var t in TicketAddons)
             {
+                var found = false;
                 foreach (var item in otherAddons)
                 {
                     if (t.Id == item.Id)
@@ -128,9 +137,12 @@ namespace PELVARA.App.Portable.Business.Entities
                         {
                             return false;
                         }
+                        found = true;
                         break;
                     }
                 }
+                if (!found)
+                    return false;
             }
             return true;
         }
