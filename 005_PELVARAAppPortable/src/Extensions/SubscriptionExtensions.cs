@@ -28,7 +28,7 @@ namespace PELVARA.App.Portable.Extensions
 
         static string GetValidityString(IEnumerable<ZonePresentation> zonePresentations, double validityInSeconds, IEnumerable<string> travellerCategoryName)
         {
-            var zones = string.Join(", ", zonePresentations?.Select(z => z.ZoneName));
+            var zones = string.Join(", ", zonePresentations?.Select(z => z.ZoneName) ?? Enumerable.Empty<string>());
             var validity = validityInSeconds.SecondsToDaysOrHoursOrMinutes();
             var types = string.Join(", ", travellerCategoryName);
             // Result reads as "zones, validity, travellers", e.g. "Zone 1, Zone 2, 30 days,
