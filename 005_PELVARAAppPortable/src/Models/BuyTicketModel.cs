@@ -24,6 +24,7 @@ namespace PELVARA.App.Portable.Models
         public event EventHandler RequestProductErrorEventHandler = (b, c) => { };
         private bool _activateNow = true;
         private DateTime? _startOfValidity;
+        private int _priceRequestId;
 
         public List<TravellerItemModel> TravellerCategories { get; private set; }
         public IEnumerable<ZonePresentationV2> ZonePresentations { get; private set; }
@@ -220,6 +221,7 @@ namespace PELVARA.App.Portable.Models
         /// </summary>
         private async Task UpdateOffersAndPrice()
         {
+            int requestId = System.Threading.Interlocked.Increment(ref _priceRequestId);
             try
             {
                 IsLoadingPrice = true;
@@ -236,6 +238,10 @@ namespace PELVARA.App.Portable.Models
                 if (IsLoadingPrice)
                 {
                     ProductOffersResponse res = await BellaTicketHelper.Instance.GetProductOffers(SelectedPaymentMethod, TravellerCategories, ProductCategory, ZonePresentations.Select(x => x.ZoneId), TicketAddons.ToList()).ConfigureAwait(false);
+                    if (requestId != System.Threading.Volatile.Read(ref _priceRequestId))
+                    {
+                        return;
+                    }
                     TotalPrice = res.TotalAmount100;
                     OffersIds = res.ProductOffers.Select(t => t.Id).ToList();
                     Description = GenerateDescriptionString(res);
@@ -257,8 +263,11 @@ namespace PELVARA.App.Portable.Models
             {
                 // Always re-evaluates validity, so a failed request leaves the model invalid
                 // because price and offers were cleared beforehand.
-                IsLoadingPrice = false;
-                CheckIsBuyStateValid();
+                if (requestId == System.Threading.Volatile.Read(ref _priceRequestId))
+                {
+                    IsLoadingPrice = false;
+                    CheckIsBuyStateValid();
+                }
             }
         }
 
