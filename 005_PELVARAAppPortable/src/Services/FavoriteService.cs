@@ -88,8 +88,8 @@ public class FavoriteService
 			else
 				favoritesNotFound.Add(favorite);
 		}
-		// If enrichment throws, the favorites without cached data are left out of the returned
-		// list and no event is raised.
+		// If enrichment throws, the favorites without cached data are returned without auxiliary
+		// info and no event is raised.
 		if (favoritesNotFound.Count != 0)
 		{
 			try
@@ -98,8 +98,11 @@ public class FavoriteService
 				favoritesWithRealTime.AddRange(favoritesNotFound);
 				ContentUpdatedEventHandler?.Invoke(this, new DataFetchEventArgs<IList<Favorite>>(DataFetchedState.Succeded, DataSource.Backend, favoritesWithRealTime));
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				favoritesWithRealTime.AddRange(favoritesNotFound);
+				DiagnosticManager.Instance.SendException(typeof(FavoriteService), "Could not populate favorites with auxiliary info", e, false,
+					nameof(GetFavoritesWithAuxiliaryInfoAsync));
 			}
 		}
 
