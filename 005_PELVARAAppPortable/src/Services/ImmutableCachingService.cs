@@ -17,9 +17,8 @@ public class ImmutableCachingService : CachingService
 
 	public override Task<T> GetAsync<T>(string key)
 	{
-		// The Task itself goes through Clone, not its result. Whether the value inside is copied
-		// depends on how JsonHelper handles a Task.
-		return Clone(base.GetAsync<T>(key));
+		// The result of the Task goes through Clone once it completes.
+		return CloneAsync(base.GetAsync<T>(key));
 	}
 
 	public override T GetOrAdd<T>(string key, Func<ICacheEntry, T> addItemFactory)
@@ -34,29 +33,36 @@ public class ImmutableCachingService : CachingService
 
 	public override Task<T> GetOrAddAsync<T>(string key, Func<ICacheEntry, Task<T>> addItemFactory)
 	{
-		return Clone(base.GetOrAddAsync(key, addItemFactory));
+		return CloneAsync(base.GetOrAddAsync(key, addItemFactory));
 	}
 
 	public override Task<T> GetOrAddAsync<T>(string key, Func<ICacheEntry, Task<T>> addItemFactory,
 		MemoryCacheEntryOptions policy)
 	{
-		return Clone(base.GetOrAddAsync<T>(key, addItemFactory, policy));
+		return CloneAsync(base.GetOrAddAsync<T>(key, addItemFactory, policy));
 	}
 
 	public override bool TryGetValue<T>(string key, out T value)
 	{
-		// Only the bool result goes through Clone. The out value is the cached instance itself.
-		return Clone(base.TryGetValue(key, out value));
+		// The out value goes through Clone, so it is a copy of the cached instance.
+		var found = base.TryGetValue(key, out value);
+		value = Clone(value);
+		return found;
 	}
 
 	protected override Task<T> GetValueFromAsyncLazy<T>(object item, out bool valueHasChangedType)
 	{
-		return Clone(base.GetValueFromAsyncLazy<T>(item, out valueHasChangedType));
+		return CloneAsync(base.GetValueFromAsyncLazy<T>(item, out valueHasChangedType));
 	}
 
 	protected override T GetValueFromLazy<T>(object item, out bool valueHasChangedType)
 	{
 		return Clone(base.GetValueFromLazy<T>(item, out valueHasChangedType));
+	}
+
+	private static async Task<T> CloneAsync<T>(Task<T> task)
+	{
+		return Clone(await task);
 	}
 
 	private static T Clone<T>(T source)
