@@ -215,6 +215,8 @@ public class SavedJourneyService
         {
             // AutoReset is false, so expiration fires once. An interval of zero or less throws and
             // is only logged.
+            _expirationTimer?.Stop();
+            _expirationTimer?.Dispose();
             _expirationTimer = new Timer
             {
                 Interval = interval,
