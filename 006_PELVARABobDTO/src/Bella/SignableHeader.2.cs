@@ -58,10 +58,9 @@ namespace PELVARA.Bob.DTO.Bella
 
                 return AppVersionFromString(value);
             }
-            // Add throws if the key is already present, so this setter works once per instance,
-            // unlike DeviceId and Salt, which overwrite. A null array throws inside string.Join.
+            // Assigning overwrites any existing value, like DeviceId and Salt. A null array throws inside string.Join.
             // Bytes are joined as decimals, so {2, 3, 4} is stored as "2.3.4".
-            set => Metadata.Add(KeyAppVersion, string.Join(".", value));
+            set => Metadata[KeyAppVersion] = string.Join(".", value);
         }
 
         /// <summary>
@@ -73,8 +72,8 @@ namespace PELVARA.Bob.DTO.Bella
             // long.Parse throws on a non-numeric stored value. An absent key yields 0, which fails
             // Validate.
             get => Metadata.TryGetValue(KeyIssuedAt, out string value) ? long.Parse(value) : 0;
-            // Add throws on a second assignment, so IssuedAt can be set only once per instance.
-            set => Metadata.Add(KeyIssuedAt, value.ToString());
+            // Assigning overwrites any existing value, so IssuedAt can be set again.
+            set => Metadata[KeyIssuedAt] = value.ToString();
         }
 
         public static byte[] AppVersionFromString(string str)
