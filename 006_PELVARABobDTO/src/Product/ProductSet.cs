@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 
 namespace PELVARA.Bob.DTO.Product
 {
+    [DataContract]
     public class ProductSet
     {
         [DataMember(Name = "travellerCategory")]
