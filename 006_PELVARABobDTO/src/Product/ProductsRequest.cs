@@ -13,7 +13,6 @@ namespace PELVARA.Bob.DTO.Product
     [DataContract]
     public class ProductsRequest
     {
-        [EnumDataType(typeof(Zone))]
         [DataMember(Name = "zones")]
         [JsonPropertyName("zones")]
         public IList<Zone> Zones { get; set; }
