@@ -14,9 +14,9 @@ namespace PELVARA.Bob.DTO.Product
     public class TicketTypeRequest
     {
         /// <summary>
-        /// EnumDataType is applied to a list here, and a list is not an enum value.
+        /// Each zone in the list must be a defined Zone value.
         /// </summary>
-        [EnumDataType(typeof(Zone))]
+        [DefinedZones]
         [DataMember(Name = "zones")]
         [JsonPropertyName("zones")]
         public IList<Zone> Zones { get; set; }
@@ -25,5 +25,20 @@ namespace PELVARA.Bob.DTO.Product
         [DataMember(Name = "productCategory")]
         [JsonPropertyName("productCategory")]
         public ProductCategory ProductCategory { get; set; }
+
+        private sealed class DefinedZonesAttribute : ValidationAttribute
+        {
+            public override bool IsValid(object value)
+            {
+                if (!(value is IEnumerable<Zone> zones))
+                    return value == null;
+                foreach (var zone in zones)
+                {
+                    if (!System.Enum.IsDefined(typeof(Zone), zone))
+                        return false;
+                }
+                return true;
+            }
+        }
     }
 }
