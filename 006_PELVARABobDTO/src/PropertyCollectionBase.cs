@@ -16,14 +16,13 @@ namespace PELVARA.Bob.DTO
         public IDictionary<string, string> PropertyDictionary { get; set; }
 
         /// <summary>
-        /// A null dictionary returns null even when a defaultValue is given; only a missing key
-        /// returns defaultValue.
+        /// A null dictionary or a missing key returns defaultValue.
         /// </summary>
         public virtual string GetValue(string propertyName, string defaultValue = null)
         {
             if (PropertyDictionary == null)
             {
-                return null;
+                return defaultValue;
             }
             // The lookup is case-sensitive or not depending on the dictionary instance that was
             // assigned.
@@ -35,13 +34,13 @@ namespace PELVARA.Bob.DTO
         }
 
         /// <summary>
-        /// A null dictionary returns default(T), for example 0 for int, and ignores defaultValue.
+        /// A null dictionary or a missing key returns defaultValue.
         /// </summary>
         public virtual T GetValue<T>(string propertyName, T defaultValue)
         {
             if (PropertyDictionary == null)
             {
-                return default;
+                return defaultValue;
             }
             if (!PropertyDictionary.ContainsKey(propertyName))
             {
