@@ -261,6 +261,7 @@ namespace PELVARA.Bob.DTO.Ticket
 		public int CustomerUserId { get => CustomerId; set { CustomerId = value; } }
 	}
 
+	[DataContract]
 	public class TransferTicketResponse
 	{
 		[DataMember(Name = "result"), JsonPropertyName("result")]
