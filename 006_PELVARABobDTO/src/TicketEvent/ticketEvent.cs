@@ -23,6 +23,10 @@ namespace PELVARA.Bob.DTO.TicketEvent
             this.Alt = alt;
         }
 
+        public GeoPos()
+        {
+        }
+
         [DataMember(Name = "lat"), System.Text.Json.Serialization.JsonPropertyName("lat")]
         public double? Lat { get; set; }
 
