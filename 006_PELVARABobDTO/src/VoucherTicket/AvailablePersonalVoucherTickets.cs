@@ -28,11 +28,12 @@ namespace PELVARA.Bob.DTO.VoucherTicket
         public DateTime ValidTo { get; set; }
 
         /// <summary>
-        /// This is a public field, not a property; System.Text.Json skips fields unless field
-        /// inclusion is turned on, while DataContractSerializer does serialize it.
+        /// This is a public field, not a property; JsonInclude makes System.Text.Json serialize
+        /// it, and DataContractSerializer does serialize it.
         /// </summary>
         [DataMember(Name = "nrAllowedTravellers")]
         [JsonPropertyName("nrAllowedTravellers")]
+        [JsonInclude]
         public Dictionary<TravellerCategory, int> NrAllowedTravellers;
 
         [DataMember(Name = "zones")]
