@@ -199,12 +199,16 @@ namespace PELVARA.App.Droid.Utilities.Custom
             // Without one, a plain fill colour is used.
             if (!string.IsNullOrEmpty(_lineColors.ShadowColor))
             {
-                // Unlike the fill colour, an invalid shadow colour is not caught and will throw.
-                shadowColor = Color.ParseColor(_lineColors.ShadowColor);
+                // Like the fill colour, an invalid shadow colour falls back to black.
+                try
+                {
+                    shadowColor = Color.ParseColor(_lineColors.ShadowColor);
+                }
+                catch(Java.Lang.IllegalArgumentException) { }
 
                 // The drawable comes from the current activity, not from this view's context, so
                 // an activity must be current at this point.
-                LayerDrawable layer = (LayerDrawable)Platform.CurrentActivity.GetDrawable(Resource.Drawable.line_background);
+                LayerDrawable layer = (LayerDrawable)Platform.CurrentActivity.GetDrawable(Resource.Drawable.line_background).Mutate();
 
                 GradientDrawable shadowShape = (GradientDrawable)layer.FindDrawableByLayerId(Resource.Id.shadowline);
                 GradientDrawable fillShape = (GradientDrawable)layer.FindDrawableByLayerId(Resource.Id.fillline);
