@@ -16,10 +16,9 @@ namespace PELVARA.Api.DTO.Ticket
     {
         public TicketTypeV2()
         {
-            // Starts as fixed-size arrays, so calling Add on these IList properties throws until a
-            // real list is assigned.
-            PriceClasses = Array.Empty<PriceClassV2>();
-            Zones = Array.Empty<ZoneV2>();
+            // PriceClasses and Zones both start as growable lists.
+            PriceClasses = new List<PriceClassV2>();
+            Zones = new List<ZoneV2>();
         }
 
         [DataMember(Name = "code")]
