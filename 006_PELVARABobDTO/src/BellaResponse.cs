@@ -55,14 +55,14 @@ namespace PELVARA.Bob.DTO
         public string FriendlyErrorMessage { get; set; }
 
         /// <summary>
-        /// ErrorPopup has no DataContract attribute, so DataContractSerializer ignores its
-        /// DataMember attributes and treats it by its public members instead.
+        /// ErrorPopup is a DataContract, so DataContractSerializer uses its DataMember names.
         /// </summary>
         [DataMember(Name = "errorPopup")]
         [JsonPropertyName("errorPopup")]
         public ErrorPopup ErrorPopup { get; set; }
     }
 
+    [DataContract]
     public class ErrorPopup
     {
         [DataMember(Name = "message")]

@@ -434,6 +434,7 @@ namespace PELVARA.Bob.DTO.BellaProduct
     /// <summary>
     /// Request Model for scheduling a Fare Setup.
     /// </summary>
+    [DataContract]
     public class ScheduleFareSetupRequest
     {
         /// <summary>
