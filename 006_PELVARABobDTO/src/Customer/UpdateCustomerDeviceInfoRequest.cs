@@ -8,11 +8,11 @@ namespace PELVARA.Bob.DTO.Customer
     public class UpdateCustomerDeviceInfoRequest : IWithCustomerUserId
     {
         /// <summary>
-        /// This is a public field, not a property. System.Text.Json skips fields by default, so
-        /// check the serializer options before relying on it.
+        /// This is a public field, not a property; JsonInclude makes System.Text.Json serialize it.
         /// </summary>
         [DataMember(Name = "customerDeviceInfo")]
         [JsonPropertyName("customerDeviceInfo")]
+        [JsonInclude]
         public CustomerDeviceInfo CustomerDeviceInfo;
 
         /// <summary>
