@@ -4,6 +4,7 @@ using PELVARA.Bob.DTO.ProductDefinitions;
 using System.Text.Json.Serialization;
 #else
 using Newtonsoft.Json;
+using JsonPropertyName = Newtonsoft.Json.JsonPropertyAttribute;
 #endif
 using System.Collections.Generic;
 
@@ -29,6 +30,10 @@ namespace PELVARA.Bob.DTO.Product
             Type = type;
             Value = price;
             BellaTicketOfferIds = bellaTicketOfferIds;
+        }
+
+        public Price()
+        {
         }
     }
 }

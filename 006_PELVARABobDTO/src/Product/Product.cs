@@ -4,6 +4,7 @@ using System.Text.Json.Serialization;
 using PELVARA.Bob.DTO.Bella;
 #else
 using Newtonsoft.Json;
+using JsonPropertyName = Newtonsoft.Json.JsonPropertyAttribute;
 #endif
 using System;
 using System.Collections.Generic;

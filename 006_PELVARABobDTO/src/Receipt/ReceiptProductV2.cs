@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 #else
 using Newtonsoft.Json;
+using JsonPropertyName = Newtonsoft.Json.JsonPropertyAttribute;
 #endif
 
 namespace PELVARA.Bob.DTO.Receipt

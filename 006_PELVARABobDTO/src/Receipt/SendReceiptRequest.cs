@@ -5,6 +5,7 @@ using PELVARA.Bob.DTO.ModelValidation;
 using System.Text.Json.Serialization;
 #else
 using Newtonsoft.Json;
+using JsonPropertyName = Newtonsoft.Json.JsonPropertyAttribute;
 #endif
 
 namespace PELVARA.Bob.DTO.Receipt
