@@ -126,10 +126,9 @@ namespace PELVARA.App.Droid.Cards
                 return;
             }
 
-            // Looks the item up by id among the loaded presentations; the cast yields null for
-            // entries that are not preset products, which the Product branch relies on not
-            // happening.
-            var predefinedProduct = _predefinedPresentations.FirstOrDefault(t => t.Id == e.Id) as Portable.Business.Entities.PredefinedProduct;
+            // Looks the item up by id among the loaded presentations that are preset products, so
+            // another kind of entry with the same id is passed over.
+            var predefinedProduct = _predefinedPresentations.FirstOrDefault(t => t.Id == e.Id && t is Portable.Business.Entities.PredefinedProduct) as Portable.Business.Entities.PredefinedProduct;
 
             if (e.Type == Bob.DTO.PredefinedProduct.PredefinedType.Popular)
             {
