@@ -107,17 +107,24 @@ namespace PELVARA.App.Droid.Cards
 
         private async void ConfirmButtonClick(object sender, EventArgs e)
         {
-            // The loader is hidden only after the sync completes. A sync that throws would leave
-            // it showing.
+            // The loader is hidden once the sync completes or throws.
             NavigationManager.ShowLoaderModal(Strings.VoucherLoadingTitle, string.Empty);
 
-            if (_hospitalJourney)
+            try
             {
-                await BellaTicketHelper.Instance.SyncTicketsForHospital(_ssNumberNormalized);
+                if (_hospitalJourney)
+                {
+                    await BellaTicketHelper.Instance.SyncTicketsForHospital(_ssNumberNormalized);
+                }
+                else
+                {
+                    await BellaTicketHelper.Instance.SyncTicketsForVoucher(_editbox.Text);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                await BellaTicketHelper.Instance.SyncTicketsForVoucher(_editbox.Text);
+                AnalyticsHelper.Instance.SendException(typeof(RedeemVoucherCardFragment), "Redeeming voucher failed", ex, false);
+                NavigationManager.ShowErrorModal();
             }
 
             NavigationManager.HideLoaderModal();
