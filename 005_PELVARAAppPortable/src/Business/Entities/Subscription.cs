@@ -35,7 +35,7 @@ namespace PELVARA.App.Portable.Business.Entities
                 CanceledDate = subscription.EndDate,
                 Paymethod = (Paymethod)subscription.Paymethod!,
                 CustomerCreditCard = (CustomerCreditCard)subscription.CustomerCreditCard!,
-                Zones = subscription.Zones.Select(x => (ZonePresentation)x).ToList(),
+                Zones = subscription.Zones?.Select(x => (ZonePresentation)x).ToList(),
                 Travellers = subscription.Travellers.Select(x => (TravellerPresentation)x).ToList(),
                 CorrelationId = subscription.CorrelationId!
             };
