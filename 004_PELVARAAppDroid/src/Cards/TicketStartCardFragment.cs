@@ -142,7 +142,7 @@ namespace PELVARA.App.Droid.Cards
                             predefinedProduct.BuyableProductCategories,
                             predefinedProduct.Zones,
                             _trafficTypeIds,
-                            Portable.Business.Enums.DisableTicketSave.IficationLevel));
+                            Portable.Business.Enums.DisableTicketSave.PopularTicket));
                     }
                     else
                     {
@@ -151,7 +151,7 @@ namespace PELVARA.App.Droid.Cards
                         predefinedProduct.Zones,
                         _trafficTypeIds,
                         true,
-                        Portable.Business.Enums.DisableTicketSave.IficationLevel));
+                        Portable.Business.Enums.DisableTicketSave.PopularTicket));
                     }
                 }
                 catch (Exception)

@@ -11,7 +11,7 @@ namespace PELVARA.App.Portable.Business.Enums
         Yes,
         TripPlanner,
         CallTrip = TripPlanner,
-        IficationLevel = Yes,
+        PopularTicket = Yes,
         PredefinedHillerod = Yes
     }
 }
