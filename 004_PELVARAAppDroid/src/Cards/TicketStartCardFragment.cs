@@ -56,9 +56,8 @@ namespace PELVARA.App.Droid.Cards
         {
             _view = inflater.Inflate(Resource.Layout.choose_ticket, container, false);
 
-            // The load runs without being awaited, so the adapter below is built from the empty
-            // list set in the field initialiser; replacing the field later does not hand the new
-            // list to that adapter.
+            // The load runs without being awaited, so the adapter below may be built from the empty
+            // list set in the field initialiser; the load hands the loaded list to that adapter.
             GetPredefinedTicketsAsync().FireAndForgetSafeAsync(typeof(PickJourneyCardFragment));
             SetUpPredefinedTicketsAdapter();
 
