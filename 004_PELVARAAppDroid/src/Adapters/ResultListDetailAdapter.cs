@@ -154,9 +154,9 @@ namespace PELVARA.App.Droid.Adapters
             View lineConnectionPointBottom = view.FindViewById<View>(Resource.Id.lineConnectionPointBottom);
             ImageView lineIcon = view.FindViewById<ImageView>(Resource.Id.line_icon);
 
-            // Despite the name, this starts as black and stays black when FillColor cannot be
+            // The line's fill colour starts as black and stays black when FillColor cannot be
             // parsed. The same fallback is then used for connectors, circle, icon and notes.
-            Color white = Color.Black;
+            Color lineFillColor = Color.Black;
             Color shadowColor = Color.Black;
 
             // One drawable is shared by the four connector views and by any layered note
@@ -177,7 +177,7 @@ namespace PELVARA.App.Droid.Adapters
             {
                 try
                 {
-                    white = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().FillColor);
+                    lineFillColor = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().FillColor);
                 }
                 catch (Java.Lang.IllegalArgumentException)
                 {
@@ -202,30 +202,30 @@ namespace PELVARA.App.Droid.Adapters
                     var front = (GradientDrawable)drawable.FindDrawableByLayerId(Resource.Id.frontView);
 
                     back.SetColor(shadowColor);
-                    front.SetColor(white);
+                    front.SetColor(lineFillColor);
                     lineConnectionTop.Background = drawable;
                     lineConnectionBottom.Background = drawable;
                     lineConnectionPointTop.Background = drawable;
                     lineConnectionPointBottom.Background = drawable;
-                    ViewCompat.SetBackgroundTintList(lineIcon, ColorStateList.ValueOf(white));
+                    ViewCompat.SetBackgroundTintList(lineIcon, ColorStateList.ValueOf(lineFillColor));
 
                     var semiCircleDrawableBackground =
                         (GradientDrawable)ContextCompat.GetDrawable(Platform.AppContext,
                             Resource.Drawable.has_pointsonroute_backgound);
                     semiCircleDrawableBackground.SetStroke(2, Color.Black);
-                    semiCircleDrawableBackground.SetColor(ColorStateList.ValueOf(white));
+                    semiCircleDrawableBackground.SetColor(ColorStateList.ValueOf(lineFillColor));
                     circle.SetBackgroundDrawable(semiCircleDrawableBackground);
                 }
                 else
                 {
                     _type = RoutLinkType.FillColor;
 
-                    lineConnectionTop.SetBackgroundColor(white);
-                    lineConnectionBottom.SetBackgroundColor(white);
-                    lineConnectionPointTop.SetBackgroundColor(white);
-                    lineConnectionPointBottom.SetBackgroundColor(white);
-                    ViewCompat.SetBackgroundTintList(circle, ColorStateList.ValueOf(white));
-                    ViewCompat.SetBackgroundTintList(lineIcon, ColorStateList.ValueOf(white));
+                    lineConnectionTop.SetBackgroundColor(lineFillColor);
+                    lineConnectionBottom.SetBackgroundColor(lineFillColor);
+                    lineConnectionPointTop.SetBackgroundColor(lineFillColor);
+                    lineConnectionPointBottom.SetBackgroundColor(lineFillColor);
+                    ViewCompat.SetBackgroundTintList(circle, ColorStateList.ValueOf(lineFillColor));
+                    ViewCompat.SetBackgroundTintList(lineIcon, ColorStateList.ValueOf(lineFillColor));
                 }
             }
 
@@ -306,10 +306,10 @@ namespace PELVARA.App.Droid.Adapters
                             noteView.FindViewById<View>(Resource.Id.noTextLineConnection).Background = drawable;
                             break;
                         case RoutLinkType.FillColor:
-                            noteView.FindViewById<View>(Resource.Id.noTextLineConnection).SetBackgroundColor(white);
+                            noteView.FindViewById<View>(Resource.Id.noTextLineConnection).SetBackgroundColor(lineFillColor);
                             break;
                         default:
-                            noteView.FindViewById<View>(Resource.Id.noTextLineConnection).SetBackgroundColor(white);
+                            noteView.FindViewById<View>(Resource.Id.noTextLineConnection).SetBackgroundColor(lineFillColor);
                             break;
                     }
 
@@ -345,14 +345,14 @@ namespace PELVARA.App.Droid.Adapters
                 // The row's stop colours are parsed again here with the same black fallback. This
                 // block has its own drawable, so the points on the route do not share the
                 // connector drawable.
-                Color white2 = Color.Black;
-                Color shadowColor2 = Color.Black;
+                Color pointFillColor = Color.Black;
+                Color pointShadowColor = Color.Black;
 
                 LayerDrawable pointDrawable = (LayerDrawable)Platform.CurrentActivity.GetDrawable(Resource.Drawable.route_link_point_color).Mutate();
 
                 try
                 {
-                    white2 = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().FillColor);
+                    pointFillColor = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().FillColor);
                 }
                 catch (Java.Lang.IllegalArgumentException)
                 {
@@ -362,13 +362,13 @@ namespace PELVARA.App.Droid.Adapters
                 {
                     try
                     {
-                        shadowColor2 = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().ShadowColor);
+                        pointShadowColor = Color.ParseColor(routeLink.Line.GetLineBackgroundColorCode().ShadowColor);
 
                         var back = (GradientDrawable)pointDrawable.FindDrawableByLayerId(Resource.Id.shadowView);
                         var front = (GradientDrawable)pointDrawable.FindDrawableByLayerId(Resource.Id.frontView);
 
-                        back.SetColor(shadowColor2);
-                        front.SetColor(white2);
+                        back.SetColor(pointShadowColor);
+                        front.SetColor(pointFillColor);
                     }
                     catch (Java.Lang.IllegalArgumentException)
                     {
@@ -389,13 +389,13 @@ namespace PELVARA.App.Droid.Adapters
                         var semiCircleDrawableBackground =
                             (GradientDrawable)ContextCompat.GetDrawable(Platform.CurrentActivity,
                                 Resource.Drawable.has_pointsonroute_backgound).Mutate();
-                        semiCircleDrawableBackground.SetStroke(2, shadowColor2);
-                        semiCircleDrawableBackground.SetColor(white2);
+                        semiCircleDrawableBackground.SetStroke(2, pointShadowColor);
+                        semiCircleDrawableBackground.SetColor(pointFillColor);
                     }
                     else
                     {
-                        pointView.FindViewById<View>(Resource.Id.pointView2).SetBackgroundColor(white2);
-                        ViewCompat.SetBackgroundTintList(pointView.FindViewById<View>(Resource.Id.pointView), ColorStateList.ValueOf(white2));
+                        pointView.FindViewById<View>(Resource.Id.pointView2).SetBackgroundColor(pointFillColor);
+                        ViewCompat.SetBackgroundTintList(pointView.FindViewById<View>(Resource.Id.pointView), ColorStateList.ValueOf(pointFillColor));
                     }
 
                     TextView arrivalTimePoint = pointView.FindViewById<TextView>(Resource.Id.arrivalTimeText);
