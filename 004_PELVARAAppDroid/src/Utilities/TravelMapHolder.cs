@@ -673,11 +673,11 @@ namespace PELVARA.App.Droid.Utilities
                 if (mapFragment == null) return;
                 var mapHeight = Microsoft.Maui.ApplicationModel.Platform.CurrentActivity.FindViewById<MapView>(Resource.Id.mapView).Height;
                 // mapBase is the part of the screen height the map does not use. sheetClosedHeight
-                // is how much of the sheet's default open height covers the map, and mapHeigth is
+                // is how much of the sheet's default open height covers the map, and uncoveredMapHeight is
                 // the map height left over after the sheet and status bar.
                 var mapBase = Resources.DisplayMetrics.HeightPixels - mapHeight;
                 var sheetClosedHeight = Configurations.DefaultOpenHeigth - mapBase;
-                var mapHeigth = mapHeight - sheetClosedHeight - Configurations.StatusBarHeight;
+                var uncoveredMapHeight = mapHeight - sheetClosedHeight - Configurations.StatusBarHeight;
                 int distanceBetweenPoints = Convert.ToInt32(DistanceBetweenPoints(
                     latLngBounds.Northeast.Latitude, latLngBounds.Northeast.Longitude,
                     latLngBounds.Southwest.Latitude, latLngBounds.Southwest.Longitude));
@@ -693,14 +693,14 @@ namespace PELVARA.App.Droid.Utilities
                     if (keepCurrentZoom)
                         cam = CameraUpdateFactory.NewLatLngZoom(latLngBounds.Center, GoogleMap.CameraPosition.Zoom);
                     else
-                        cam = CameraUpdateFactory.NewLatLngBounds(latLngBounds, Configurations.DeviceWidth, mapHeigth, CalculateCameraFitPadding(distanceBetweenPoints, Configurations.DeviceWidth, mapHeigth));
+                        cam = CameraUpdateFactory.NewLatLngBounds(latLngBounds, Configurations.DeviceWidth, uncoveredMapHeight, CalculateCameraFitPadding(distanceBetweenPoints, Configurations.DeviceWidth, uncoveredMapHeight));
                 }
 
                 // This scroll shifts the camera so that the fitted area sits centred in the
                 // uncovered part of the map, not in the full map view.
-                CameraUpdate centerDeviceToScreen = CameraUpdateFactory.ScrollBy(0, (float)((mapHeight / 2) - (mapHeigth / 2) - Configurations.StatusBarHeight));
+                CameraUpdate centerDeviceToScreen = CameraUpdateFactory.ScrollBy(0, (float)((mapHeight / 2) - (uncoveredMapHeight / 2) - Configurations.StatusBarHeight));
 
-                var args = new[] { mapHeight, mapBase, sheetClosedHeight, mapHeigth, distanceBetweenPoints };
+                var args = new[] { mapHeight, mapBase, sheetClosedHeight, uncoveredMapHeight, distanceBetweenPoints };
 
                 try
                 {
