@@ -15,9 +15,7 @@ namespace PELVARA.App.Droid.Utilities
 
         private static string GetAndroidId()
         {
-            var _deviceId = Android.Provider.Settings.Secure.GetString(global::Android.App.Application.Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
-
-            return _deviceId;
+            return Android.Provider.Settings.Secure.GetString(global::Android.App.Application.Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
         }
 
         public static string GetDeviceId()
