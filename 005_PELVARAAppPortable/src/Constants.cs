@@ -86,10 +86,10 @@ namespace PELVARA.App.Portable
         public int CertificateExpireDaysLeftUntilRefresh { get; } = 30;
 
         // Notifications and preference keys.
-        public string NoficationTicketChannelId { get; } = "tickets";
-        public string NoficationDeviationChannelId { get; } = "deviations";
-        public int NoficationIdTicketSummary { get; } = 1000;
-        public int NoficationIdDeviationDummary { get; } = 2000;
+        public string NotificationTicketChannelId { get; } = "tickets";
+        public string NotificationDeviationChannelId { get; } = "deviations";
+        public int NotificationIdTicketSummary { get; } = 1000;
+        public int NotificationIdDeviationSummary { get; } = 2000;
         public int NotificationIdAlert { get; } = 3000;
         public string RemoteNotificationDeviceHandle { get; } = "RemoteNotificationDeviceHandle";
         public string RemoteNotificationRegistrationId { get; } = "RemoteNotificationRegistrationId";

@@ -58,7 +58,7 @@ namespace PELVARA.App.Droid.Business.PushNotifications
 
             // From API 26 on a notification needs a channel to be shown, so the existing channel is used.
             SetupDeviationNotificationChannel();
-            var builder = new NotificationCompat.Builder(Application.Context, Constants.Instance.NoficationDeviationChannelId)
+            var builder = new NotificationCompat.Builder(Application.Context, Constants.Instance.NotificationDeviationChannelId)
                 .SetContentTitle(title)
                 .SetSmallIcon(smallIconResourceId)
                 .SetContentText(message)
@@ -112,11 +112,11 @@ namespace PELVARA.App.Droid.Business.PushNotifications
                 inboxStyle.AddLine(msg);
             }
 
-            var notification = new NotificationCompat.Builder(Application.Context, Constants.Instance.NoficationDeviationChannelId)
+            var notification = new NotificationCompat.Builder(Application.Context, Constants.Instance.NotificationDeviationChannelId)
                 .SetContentTitle(title)
                 .SetSmallIcon(smallIconResourceId)
                 .SetStyle(inboxStyle)
-                .SetGroup(Constants.Instance.NoficationDeviationChannelId)
+                .SetGroup(Constants.Instance.NotificationDeviationChannelId)
                 .SetGroupSummary(true)
                 .SetAutoCancel(true)
                 .SetDefaults((int)(NotificationDefaults.Sound | NotificationDefaults.Vibrate))
@@ -125,13 +125,13 @@ namespace PELVARA.App.Droid.Business.PushNotifications
                 .Build();
 
             // The same id is used when cancelling, so there is at most one deviation notification.
-            notificationManager.Notify(Constants.Instance.NoficationIdDeviationDummary, notification);
+            notificationManager.Notify(Constants.Instance.NotificationIdDeviationSummary, notification);
         }
 
         private void RemoveDisturbanceNotification()
         {
             var notificationManager = Application.Context.GetSystemService(Context.NotificationService) as NotificationManager;
-            notificationManager.Cancel(Constants.Instance.NoficationIdDeviationDummary);
+            notificationManager.Cancel(Constants.Instance.NotificationIdDeviationSummary);
         }
 
         private void SetupDeviationNotificationChannel()
@@ -140,7 +140,7 @@ namespace PELVARA.App.Droid.Business.PushNotifications
             // Max importance makes it a heads-up alert; once a channel exists, its importance
             // cannot be changed from code.
             var channel = new NotificationChannel(
-                    Constants.Instance.NoficationDeviationChannelId,
+                    Constants.Instance.NotificationDeviationChannelId,
                     Strings.notificationDeviationChannelName,
                     NotificationImportance.Max
                 );

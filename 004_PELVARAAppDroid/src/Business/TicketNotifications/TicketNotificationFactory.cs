@@ -93,11 +93,11 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
             if (ticketTitles.Count > 1) // Only create group notification when multiple active tickets
             {
                 var summaryNotification = BuildSummaryNotification(ticketTitles, mostCurrentWhen, longestDuration);
-                notificationManager.Notify(Constants.Instance.NoficationIdTicketSummary, summaryNotification);
+                notificationManager.Notify(Constants.Instance.NotificationIdTicketSummary, summaryNotification);
             }
             else
             {
-                notificationManager.Cancel(Constants.Instance.NoficationIdTicketSummary);
+                notificationManager.Cancel(Constants.Instance.NotificationIdTicketSummary);
             }
 
             if (activeTickets.Any())
@@ -123,11 +123,11 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
         {
             var smallIconResourceId = (int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop ? ticket.ProductCategory.ToNotificationIconResource() : Resource.Drawable.ic_bussalertslim_lollipop;
 
-            var builder = new NotificationCompat.Builder(Application.Context, Constants.Instance.NoficationTicketChannelId)
+            var builder = new NotificationCompat.Builder(Application.Context, Constants.Instance.NotificationTicketChannelId)
                 .SetSmallIcon(smallIconResourceId)
                 .SetContentTitle(ticket.NotificationTitle())
                 .SetContentText(ticket.NotificationText())
-                .SetGroup(Constants.Instance.NoficationTicketChannelId)
+                .SetGroup(Constants.Instance.NotificationTicketChannelId)
                 .SetPriority(NotificationCompat.PriorityLow)
                 .SetWhen(when)
                 .SetShowWhen(false)
@@ -152,7 +152,7 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
         }
 
         /// <summary>
-        /// Inbox summary for the group; its id and request code are NoficationIdTicketSummary, kept
+        /// Inbox summary for the group; its id and request code are NotificationIdTicketSummary, kept
         /// apart from the ticket ids.
         /// </summary>
         private static Notification BuildSummaryNotification(List<string> ticketTitles, long when, long timeoutAfter)
@@ -170,11 +170,11 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
             // category icons.
             var smallIconResourceId = (int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop ? Resource.Drawable.ic_bussalerts_lollipop : Resource.Drawable.ic_bussalertslim_lollipop;
 
-            var builder = new NotificationCompat.Builder(Application.Context, Constants.Instance.NoficationTicketChannelId)
+            var builder = new NotificationCompat.Builder(Application.Context, Constants.Instance.NotificationTicketChannelId)
                 .SetContentTitle(Strings.notificationTicketSummaryTitle)
                 .SetSmallIcon(smallIconResourceId)
                 .SetStyle(inboxStyle)
-                .SetGroup(Constants.Instance.NoficationTicketChannelId)
+                .SetGroup(Constants.Instance.NotificationTicketChannelId)
                 .SetGroupSummary(true)
                 .SetPriority(NotificationCompat.PriorityLow)
                 .SetTimeoutAfter(timeoutAfter);
@@ -183,7 +183,7 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
             intent.PutExtra(Constants.Instance.ShowTicketsKey, true);
             intent.SetFlags(ActivityFlags.SingleTop |
                             ActivityFlags.ClearTop);
-            var tPendingIntent = PendingIntentFactory.CreatePendingIntent(intent, Constants.Instance.NoficationIdTicketSummary);
+            var tPendingIntent = PendingIntentFactory.CreatePendingIntent(intent, Constants.Instance.NotificationIdTicketSummary);
             builder.SetContentIntent(tPendingIntent);
 
             if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.O)
@@ -214,7 +214,7 @@ namespace PELVARA.App.Droid.Business.TicketNotifications
         private static void SetupNotifChannel()
         {
             var channel = new NotificationChannel(
-                    Constants.Instance.NoficationTicketChannelId,
+                    Constants.Instance.NotificationTicketChannelId,
                     Strings.notificationTicketChannelName,
                     NotificationImportance.Low
                 );
