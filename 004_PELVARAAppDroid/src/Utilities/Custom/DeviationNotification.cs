@@ -57,7 +57,7 @@ namespace PELVARA.App.Droid.Utilities.Custom
         /// The layout has to be inflated before UpdateView, because UpdateView writes to the views
         /// found during inflation.
         /// </summary>
-        public DeviationNotification(Context context, LineColors lineColors, Deviation deviation, bool hiddenTransporter = false) : base(context)
+        public DeviationNotification(Context context, LineColors lineColors, Deviation deviation, bool hideLine = false) : base(context)
         {
             Text = deviation.Text;
             Title = deviation.Title;
@@ -71,7 +71,7 @@ namespace PELVARA.App.Droid.Utilities.Custom
 
             // Hides the coloured line marker, for example where the line does not need to be
             // shown.
-            if (hiddenTransporter)
+            if (hideLine)
             {
                 _line.Visibility = ViewStates.Gone;
             }
