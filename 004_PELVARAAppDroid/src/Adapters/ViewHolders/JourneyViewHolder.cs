@@ -12,7 +12,7 @@ using PELVARA.App.Portable;
 using PELVARA.App.Portable.Business.Entities;
 using PELVARA.App.Portable.Extensions;
 using PELVARA.App.Portable.Formatters;
-using Activity = Microsoft.Maui.ApplicationModel.Platform;
+using Microsoft.Maui.ApplicationModel;
 using Line = PELVARA.App.Portable.Business.Entities.Line;
 using Strings = PELVARA.App.Portable.Strings;
 using Constants = PELVARA.App.Portable.Constants;
@@ -159,14 +159,14 @@ namespace PELVARA.App.Droid.Adapters.ViewHolders
         private void RenderElementsOfTravelMeans(Journey item)
         {
             // 2 dp margin on each side. Example: density 3.0 gives 6 px.
-            const int TravelModeMarginSideLeit = 2;
-            var marginTextRightSide = (int)(Activity.CurrentActivity.Resources.DisplayMetrics.Density * TravelModeMarginSideLeit);
-            _textParams.SetMargins(marginTextRightSide, 0, marginTextRightSide, 0);
+            const int TravelModeMarginDp = 2;
+            var margin = (int)(Platform.CurrentActivity.Resources.DisplayMetrics.Density * TravelModeMarginDp);
+            _textParams.SetMargins(margin, 0, margin, 0);
             _llJourneyTravelMeans.RemoveAllViews();
 
             var numberOfLinks = item.RouteLinks.Count();
 
-            var linearLayout = new Android.Widget.LinearLayout(Activity.CurrentActivity);
+            var linearLayout = new Android.Widget.LinearLayout(Platform.CurrentActivity);
             linearLayout.SetGravity(GravityFlags.CenterVertical);
             _llJourneyTravelMeans.AddView(linearLayout);
 
@@ -184,7 +184,7 @@ namespace PELVARA.App.Droid.Adapters.ViewHolders
 
                 {
                     count = 0;
-                    linearLayout = new Android.Widget.LinearLayout(Activity.CurrentActivity);
+                    linearLayout = new Android.Widget.LinearLayout(Platform.CurrentActivity);
                     linearLayout.SetGravity(GravityFlags.CenterVertical);
                     // BottomMargin is in pixels and lands on the shared _layoutParams, so it
                     // applies to icons added afterwards.
@@ -219,13 +219,13 @@ namespace PELVARA.App.Droid.Adapters.ViewHolders
 
             if (!string.IsNullOrEmpty(lineNo))
             {
-                layout.AddView(new TravelIcon(Activity.CurrentActivity, line, false));
+                layout.AddView(new TravelIcon(Platform.CurrentActivity, line, false));
             }
         }
 
         private void AddTrafficTypeDrawable(int resourceId, ref Line line, ref Android.Widget.LinearLayout layout)
         {
-            var resource = new AppCompatImageView(Activity.CurrentActivity);
+            var resource = new AppCompatImageView(Platform.CurrentActivity);
 
             if (!line.TrafficType.DrawLineNoInCircle)
             {
