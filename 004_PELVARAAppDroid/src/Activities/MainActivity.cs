@@ -215,7 +215,7 @@ namespace PELVARA.App.Droid.Activities
             NetworkService.Instance.SubscribeNetworkEvent();
 
             DeviceMetadata metadata = CustomApplication.GetDeviceMetadata();
-            CustomApplication.SetIntPreference("LastBuildVersionStarted", metadata.AppBuildNo);
+            CustomApplication.SetIntPreference(CustomApplication.LastBuildVersionStartedKey, metadata.AppBuildNo);
             BearerService.UpdateBearerMetadataAsync(metadata).ConfigureAwait(false);
 
             // Null is passed on purpose so the framework restores no saved state; a non-null

@@ -62,7 +62,7 @@ public class SplashActivity : AppCompatActivity
     {
         // Read once before the dispatch, so all three branches compare against the same stored
         // value.
-        var lastBuildStarted = CustomApplication.GetIntPreference("LastBuildVersionStarted", -1);
+        var lastBuildStarted = CustomApplication.GetIntPreference(CustomApplication.LastBuildVersionStartedKey, -1);
         Microsoft.Maui.ApplicationModel.MainThread.BeginInvokeOnMainThread(async () =>
                                                                            {
                                                                                // A stored value of zero or below, or the -1 default
@@ -82,7 +82,7 @@ public class SplashActivity : AppCompatActivity
                                                                                    intent.PutExtra(CustomApplication.IntroContinueToMainKey, true);
                                                                                    // Passes the last started build so the intro can
                                                                                    // pick out only the slides added since then.
-                                                                                   intent.PutExtra("LastBuildVersionStarted", lastBuildStarted);
+                                                                                   intent.PutExtra(Constants.Instance.LastBuildVersionStartedKey, lastBuildStarted);
                                                                                    StartActivity(intent);
                                                                                }
                                                                                else

@@ -183,7 +183,7 @@ namespace PELVARA.App.Droid.Cards {
             Intent intent = new(Intent.ActionPick, ContactsContract.CommonDataKinds.Phone.ContentUri);
             // The result comes back to the current activity, not to this fragment, and reaches
             // OnNumberPicked through the activity event subscribed in OnCreateView.
-            Platform.CurrentActivity.StartActivityForResult(intent, 101);
+            Platform.CurrentActivity.StartActivityForResult(intent, CustomApplication.ReturnChosenContactNumberRequestCode);
         }
 
         private async void OnSendConfirmed(object sender, EventArgs e) {

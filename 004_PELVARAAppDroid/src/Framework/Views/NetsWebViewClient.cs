@@ -46,7 +46,7 @@ namespace PELVARA.App.Droid.Framework.Views
                         // present; either way the navigation is consumed.
                         if (info != null)
                         {
-                            _card.StartActivityFromIntent(intent,33);
+                            _card.StartActivityFromIntent(intent,Activities.MainActivity.BankIdActivityRequestCode);
                         }
                         else if (!string.IsNullOrEmpty(fallbackUrl))
                         {
