@@ -205,11 +205,11 @@ namespace PELVARA.App.Portable.Utilities
 
         internal static async Task<T> PostAsync<T>(string uri, object? data = null, CancellationToken ct = default)
         {
-            var jsonstuff = JsonConvert.SerializeObject(data ?? string.Empty);
+            var json = JsonConvert.SerializeObject(data ?? string.Empty);
             try
             {
                 var requestMessage = new HttpRequestMessage(HttpMethod.Post, uri);
-                requestMessage.Content = new StringContent(JsonConvert.SerializeObject(data ?? string.Empty));
+                requestMessage.Content = new StringContent(json);
                 requestMessage.Content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
                 var response = await (await GetClient()).SendAsync(requestMessage, ct).ConfigureAwait(false);
