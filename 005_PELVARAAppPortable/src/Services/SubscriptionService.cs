@@ -79,8 +79,8 @@ namespace PELVARA.App.Portable.Services
         internal static Subscription? PickImportant(IList<Subscription> subscriptions)
         {
             return subscriptions
-                .Where(s => ShownStates.Contains((SubscriptionState)(int)s.State))
-                .OrderBy(s => Array.IndexOf(ShownStates, (SubscriptionState)(int)s.State))
+                .Where(s => ShownStates.Contains(s.State))
+                .OrderBy(s => Array.IndexOf(ShownStates, s.State))
                 .ThenByDescending(s => s.Created)
                 .FirstOrDefault();
         }

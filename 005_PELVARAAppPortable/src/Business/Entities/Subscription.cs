@@ -26,7 +26,7 @@ namespace PELVARA.App.Portable.Business.Entities
                 Price = subscription.Amount100,
                 ValidityInSeconds = subscription.ValidityInSeconds,
                 CustomerEmail = subscription.CustomerEmail,
-                State = (SubscriptionState)subscription.State!,
+                State = subscription.State,
                 Created = subscription.Created,
                 PlannedStartOfValidity = subscription.PlannedStartOfValidity,
                 ExpireDate = subscription.ExpireDate,
