@@ -27,7 +27,7 @@ namespace PELVARA.App.Droid.Utilities
             _deviceHeight = Resources.System.DisplayMetrics.HeightPixels;
             // The scale is relative to a 360 pixel wide screen, so a 1080 pixel wide screen gives
             // a scale of 3 and a spacing of 30 pixels.
-            _scale = (float)(_deviceWidth / 360f);
+            _scale = _deviceWidth / 360f;
 
             _standardSpacing = (int)(10f * _scale);
 

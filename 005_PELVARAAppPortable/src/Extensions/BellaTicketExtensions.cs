@@ -84,7 +84,7 @@ namespace PELVARA.App.Portable.Extensions
 		{
             if (!ticket.CanBeActivatedTo.HasValue) return false;
             // True also for a deadline already passed, since the difference is then negative.
-            return ((double)(ticket.GetActivationTimeLimit() - TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted).TotalSeconds) < TimeSpan.FromDays(1).TotalSeconds;
+            return (ticket.GetActivationTimeLimit() - TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted).TotalSeconds < TimeSpan.FromDays(1).TotalSeconds;
         }
 
         public static string GetTimeLeftUntilActivation(this BellaTicket ticket)

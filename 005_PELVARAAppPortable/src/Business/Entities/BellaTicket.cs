@@ -225,7 +225,7 @@ public class BellaTicket : IUsedTicket
                 return false;
             }
 
-            var expirationDate = StartOfValidity.Value.AddSeconds((double)Validity);
+            var expirationDate = StartOfValidity.Value.AddSeconds(Validity);
             // The expiry instant itself counts as expired. A start of 08:00 with 7200 seconds is
             // expired from 10:00:00.
             var isExpired = expirationDate <= TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted;
@@ -239,7 +239,7 @@ public class BellaTicket : IUsedTicket
             // activations are left, a lapsed activation does not expire it.
             if (RemainingActivations == 0 && ActivationStartOfValidity != null)
             {
-                expirationDate = ActivationStartOfValidity.Value.AddSeconds((double)ActivationValidity);
+                expirationDate = ActivationStartOfValidity.Value.AddSeconds(ActivationValidity);
                 isExpired = expirationDate <= TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted;
                 return isExpired;
             }
@@ -280,7 +280,7 @@ public class BellaTicket : IUsedTicket
 
             // This end is based on Validity, not ActivationValidity, so it can lie past the end of
             // an activation.
-            return StartOfValidity.Value.AddSeconds((double)Validity).ToLocalDateTimeFormat();
+            return StartOfValidity.Value.AddSeconds(Validity).ToLocalDateTimeFormat();
         }
     }
 
