@@ -8,8 +8,8 @@ namespace PELVARA.Bob.DTO.ModelValidation
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property)]
     public class BearerTokenFormatAttribute : ValidationAttribute
     {
-        private const int _minLength = 4;
-        private const int _maxLength = 64;
+        private const int _minLength = ValidationSettings.MinBearerTokenLength;
+        private const int _maxLength = ValidationSettings.MaxBearerTokenLength;
 
         /// <summary>
         /// Null passes so that Required decides whether the value must be present.

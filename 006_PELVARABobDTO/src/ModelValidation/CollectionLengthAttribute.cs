@@ -21,8 +21,8 @@ namespace PELVARA.Bob.DTO.ModelValidation
         /// Parameterless form allows 0 to 100 items inclusive.
         /// </summary>
         public CollectionLengthAttribute() {
-            _minLength = 0;
-            _maxLength = 100;
+            _minLength = ValidationSettings.MinCollectionLengthDefault;
+            _maxLength = ValidationSettings.MaxCollectionLengthDefault;
         }
 
         /// <summary>

@@ -8,11 +8,11 @@ namespace PELVARA.Bob.DTO.ModelValidation
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property)]
     public class IdentifierFormatAttribute : ValidationAttribute
     {
-        private const int _minValue = 0;
+        private const int _minValue = ValidationSettings.MinIdentifierValue;
         /// <summary>
         /// Upper bound equals int.MaxValue, so for int only negative values fail.
         /// </summary>
-        private const int _maxValue = 2147483647;
+        private const int _maxValue = ValidationSettings.MaxIdentifierValue;
 
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)
         {

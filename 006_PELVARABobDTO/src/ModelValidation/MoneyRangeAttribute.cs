@@ -9,11 +9,11 @@ namespace PELVARA.Bob.DTO.ModelValidation
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property)]
     public class MoneyRangeAttribute : ValidationAttribute
     {
-        private const int _minimumValue = 0;
+        private const int _minimumValue = ValidationSettings.MinMoneyValue;
         /// <summary>
         /// Inclusive upper limit of 1999900.
         /// </summary>
-        private const int _maximumValue = 1999900;
+        private const int _maximumValue = ValidationSettings.MaxMoneyValue;
 
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)
         {

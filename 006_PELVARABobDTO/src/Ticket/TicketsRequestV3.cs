@@ -23,7 +23,7 @@ namespace PELVARA.Bob.DTO.Ticket
         /// Required, between 1 and 10 tokens, each checked for bearer token format.
         /// </summary>
         [Required]
-        [CollectionLength(1, 10)]
+        [CollectionLength(ValidationSettings.MinBearerTokenCollectionLength, ValidationSettings.MaxBearerTokenCollectionLength)]
         [BearerTokenFormat]
         [DataMember(Name = "bearerTokens")]
         [JsonPropertyName("bearerTokens")]
