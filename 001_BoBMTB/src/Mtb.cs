@@ -78,8 +78,7 @@ namespace BoB.MTB
         public static Mtb LoadFromCompressedBytes(byte[] compressedMtbBytes)
         {
             var mtbBytes = ZlibStream.UncompressBuffer(compressedMtbBytes);
-            var mtb = LoadFromBytes(mtbBytes);
-            return mtb;
+            return LoadFromBytes(mtbBytes);
         }
 
         public static Mtb LoadFromBase64(string base64UrlEncodedData)

@@ -46,9 +46,7 @@ namespace PELVARA.App.Droid.Extensions
         {
             return await MainThread.InvokeOnMainThreadAsync(() =>
             {
-                var _polyline = map.AddPolyline(options);
-
-                return _polyline;
+                return map.AddPolyline(options);
             });
         }
 

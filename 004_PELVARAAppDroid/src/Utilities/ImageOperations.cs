@@ -12,8 +12,7 @@ namespace PELVARA.App.Droid.Utilities
         public static int ConvertPixelsToDp(float pixelValue, Resources res)
         {
             // At density 2 a value of 30 pixels gives 15 dp, with the fraction cut off.
-            var dp = (int)((pixelValue) / res.DisplayMetrics.Density);
-            return dp;
+            return (int)((pixelValue) / res.DisplayMetrics.Density);
         }
     }
 }

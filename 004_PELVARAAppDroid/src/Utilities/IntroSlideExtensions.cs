@@ -14,8 +14,7 @@ namespace PELVARA.App.Droid.Utilities
         {
             var myType = typeof(Resource.Drawable);
             var myFieldInfo = myType.GetField(s);
-            var id = (int)myFieldInfo.GetValue(null);
-            return id;
+            return (int)myFieldInfo.GetValue(null);
         }
     }
 }

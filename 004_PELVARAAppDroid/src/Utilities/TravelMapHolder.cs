@@ -364,9 +364,7 @@ namespace PELVARA.App.Droid.Utilities
 
             bitmap.Width = canvas.Width;
             bitmap.Height = canvas.Height;
-            var icon = BitmapDescriptorFactory.FromBitmap(bitmap);
-
-            return icon;
+            return BitmapDescriptorFactory.FromBitmap(bitmap);
         }
 
         protected override IBusOnMap CreateBusMarker(RealtimeMapDataReceivedEventArgs eventArgs, double dlat, double dlon)
@@ -517,9 +515,7 @@ namespace PELVARA.App.Droid.Utilities
             vec.SetBounds(0, 0, canvas.Width, canvas.Height);
             vec.Draw(canvas);
 
-            var icon1 = BitmapDescriptorFactory.FromBitmap(bitmap);
-
-            return icon1;
+            return BitmapDescriptorFactory.FromBitmap(bitmap);
         }
 
         protected override void AddDestinationOnMainThread(BaseMapHolder.MapMarker marker)
@@ -838,9 +834,7 @@ namespace PELVARA.App.Droid.Utilities
 
             bitmap.Width = canvas.Width;
             bitmap.Height = canvas.Height;
-            var icon = BitmapDescriptorFactory.FromBitmap(bitmap);
-
-            return icon;
+            return BitmapDescriptorFactory.FromBitmap(bitmap);
         }
 
         internal class BusOnMap : IBusOnMap

@@ -83,8 +83,7 @@ namespace PELVARA.App.Portable.Errors
 
             try
             {
-                bool response = await ValidationOperations.VerifyPhoneNumberAsync(phoneNumber, ct).ConfigureAwait(false);
-                return response;
+                return await ValidationOperations.VerifyPhoneNumberAsync(phoneNumber, ct).ConfigureAwait(false);
             }
             catch (ServiceCallFailedException e)
             {

@@ -178,9 +178,7 @@ namespace PELVARA.App.Portable.Extensions
             if (BellaUserHelper.Instance.Exists())
                 tic = tic.Where(t => (BellaUserHelper.Instance.Get().UserIdInt == t.UserId) || t.AssignedToDevice);
 
-            var ticketList = tic.ToList();
-
-            return ticketList;
+            return tic.ToList();
         }
 
         public static IList<BellaTicket> AllUsable(this IList<BellaTicket> tickets)

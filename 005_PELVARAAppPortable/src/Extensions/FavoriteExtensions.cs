@@ -49,8 +49,7 @@ namespace PELVARA.App.Portable.Extensions
             var nextDepTimePassed = favorite.NextDepartureWithRealTime() > DateTime.MinValue && favorite.NextDepartureWithRealTime() <= TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted;
             // Stale after 15 minutes without a sync, even if the departure is still ahead.
             var shouldBeResynced = favorite.LastSync < TimeDifferenceHelper.Instance.GetDateTimeUtcNowAdjusted.AddMinutes(-15);
-            var needSync = nextDepTimePassed || shouldBeResynced;
-            return needSync;
+            return nextDepTimePassed || shouldBeResynced;
         }
         public static DateTime NextDepartureWithRealTime(this Favorite favorite)
         {

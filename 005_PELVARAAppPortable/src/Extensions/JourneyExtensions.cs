@@ -239,9 +239,7 @@ namespace PELVARA.App.Portable.Extensions
 			{
 				// Lines with a train number show only their name; others are prefixed with the
 				// traffic type name, e.g. "Bus 5".
-				var joinedString = x.Line.TrainNo != 0 ? $"{x.Line.Name}" : $"{x.Line.TrafficType.Name} {x.Line.Name}";
-
-				return joinedString;
+				return x.Line.TrainNo != 0 ? $"{x.Line.Name}" : $"{x.Line.TrafficType.Name} {x.Line.Name}";
 			}).ToArray();
 			return string.Join(". ", lineNames);
 		}

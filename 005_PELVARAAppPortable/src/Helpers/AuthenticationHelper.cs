@@ -21,8 +21,7 @@ namespace PELVARA.App.Portable.Helpers
 		public static bool IsLoggedIn(BellaUser? user)
 		{
 			// Logged in means a user with a non-null secret; a null user is logged out.
-			var isLoggedIn = user?.Secret != null;
-			return isLoggedIn;
+			return user?.Secret != null;
 		}
 
         /// <summary>

@@ -273,9 +273,7 @@ namespace PELVARA.App.Portable.Helpers
                 RequestSync();
             }
 
-            var ticket = _cachedBellaTickets.FirstOrDefault(t => t.Id == id);
-
-            return ticket;
+            return _cachedBellaTickets.FirstOrDefault(t => t.Id == id);
         }
 
         /// <summary>
@@ -802,8 +800,7 @@ namespace PELVARA.App.Portable.Helpers
             var sentTickets = await StorageManager.Instance.SentTicketRepository.AllAsync().ConfigureAwait(false);
             // Reads every stored sent ticket, newest first, without the 30-day filter applied to
             // the cache.
-            var sentTicketsList = sentTickets.OrderByDescending(x => x.TicketSentTime).ToList();
-            return sentTicketsList;
+            return sentTickets.OrderByDescending(x => x.TicketSentTime).ToList();
         }
 
         /// <summary>

@@ -310,9 +310,7 @@ namespace PELVARA.App.Portable.Models
             int numberOfTravellers;
             string travellerSummaryString = Strings.TicketinfocardTravellersLabel + ": " + TextGeneratorHelper.GetTravellerCategorySummary(out numberOfTravellers, TravellerCategories, true);
             string paymentMethodString = Strings.BuyticketcardPaymentmethodLabel + ": " + SelectedPaymentMethod.ToPaymentLabel();
-            string descriptionString = string.Join(". ", buyTicketButtonDescriptionString, validityPeriodInfoString, traveleersInfoString, travellerSummaryString, paymentMethodString);
-
-            return descriptionString;
+            return string.Join(". ", buyTicketButtonDescriptionString, validityPeriodInfoString, traveleersInfoString, travellerSummaryString, paymentMethodString);
         }
 
         private List<string> GetZonesAsListStringFromProductOffers(IList<ProductOffer> offers)
@@ -330,8 +328,7 @@ namespace PELVARA.App.Portable.Models
             // When we iterate over the zones which were inside the product offers,
             // there is a possibility that there are duplicates. Therefore
             // we are using Distinct() extension method.
-            List<string> distinctZones = zones.Distinct().ToList();
-            return distinctZones;
+            return zones.Distinct().ToList();
         }
 
         private string GenerateActivationDescriptionString(ProductOffersResponse response)

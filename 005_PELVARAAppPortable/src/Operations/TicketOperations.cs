@@ -106,8 +106,7 @@ namespace PELVARA.App.Portable.Operations
             var bellaRequest = await CreateBellaRequestForUserAsync(user, req);
             PELVARA.Bob.DTO.Transaction.DownloadTransactionDataResponse resp = 
                 await Utilities.Rest.PostAsync<DownloadTransactionDataResponse>(uri, bellaRequest).ConfigureAwait(false);
-            var decodedResponse = Convert.FromBase64String(resp.EncodedFileData);
-            return decodedResponse;
+            return Convert.FromBase64String(resp.EncodedFileData);
         }
         
         /// <summary>

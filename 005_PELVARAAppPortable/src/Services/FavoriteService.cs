@@ -172,16 +172,13 @@ public class FavoriteService
 
 	public async Task<bool> IsFavoriteInStorageAsync(Favorite favorite)
 	{
-		var favoritee = await GetStoredFavoriteWithoutRealtimeAsync(favorite);
-		var ishere = favoritee != null;
-		return ishere;
+		return await GetStoredFavoriteWithoutRealtimeAsync(favorite) != null;
 	}
 
 	public async Task<Favorite> GetStoredFavoriteWithoutRealtimeAsync(Favorite favorite)
 	{
 		var all = await GetFavoritesFromCacheAsync();
-		var samefav = all.FirstOrDefault(f => f.EqualSearch(favorite));
-		return samefav;
+		return all.FirstOrDefault(f => f.EqualSearch(favorite));
 	}
 
 	private async Task<FavoriteInfoRequestV4> GetFavoriteInfoFromFavorite(Favorite favorite)

@@ -140,9 +140,7 @@ namespace PELVARA.App.Portable.Utilities
                     }
                 }
 
-                var responseBody = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-
-                return responseBody;
+                return await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
             }
             catch (OperationCanceledException oce)
             {

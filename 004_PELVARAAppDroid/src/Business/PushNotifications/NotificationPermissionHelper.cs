@@ -45,9 +45,7 @@ namespace PELVARA.App.Droid.Business.PushNotifications
                 return true;
             }
 
-            var response = await RequestPermissionAsync();
-
-            return response;
+            return await RequestPermissionAsync();
         }
 
         /// <summary>
