@@ -5,7 +5,7 @@ using Xunit;
 namespace PELVARA.Tests.App;
 
 /// <summary>
-/// A1 (start) and A2 (intro slides), run as a new user runs them: the app in the Android host
+/// The start and the intro slides, run as a new user runs them: the app in the Android host
 /// against the backend stand-in.
 /// </summary>
 public class StartTests : IClassFixture<AppHost>, IDisposable
@@ -28,7 +28,7 @@ public class StartTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A1_FirstStartMakesTheBearerAndShowsTheIntro_SecondStartOpensTheMainScreen()
+    public void FirstStartMakesTheBearerAndShowsTheIntro_SecondStartOpensTheMainScreen()
     {
         var first = _app.Run(_data, "tap ForwardButton", "tap ForwardButton", "tap ForwardButton", "tap ForwardButton");
 
@@ -43,7 +43,7 @@ public class StartTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A2_IntroSlidesPageForwardAndBack_ThenOpenTheMainScreen()
+    public void IntroSlidesPageForwardAndBack_ThenOpenTheMainScreen()
     {
         var screens = _app.Run(_data, "tap ForwardButton", "tap ForwardButton", "tap ForwardButton", "tap BackButton", "tap ForwardButton", "tap ForwardButton");
 

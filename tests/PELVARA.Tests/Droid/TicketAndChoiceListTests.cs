@@ -19,7 +19,7 @@ using TravellerCategory = PELVARA.App.Portable.Business.Entities.TravellerCatego
 namespace PELVARA.Tests.Droid;
 
 /// <summary>
-/// A10, A5 and A9 through the app's own lists, drawn by the Android stand-in: the ticket
+/// The app's own lists, drawn by the Android stand-in: the ticket
 /// carousel's order and cards, the traffic-type choice, and cancelling the traveller choice.
 /// </summary>
 public class TicketAndChoiceListTests

@@ -10,8 +10,8 @@ using Xunit;
 namespace PELVARA.Tests.Jobs;
 
 /// <summary>
-/// A16 to A22 (special tickets and vouchers, favourite tickets, the company menu,
-/// push messages, ticket expiry notifications, the device certificate, deep links), run as a new
+/// Special tickets and vouchers, favourite tickets, the company menu, push messages, ticket
+/// expiry notifications, the device certificate and deep links, run as a new
 /// user runs them: the app in the Android host against the backend stand-in.
 /// </summary>
 [Collection("App")]
@@ -30,7 +30,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
         DateTime.Parse(Regex.Matches(screen, @"\* alarm: set for (\S+ \S+)").Last().Groups[1].Value).ToUniversalTime();
 
     [Fact]
-    public void A16_SpecialTicketsShowByGroup_AndAMedicalCodeBecomesTicketsThatASignedInUserActivates()
+    public void SpecialTicketsShowByGroup_AndAMedicalCodeBecomesTicketsThatASignedInUserActivates()
     {
         var screens = _app.Run(_data, _app.SignUp("0703000016", SpecialTickets.Concat(new[]
         {
@@ -54,7 +54,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A16_ACallTripIsBookedByPhoneBeforeItsTicketIsChosen()
+    public void ACallTripIsBookedByPhoneBeforeItsTicketIsChosen()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000016",
             "tap nav_start", "tap search_button", "type Search_Text Stenhamra", "item stopsList 0", "tap fromTextView", "type Search_Text Eker",
@@ -68,7 +68,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A16_AnUnknownVoucherCodeShowsAnError()
+    public void AnUnknownVoucherCodeShowsAnError()
     {
         var screens = _app.Run(_data, AppHost.Intro.Concat(SpecialTickets).Concat(new[]
         {
@@ -80,7 +80,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A17_ATicketBoughtForAJourneyIsSaved_BoughtAgain_Renamed_AndDeleted()
+    public void ATicketBoughtForAJourneyIsSaved_BoughtAgain_Renamed_AndDeleted()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000017",
             "tap nav_start", "tap search_button", "type Search_Text Slussen", "item stopsList 0", "tap fromTextView", "type Search_Text Central",
@@ -104,7 +104,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A18_CompanyMenuDialsAndBrowsesCustomerService_AndShowsTheInformationPages()
+    public void CompanyMenuDialsAndBrowsesCustomerService_AndShowsTheInformationPages()
     {
         var screens = _app.Run(_data, AppHost.Intro.Concat(new[]
         {
@@ -121,7 +121,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A19_ANewPushTokenIsRegistered_AndADisturbanceMessageOpensTheFavouritesTab()
+    public void ANewPushTokenIsRegistered_AndADisturbanceMessageOpensTheFavouritesTab()
     {
         var screens = _app.Run(_data, AppHost.Intro.Concat(new[]
         {
@@ -143,7 +143,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A20_AnActiveTicketGetsANotification_AndTheNextAlarmIsSetForItsEnd()
+    public void AnActiveTicketGetsANotification_AndTheNextAlarmIsSetForItsEnd()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000020", SpecialTickets.Concat(new[]
         {
@@ -160,7 +160,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A21_TheDeviceCertificateIsCreatedAtTheStart_AndRefreshedWhenItRunsOut()
+    public void TheDeviceCertificateIsCreatedAtTheStart_AndRefreshedWhenItRunsOut()
     {
         _app.Run(_data, AppHost.Intro.Append("wait 1").ToArray());
         var stored = SecureStorage();
@@ -188,7 +188,7 @@ public class ServiceJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A22_SwishReturnOfATravelFundTopUpIsCheckedWithTheBackend_AndShownUnpaid()
+    public void SwishReturnOfATravelFundTopUpIsCheckedWithTheBackend_AndShownUnpaid()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000022", "tap nav_settings", "tap company_travelfund", "tap btn_paymentmethod",
             "item choosingpaymentmodal_payment_types_recycler_view 1", "wait 1", "tap btn_buyTravelfundCredit", "return"));

@@ -6,8 +6,8 @@ using Xunit;
 namespace PELVARA.Tests.Jobs;
 
 /// <summary>
-/// A8 to A14 (account, buying a ticket, my tickets, ticket info and sending, used tickets, travel
-/// fund, payment cards), run as a new user runs them: the app in the Android host against the
+/// The account, buying a ticket, my tickets, ticket info and sending, used tickets, the travel
+/// fund and payment cards, run as a new user runs them: the app in the Android host against the
 /// backend stand-in, with its test hooks on (a test chooses the SMS code, or marks a payment paid).
 /// </summary>
 [Collection("App")]
@@ -34,7 +34,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A8_TheSmsCodeVerifiesTheAccount_ItsSettingsChange_AndTheUserSignsOut()
+    public void TheSmsCodeVerifiesTheAccount_ItsSettingsChange_AndTheUserSignsOut()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000008").Concat(new[]
         {
@@ -57,7 +57,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A8_AWrongSmsCodeIsRefused()
+    public void AWrongSmsCodeIsRefused()
     {
         var signUp = _app.SignUp("0702000008");
         _app.Hook("sms/0702000008/code/9999");
@@ -69,7 +69,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A9_ATicketIsPricedForItsTravellersZonesAndAddOns_AndItsUnpaidSwishPaymentCanBePaidAgain()
+    public void ATicketIsPricedForItsTravellersZonesAndAddOns_AndItsUnpaidSwishPaymentCanBePaidAgain()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000009").Concat(new[]
         {
@@ -98,7 +98,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A9_ATicketCostingMoreThanTheTravelFundIsRefused()
+    public void ATicketCostingMoreThanTheTravelFundIsRefused()
     {
         var screens = _app.Run(_data, _app.SignUp("0702000009").Concat(SingleTicketForOneAdult).Concat(new[]
         {
@@ -110,7 +110,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A10_AnOwnedTicketIsActivated_AndThenShowsItsTimeLeftAndAztecCode()
+    public void AnOwnedTicketIsActivated_AndThenShowsItsTimeLeftAndAztecCode()
     {
         var screens = _app.Run(_data, _app.SignUp("0701000010").Concat(Voucher).Concat(new[]
         {
@@ -127,7 +127,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A11_A12_ATicketShowsItsInformation_IsSentToAnotherUsersPhone_AndIsThenListedWithTheUsedTickets()
+    public void ATicketShowsItsInformation_IsSentToAnotherUsersPhone_AndIsThenListedWithTheUsedTickets()
     {
         Recipient("0702000011");
         var screens = _app.Run(_data, _app.SignUp("0701000011").Concat(Voucher).Concat(new[]
@@ -151,7 +151,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A13_ATopUpStartedWithSwishFillsTheFundOncePaid_ATicketIsPaidFromIt_AndANetsTopUpStaysUnpaid()
+    public void ATopUpStartedWithSwishFillsTheFundOncePaid_ATicketIsPaidFromIt_AndANetsTopUpStaysUnpaid()
     {
         using var app = _app.Start(_data);
         app.Play(_app.SignUp("0701000013"));
@@ -172,7 +172,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
             "tap ticket_info_button", "tap saveReceiptButton", "back", "tap nav_start"
         }).ToArray());
         Assert.Contains("#TicketTypeLabel \"Single ticket\"", bought);
-        // A11's receipt download, for the paid ticket.
+        // The ticket info's receipt download, for the paid ticket.
         Assert.StartsWith("%PDF", File.ReadAllText(Regex.Match(bought, @"\* share: \S+: (\S+\.pdf)").Groups[1].Value));
         Assert.Contains("#text_travelfund_balance \"68\u00a0kr\"", bought);
 
@@ -186,7 +186,7 @@ public class TicketJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A14_ACardIsRegisteredOnTheNetsPage_ThenRemovedFromTheSettingsCard_AndNeedsAnAccount()
+    public void ACardIsRegisteredOnTheNetsPage_ThenRemovedFromTheSettingsCard_AndNeedsAnAccount()
     {
         using var app = _app.Start(_data);
         // Without an account the card asks for one, and the new account goes on to the card's registration.

@@ -7,8 +7,8 @@ using Xunit;
 namespace PELVARA.Tests.Jobs;
 
 /// <summary>
-/// A3 to A7 (service notices, stop search and departures, the journey planner, the saved journey
-/// on the live map, favourite journeys with line alerts), run as a new user runs them: the app in
+/// Service notices, stop search and departures, the journey planner, the saved journey on the
+/// live map and favourite journeys with line alerts, run as a new user runs them: the app in
 /// the Android host against the backend stand-in and its timetable data.
 /// </summary>
 [Collection("App")]
@@ -40,7 +40,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     private static string Vehicle(string screen) => Regex.Match(screen, @"\b9015001\d{9}@[\d.,]+").Value;
 
     [Fact]
-    public void A3_TheStartTabShowsTheServiceNoticesOfTheBackend()
+    public void TheStartTabShowsTheServiceNoticesOfTheBackend()
     {
         var main = Run()[0];
 
@@ -48,7 +48,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A4_StopSearchFindsTheTypedStop_ItsCardShowsDeparturesWithDeviations()
+    public void StopSearchFindsTheTypedStop_ItsCardShowsDeparturesWithDeviations()
     {
         var screens = Run("tap searchbuttons_stop_tab", "tap search_button", "type Search_Text slu", "done Search_Text",
             "tap btnCloseCard", "tap search_button", "tap btnCloseCard", "marker travel_tab_mapview_id Odenplan");
@@ -68,7 +68,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A5_JourneysFollowTheChosenTimeAndTrafficTypes_MoreOnScroll_AndOneJourneysLegs()
+    public void JourneysFollowTheChosenTimeAndTrafficTypes_MoreOnScroll_AndOneJourneysLegs()
     {
         var tomorrow = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd");
         var screens = Run("tap search_button", "type Search_Text slu", "item stopsList 0",
@@ -99,7 +99,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A5_ASearchFromTheUsersPositionStartsAtTheNearestStop_AndTheMapCentresOnIt()
+    public void ASearchFromTheUsersPositionStartsAtTheNearestStop_AndTheMapCentresOnIt()
     {
         var screens = _app.RunAt("59.3325,18.0295", _data, AppHost.Intro.Concat(new[]
         {
@@ -114,7 +114,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A5_ASearchFromTheUsersPositionWithoutLocationPermissionSaysSo()
+    public void ASearchFromTheUsersPositionWithoutLocationPermissionSaysSo()
     {
         var screens = _app.RunAt(null, _data, AppHost.Intro.Concat(new[] { "tap search_button", "type Search_Text slu", "item stopsList 0" }).ToArray());
 
@@ -124,7 +124,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A6_TheOpenedJourneyIsSavedOnTheMap_ItsVehicleMoves_ClosingItClearsTheMap()
+    public void TheOpenedJourneyIsSavedOnTheMap_ItsVehicleMoves_ClosingItClearsTheMap()
     {
         var screens = Run(OdenplanToSlussen.Concat(new[] { "item pickJourneyCardFragmentRecyclerView 0", "tap btnCloseCard", "wait 3", "tap close_saved_journey_button" }).ToArray());
 
@@ -143,7 +143,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A7_ASavedFavouriteShowsItsNextDeparture_ItsLineAlertIsRegisteredForPush()
+    public void ASavedFavouriteShowsItsNextDeparture_ItsLineAlertIsRegisteredForPush()
     {
         var screens = Run(new[] { "token fcm-token-1" }.Concat(OdenplanToSlussen)
             .Concat(new[] { "tap favoriteButton", "type txtName Work", "tap btnAddWatcher", "tap btnSave", "tap nav_favorites" }).ToArray());
@@ -157,7 +157,7 @@ public class TravelJobsTests : IClassFixture<AppHost>, IDisposable
     }
 
     [Fact]
-    public void A7_ALineAlertStartingAfterItEndsIsRefused()
+    public void ALineAlertStartingAfterItEndsIsRefused()
     {
         var screens = Run(OdenplanToSlussen.Concat(new[]
         {

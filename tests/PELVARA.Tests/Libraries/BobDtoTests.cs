@@ -10,7 +10,7 @@ using Operator = PELVARA.Bob.DTO.ProductDefinitions.Operator;
 namespace PELVARA.Tests.Libraries;
 
 /// <summary>
-/// L4: the back-office rules of 006 (signing header, product and zone helpers, validation).
+/// The back-office rules of 006 (signing header, product and zone helpers, validation).
 /// </summary>
 public class BobDtoTests
 {

@@ -7,7 +7,7 @@ using Xunit;
 namespace PELVARA.Tests.Libraries;
 
 /// <summary>
-/// L1 and L2: the ticket bundle codec and its issuer and device signatures (001).
+/// The ticket bundle codec and its issuer and device signatures (001).
 /// </summary>
 public class MtbTests
 {

@@ -7,7 +7,7 @@ using Xunit;
 namespace PELVARA.Tests.Libraries;
 
 /// <summary>
-/// L3: the ECDH payload hash of 003.
+/// The ECDH payload hash of 003.
 /// </summary>
 public class PayloadHashTests
 {

@@ -12,7 +12,7 @@ using ZXing.Common;
 namespace PELVARA.Tests.PortableDroid;
 
 /// <summary>
-/// A10: an active ticket shows its bundle, signed by the device, as an Aztec code that a reader
+/// An active ticket shows its bundle, signed by the device, as an Aztec code that a reader
 /// scans back into a bundle 001 loads and verifies.
 /// </summary>
 public class AztecTicketCodeTests

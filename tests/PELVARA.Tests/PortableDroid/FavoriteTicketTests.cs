@@ -8,7 +8,7 @@ using Xunit;
 namespace PELVARA.Tests.PortableDroid;
 
 /// <summary>
-/// A17: a ticket chosen on the buy card is found again as the saved favourite with the same
+/// A ticket chosen on the buy card is found again as the saved favourite with the same
 /// choices, after a round trip through the database.
 /// </summary>
 public class FavoriteTicketTests

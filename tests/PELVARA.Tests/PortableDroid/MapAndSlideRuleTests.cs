@@ -7,7 +7,7 @@ using Xunit;
 namespace PELVARA.Tests.PortableDroid;
 
 /// <summary>
-/// A2 and A6: which intro slides an upgrading user gets, which stops the map finds in its view,
+/// Which intro slides an upgrading user gets, which stops the map finds in its view,
 /// and which shown vehicle a live position belongs to.
 /// </summary>
 public class MapAndSlideRuleTests

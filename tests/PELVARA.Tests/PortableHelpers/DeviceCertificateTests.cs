@@ -6,7 +6,7 @@ using Xunit;
 namespace PELVARA.Tests.PortableHelpers;
 
 /// <summary>
-/// A21: the device certificate. Only a certificate for the device's own key is kept.
+/// The device certificate. Only a certificate for the device's own key is kept.
 /// </summary>
 public class DeviceCertificateTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 namespace PELVARA.Tests.PortableHelpers;
 
 /// <summary>
-/// A16: a medical trip's hospital code is a personal number, checked with its Luhn digit by the
+/// A medical trip's hospital code is a personal number, checked with its Luhn digit by the
 /// validator HospitalValidationCodeFactory chooses.
 /// </summary>
 public class HospitalCodeTests
