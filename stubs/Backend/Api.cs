@@ -25,7 +25,7 @@ public sealed record Call<T>(T Payload, UserAccount? User, HttpContext Http, Gui
 }
 
 /// <summary>
-/// An error answered as {"errorCode": n, "message": "..."} with a non-2xx status, as 005's Rest reads it.
+/// An error answered as {"errorCode": n, "message": "..."} with a non-2xx status, as PELVARA.App.Portable's Rest reads it.
 /// </summary>
 public sealed class ApiException(BackendErrorCode code, string message, int status = 400) : Exception(message)
 {
@@ -34,7 +34,7 @@ public sealed class ApiException(BackendErrorCode code, string message, int stat
 }
 
 /// <summary>
-/// Reads the envelopes 005's BaseOperations writes and checks their checksums the way 005's
+/// Reads the envelopes PELVARA.App.Portable's BaseOperations writes and checks their checksums the way PELVARA.App.Portable's
 /// SecurityChecksum computes them.
 /// </summary>
 public static class Api

@@ -7,7 +7,7 @@ using PELVARA.Api.DTO.Security;
 namespace PELVARA.Backend;
 
 /// <summary>
-/// The paths of 005's AttestationsOperations. An integrity token is taken when it carries a nonce this
+/// The paths of PELVARA.App.Portable's AttestationsOperations. An integrity token is taken when it carries a nonce this
 /// server handed to the same bearer and that is not used yet (the stand-in for asking Google for the
 /// token's verdict); the device's certificate request is then signed with a CA key made at start.
 /// </summary>

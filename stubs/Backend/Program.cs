@@ -10,7 +10,7 @@ builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 var data = Path.Combine(AppContext.BaseDirectory, "Data");
 var state = new State(Catalogue.Load(Path.Combine(data, "products.json")), Timetable.Load(Path.Combine(data, "timetable.json")));
 builder.Services.AddSingleton(state);
-// 007's generated formatters first, as the app's client resolves them (enums as numbers).
+// PELVARA.PosRoi.DTO's generated formatters first, as the app's client resolves them (enums as numbers).
 builder.Services.AddSignalR().AddMessagePackProtocol(o => o.SerializerOptions = MessagePackSerializerOptions.Standard
     .WithResolver(CompositeResolver.Create(GeneratedResolver.Instance, StandardResolver.Instance)));
 builder.Services.AddHostedService<PositionFeed>();
@@ -18,7 +18,7 @@ builder.Services.AddHostedService<PositionFeed>();
 var app = builder.Build();
 app.Use(async (http, next) =>
 {
-    // 005's UrlBuilder appends "/api/..." to a base path of "/", so one call arrives as "//api/...".
+    // PELVARA.App.Portable's UrlBuilder appends "/api/..." to a base path of "/", so one call arrives as "//api/...".
     if (http.Request.Path.Value is { } path && path.StartsWith("//"))
         http.Request.Path = "/" + path.TrimStart('/');
     try

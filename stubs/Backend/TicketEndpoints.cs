@@ -17,7 +17,7 @@ using PELVARA.Bob.DTO.Zones;
 namespace PELVARA.Backend;
 
 /// <summary>
-/// The paths of 005's ProductOperations, PaymentOperations, TicketOperations and VoucherOperations
+/// The paths of PELVARA.App.Portable's ProductOperations, PaymentOperations, TicketOperations and VoucherOperations
 /// that the app calls. Payments other than the travel fund stay unpaid unless a test marks them paid.
 /// </summary>
 public static class TicketEndpoints
@@ -285,7 +285,7 @@ public static class TicketEndpoints
 
     private static void Activate(State s, TicketV2 t, DateTime start)
     {
-        // A validity starts at the top of its unit (the ticket's start mode), as the app counts it (005's WithStartMode).
+        // A validity starts at the top of its unit (the ticket's start mode), as the app counts it (PELVARA.App.Portable's WithStartMode).
         var unit = t.ActivationStartMode switch { ActivationStartMode.Hour => TimeSpan.TicksPerHour, ActivationStartMode.Minute => TimeSpan.TicksPerMinute, _ => TimeSpan.TicksPerSecond };
         start = new DateTime(start.Ticks - start.Ticks % unit, DateTimeKind.Utc);
         t.ActivationStartOfValidity = start;

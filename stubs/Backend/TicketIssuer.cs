@@ -1,4 +1,4 @@
-// Backend stand-in: the ticket issuer: Mtb bundles signed with 001's IssuerSignature, and device keys, from keys made at start.
+// Backend stand-in: the ticket issuer: Mtb bundles signed with BoB.MTB's IssuerSignature, and device keys, from keys made at start.
 using System.Security.Cryptography;
 using BoB.MTB;
 using Microsoft.IdentityModel.Tokens;
@@ -55,7 +55,7 @@ public sealed class TicketIssuer
         return new Mtb { Version = "1", IssuerSignature = issuer }.ToMtbBase64();
     }
 
-    /// <summary>The device key of a bearer: the master key run through 001's key derivation with the token as device id.</summary>
+    /// <summary>The device key of a bearer: the master key run through BoB.MTB's key derivation with the token as device id.</summary>
     public DeviceKeyResponse DeviceKey(string bearerToken)
     {
         string deviceId;
@@ -74,7 +74,7 @@ public sealed class TicketIssuer
             MasterKeyIdentifier = _masterKeyId,
             DeviceIdentifier = bearerToken,
             KeyType = "oct",
-            // "The base 64 encoded key data" (006's DeviceKeyResponse): plain base 64, as the app decodes it.
+            // "The base 64 encoded key data" (PELVARA.Bob.DTO's DeviceKeyResponse): plain base 64, as the app decodes it.
             KeyData = Convert.ToBase64String(key.Key),
             ExpireTimestamp = DateTimeOffset.UtcNow.AddDays(30).ToUnixTimeSeconds()
         };

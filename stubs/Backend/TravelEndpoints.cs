@@ -6,7 +6,7 @@ using PELVARA.Api.DTO.Journey;
 
 namespace PELVARA.Backend;
 
-/// <summary>The paths of 005's JourneyOperations, LineOperations, TrafficTypeOperations and DeviceOperations.GetServiceInformation.</summary>
+/// <summary>The paths of PELVARA.App.Portable's JourneyOperations, LineOperations, TrafficTypeOperations and DeviceOperations.GetServiceInformation.</summary>
 public static class TravelEndpoints
 {
     public static void Map(WebApplication app, State s)

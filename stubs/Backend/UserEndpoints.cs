@@ -31,7 +31,7 @@ public static class Phones
     }
 }
 
-/// <summary>The paths of 005's BellaUserOperations, VerificationCodeOperation, BearerOperations, DeviceOperations (push), ValidationOperations and UtilityOperations.</summary>
+/// <summary>The paths of PELVARA.App.Portable's BellaUserOperations, VerificationCodeOperation, BearerOperations, DeviceOperations (push), ValidationOperations and UtilityOperations.</summary>
 public static class UserEndpoints
 {
     private static readonly TimeSpan CodeLifetime = TimeSpan.FromMinutes(10);

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform part of MAUI Essentials that 004 calls: Platform (current activity, app context, Init, permission results) and DeviceInfo.
+// Stand-in for the Android platform part of MAUI Essentials that PELVARA.App.Droid calls: Platform (current activity, app context, Init, permission results) and DeviceInfo.
 using Android.App;
 using Android.Content;
 using Android.Content.PM;

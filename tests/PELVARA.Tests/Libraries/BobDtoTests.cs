@@ -10,7 +10,7 @@ using Operator = PELVARA.Bob.DTO.ProductDefinitions.Operator;
 namespace PELVARA.Tests.Libraries;
 
 /// <summary>
-/// The back-office rules of 006 (signing header, product and zone helpers, validation).
+/// The back-office rules of PELVARA.Bob.DTO (signing header, product and zone helpers, validation).
 /// </summary>
 public class BobDtoTests
 {

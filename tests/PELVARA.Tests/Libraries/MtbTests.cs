@@ -7,7 +7,7 @@ using Xunit;
 namespace PELVARA.Tests.Libraries;
 
 /// <summary>
-/// The ticket bundle codec and its issuer and device signatures (001).
+/// The ticket bundle codec and its issuer and device signatures (BoB.MTB).
 /// </summary>
 public class MtbTests
 {

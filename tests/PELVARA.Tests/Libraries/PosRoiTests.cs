@@ -6,7 +6,7 @@ using Xunit;
 namespace PELVARA.Tests.Libraries;
 
 /// <summary>
-/// The live-position messages of 007 through its generated MessagePack resolver.
+/// The live-position messages of PELVARA.PosRoi.DTO through its generated MessagePack resolver.
 /// </summary>
 public class PosRoiTests
 {

@@ -13,7 +13,7 @@ namespace PELVARA.Tests.PortableDroid;
 
 /// <summary>
 /// An active ticket shows its bundle, signed by the device, as an Aztec code that a reader
-/// scans back into a bundle 001 loads and verifies.
+/// scans back into a bundle BoB.MTB loads and verifies.
 /// </summary>
 public class AztecTicketCodeTests
 {

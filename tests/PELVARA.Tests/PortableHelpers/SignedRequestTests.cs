@@ -20,7 +20,7 @@ public class PortableHttpCollection
 }
 
 /// <summary>
-/// The signed requests of 005's Operations: their checksum, and the one fallback attempt of
+/// The signed requests of PELVARA.App.Portable's Operations: their checksum, and the one fallback attempt of
 /// PostSignedRequestWithFallback, and the clock correction learned from the backend.
 /// </summary>
 [Collection("PortableHttp")]
