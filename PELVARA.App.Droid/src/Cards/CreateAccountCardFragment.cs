@@ -365,7 +365,6 @@ namespace PELVARA.App.Droid.Cards
                 }
                 else
                 {
-                    NavigationManager.HideLoaderModal();
                     NavigationManager.ShowMessageModal(Strings.ErrorverifyusermodalUnsuccessfulverificationHeader,
                         Strings.ErrorverifyusermodalUnsuccessfulverificationText);
                 }
@@ -395,8 +394,8 @@ namespace PELVARA.App.Droid.Cards
         }
 
         /// <summary>
-        /// async void handler. In settings mode service and backend failures of the ChangeEmailAsync
-        /// call are caught in this method.
+        /// async void handler. In settings mode failures of the ChangeEmailAsync call are caught in
+        /// this method; the message modals hide the loader.
         /// </summary>
         private async void OnSaveClicked(object sender, EventArgs ea)
         {
@@ -416,19 +415,16 @@ namespace PELVARA.App.Droid.Cards
                 }
                 catch (ServiceCallFailedException)
                 {
-                    NavigationManager.HideLoaderModal();
                     NavigationManager.ShowMessageModal(string.Empty, Strings.errorServiceCallFailedMessage);
                 }
                 catch (BackendErrorException bex)
                 {
-                    NavigationManager.HideLoaderModal();
                     NavigationManager.ShowMessageModal(string.Empty, bex.Message);
                 }
                 catch (Exception e)
                 {
                     AnalyticsHelper.Instance.SendException(typeof(CreateAccountCardFragment),
                         "Unknown error occured updating user", e, true, nameof(OnSaveClicked));
-                    NavigationManager.HideLoaderModal();
                     NavigationManager.ShowErrorModal();
                 }
             }
@@ -452,7 +448,6 @@ namespace PELVARA.App.Droid.Cards
                     }
                     else
                     {
-                        NavigationManager.HideLoaderModal();
                         NavigationManager.ShowMessageModal(Strings.ErrorregisterusermodalErrorregisteruserHeader,
                             Strings.ErrorregisterusermodalErrorregisteruserText);
                     }
