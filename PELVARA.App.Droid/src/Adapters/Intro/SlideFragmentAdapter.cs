@@ -13,8 +13,9 @@ namespace PELVARA.App.Droid.Adapters.Intro
 {
 	public class SlideFragmentAdapter : FragmentStateAdapter
 	{
-		private readonly List<Fragment> _slides = new List<Fragment>();
-		private readonly List<System.Func<Fragment>> _slideFactories = new List<System.Func<Fragment>>();
+		// Each slide is kept as a way to make its fragment, since the pager asks for a new one
+		// whenever it recreates a page.
+		private readonly List<System.Func<Fragment>> _slides = new List<System.Func<Fragment>>();
 
 		public SlideFragmentAdapter(FragmentManager fm, Lifecycle lifecycle, int lastBuildVersionStarted) : base(fm, lifecycle)
 		{
@@ -22,27 +23,21 @@ namespace PELVARA.App.Droid.Adapters.Intro
 			// install and shows every slide.
 			if (lastBuildVersionStarted <= 0) // New User
 			{
-				IntroSlides.NewUserSlides.ForEach(x => _slides.Add(AddSlide(() => new IntroSlideFragment(x.ImageName.Drawable(), x.Title.GetString(), x.Text.GetString()))));
+				IntroSlides.NewUserSlides.ForEach(x => _slides.Add(() => new IntroSlideFragment(x.ImageName.Drawable(), x.Title.GetString(), x.Text.GetString())));
 			}
 			else // Available upgrade users
 			{
 				// Only slides added after the last started build are shown, so an upgrade from the
 				// newest build gives zero slides.
 				IntroSlides.PreviousUserSlides.Where(s => s.AddedInBuild > lastBuildVersionStarted).ToList()
-						   .ForEach(x => _slides.Add(AddSlide(() => new IntroSlideFragment(x.ImageName.Drawable(), x.Title.GetString(), x.Text.GetString()))));
+						   .ForEach(x => _slides.Add(() => new IntroSlideFragment(x.ImageName.Drawable(), x.Title.GetString(), x.Text.GetString())));
 			}
 		}
 
 		public override Fragment CreateFragment(int position)
 		{
 			// Returns a new instance each time.
-			return _slideFactories[position]();
-		}
-
-		private Fragment AddSlide(System.Func<Fragment> factory)
-		{
-			_slideFactories.Add(factory);
-			return factory();
+			return _slides[position]();
 		}
 
 		public override int ItemCount => _slides.Count;
