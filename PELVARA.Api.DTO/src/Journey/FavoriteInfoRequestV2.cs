@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 using PELVARA.Api.DTO.Attributes;
+using PELVARA.Bob.DTO.ModelValidation;
 
 namespace PELVARA.Api.DTO.Journey
 {
@@ -12,7 +13,7 @@ namespace PELVARA.Api.DTO.Journey
   /// </summary>
   [Obsolete("This has been deprecated.")]
   [DataContract]
-  public class FavoriteInfoRequestV2 : IValidatableObject
+  public class FavoriteInfoRequestV2
   {
     [DataMember(Name = "favoriteId")]
     [JsonPropertyName("favoriteId")]
@@ -43,9 +44,9 @@ namespace PELVARA.Api.DTO.Journey
     public DateTime JourneyDateTime { get; set; }
 
     /// <summary>
-    /// Each item is checked against TrafficTypeEnum in Validate, since EnumDataType does not
-    /// accept a list.
+    /// Each item is checked against TrafficTypeEnum, since EnumDataType does not accept a list.
     /// </summary>
+    [EnumListDataType(typeof(TrafficTypeEnum))]
     [DataMember(Name = "trafficTypes")]
     [JsonPropertyName("trafficTypes")]
     public IList<TrafficTypeEnum> TrafficTypes { get; set; }
@@ -57,23 +58,6 @@ namespace PELVARA.Api.DTO.Journey
     public FavoriteInfoRequestV2()
     {
       TrafficTypes = new List<TrafficTypeEnum>();
-    }
-
-    IEnumerable<ValidationResult> IValidatableObject.Validate(ValidationContext validationContext)
-    {
-      if (TrafficTypes == null)
-        yield break;
-      var check = new EnumDataTypeAttribute(typeof(TrafficTypeEnum));
-      foreach (var trafficType in TrafficTypes)
-      {
-        if (!check.IsValid(trafficType))
-        {
-          yield return new ValidationResult(
-            "The field TrafficTypes contains an invalid value.",
-            new[] { nameof(TrafficTypes) });
-          yield break;
-        }
-      }
     }
   }
 }

@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 using PELVARA.Api.DTO.Attributes;
+using PELVARA.Bob.DTO.ModelValidation;
 
 namespace PELVARA.Api.DTO.Journey
 {
@@ -54,35 +55,6 @@ namespace PELVARA.Api.DTO.Journey
     public FavoriteInfoRequestV3()
     {
       TrafficTypes = new List<TrafficTypeEnum>();
-    }
-
-    /// <summary>
-    /// Applies the enum data type check to each element of a list.
-    /// </summary>
-    private sealed class EnumListDataTypeAttribute : ValidationAttribute
-    {
-      private readonly EnumDataTypeAttribute _itemAttribute;
-
-      public EnumListDataTypeAttribute(Type enumType)
-      {
-        _itemAttribute = new EnumDataTypeAttribute(enumType);
-      }
-
-      public override bool IsValid(object value)
-      {
-        if (!(value is System.Collections.IEnumerable items))
-        {
-          return _itemAttribute.IsValid(value);
-        }
-        foreach (var item in items)
-        {
-          if (!_itemAttribute.IsValid(item))
-          {
-            return false;
-          }
-        }
-        return true;
-      }
     }
   }
 }

@@ -16,7 +16,7 @@ namespace PELVARA.Bob.DTO.Product
         /// <summary>
         /// Each zone in the list must be a defined Zone value.
         /// </summary>
-        [DefinedZones]
+        [EnumListDataType(typeof(Zone))]
         [DataMember(Name = "zones")]
         [JsonPropertyName("zones")]
         public IList<Zone> Zones { get; set; }
@@ -25,20 +25,5 @@ namespace PELVARA.Bob.DTO.Product
         [DataMember(Name = "productCategory")]
         [JsonPropertyName("productCategory")]
         public ProductCategory ProductCategory { get; set; }
-
-        private sealed class DefinedZonesAttribute : ValidationAttribute
-        {
-            public override bool IsValid(object value)
-            {
-                if (!(value is IEnumerable<Zone> zones))
-                    return value == null;
-                foreach (var zone in zones)
-                {
-                    if (!System.Enum.IsDefined(typeof(Zone), zone))
-                        return false;
-                }
-                return true;
-            }
-        }
     }
 }
