@@ -19,12 +19,8 @@ namespace PELVARA.Bob.DTO.Swish
         [JsonPropertyName("correlationId")]
         public string CorrelationId { get; set; }
 
-        /// <summary>
-        /// The JSON key ends in a space, so clients must read "paymentRequestToken " with that
-        /// trailing space.
-        /// </summary>
-        [DataMember(Name = "paymentRequestToken ")]
-        [JsonPropertyName("paymentRequestToken ")]
+        [DataMember(Name = "paymentRequestToken")]
+        [JsonPropertyName("paymentRequestToken")]
         public string PaymentRequestToken { get; set; }
     }
 }

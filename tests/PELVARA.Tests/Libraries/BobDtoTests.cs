@@ -1,9 +1,12 @@
 using System.ComponentModel.DataAnnotations;
+using System.Text.Json;
+using Newtonsoft.Json.Linq;
 using PELVARA.Bob.DTO.Bella;
 using PELVARA.Bob.DTO.Extensions;
 using PELVARA.Bob.DTO.Helpers;
 using PELVARA.Bob.DTO.ModelValidation;
 using PELVARA.Bob.DTO.Product;
+using PELVARA.Bob.DTO.Swish;
 using Xunit;
 using Operator = PELVARA.Bob.DTO.ProductDefinitions.Operator;
 
@@ -54,5 +57,14 @@ public class BobDtoTests
         var bearer = new BearerTokenFormatAttribute();
         Assert.True(Valid(bearer, new string('t', 4)) && Valid(bearer, new string('t', 64)));
         Assert.False(Valid(bearer, "ttt") || Valid(bearer, new[] { "tttt", new string('t', 65) }));
+    }
+
+    [Fact]
+    public void SwishCreatePaymentResponse_SendsTheTokenUnderPaymentRequestToken()
+    {
+        var response = new SwishCreatePaymentResponseV2("c1", "t1");
+
+        Assert.Equal("t1", JsonDocument.Parse(JsonSerializer.Serialize(response)).RootElement.GetProperty("paymentRequestToken").GetString());
+        Assert.Equal("t1", (string?)JObject.FromObject(response)["paymentRequestToken"]);
     }
 }
