@@ -68,8 +68,7 @@ namespace PELVARA.App.Droid.Framework.Views.Buttons
             }
             else
             {
-                // Fixed drawable id for the journey search icon.
-                _imageView.SetImageResource(2131165398);
+                _imageView.SetImageResource(Resource.Drawable.search_journey);
                 _textView.Text = Strings.SharedStartsearchjourneyButton;
             }
         }
