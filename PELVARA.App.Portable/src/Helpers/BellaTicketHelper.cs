@@ -201,7 +201,7 @@ namespace PELVARA.App.Portable.Helpers
         {
             try
             {
-                _cachedBellaTickets.FirstOrDefault(t => t.Id == id).Id = receivingCustomerId;
+                _cachedBellaTickets.FirstOrDefault(t => t.Id == id).UserId = receivingCustomerId;
                 ContentUpdatedEventHandler?.Invoke(this, EventArgs.Empty);
             }
             catch (Exception e)
